@@ -65,9 +65,30 @@ namespace UnityEngine
         public Component AddComponent(System.Type type)
         {
             var c = (Component)System.Activator.CreateInstance(type, true);
+            if (c is Transform t)
+            {
+                ReplaceTransform(t);
+                return t;
+            }
             Attach(c);
             Engine.ComponentAdded(c);
             return c;
+        }
+
+        /// <summary>A RectTransform added to an object takes the place of its Transform, as in Unity.</summary>
+        internal void ReplaceTransform(Transform t)
+        {
+            Transform old = transform;
+            t.gameObject = this;
+            t.localPosition = old.localPosition;
+            t.localRotation = old.localRotation;
+            t.localScale = old.localScale;
+            components[0] = t;
+            Transform parent = old.parent;
+            old.SetParentRaw(null);
+            t.SetParentRaw(parent);
+            foreach (Transform child in old.children.ToArray()) child.SetParentRaw(t);
+            old.destroyed = true;
         }
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }

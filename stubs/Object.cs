@@ -97,6 +97,13 @@ namespace UnityEngine
             var copy = new GameObject(source.name, false);
             copy.tag = source.tag;
             copy.layer = source.layer;
+            if (source.transform.GetType() != typeof(Transform))
+            {
+                var rect = (Transform)System.Activator.CreateInstance(source.transform.GetType(), true);
+                copy.ReplaceTransform(rect);
+                map[source.transform] = rect;
+                CopyFields(source.transform, rect, map);
+            }
             copy.activeSelf = source.activeSelf;
             created.Add(copy);
             map[source] = copy;
@@ -122,7 +129,7 @@ namespace UnityEngine
         static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
         {
             if (from is Behaviour b) ((Behaviour)to).enabledField = b.enabledField;
-            for (System.Type type = from.GetType(); type != null && type != typeof(MonoBehaviour) && type != typeof(Behaviour) && type != typeof(Component); type = type.BaseType)
+            for (System.Type type = from.GetType(); type != null && type != typeof(MonoBehaviour) && type != typeof(Behaviour) && type != typeof(Component) && type != typeof(Transform); type = type.BaseType)
             {
                 bool engineType = type.Assembly == typeof(Object).Assembly;
                 foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
