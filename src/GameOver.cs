@@ -63,10 +63,8 @@ public class GameOver : MonoBehaviour
         //命中率計算
         if (BulletShot != 0)
         {
-            // Truncating the ratio times 10000 to int before dividing by 100 makes this integer
-            // division, so only whole percents survive: 37 hits from 120 shots gives 3083 / 100 =
-            // 30, not 30.83.
-            accuracy = (int)(((float)EnemyShot / (float)BulletShot) * 10000) / 100;
+            // Percent cut to two decimals: 37 hits from 120 shots gives 3083 / 100 = 30.83.
+            accuracy = (int)(((float)EnemyShot / (float)BulletShot) * 10000) / 100f;
         }
 
 
