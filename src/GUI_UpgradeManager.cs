@@ -164,9 +164,8 @@ public class GUI_UpgradeManager : MonoBehaviour {
 			
 			if (Status2_IsUp == true) {
 				Status2_IsUp = false;
-				// Uses the level before the increment: at level 0 Size stays 3, at level 1 with
-				// 33.3333% it becomes about 4.11.
-				Size = Status2_Level * Status2_UpRate/30+3;
+				// Counts the level being bought: the first purchase at 55% gives about 4.83.
+				Size = (Status2_Level + 1) * Status2_UpRate/30+3;
 				Status2_Level ++;
 			}
 			

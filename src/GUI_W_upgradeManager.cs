@@ -126,10 +126,10 @@ public class GUI_W_upgradeManager : MonoBehaviour {
 			StatusL1B_Level++;
 			StatusL1B_IsUp = false;
 			// This value is overwritten, not added to. The level is incremented above before this
-			// line, so the first purchase already counts. With a rate of 20, level 1 gives 1.2^1 +
-			// 0.1 = 1.3, and level 2 gives 1.44 + 0.1 = 1.54.
+			// line, so the first purchase already counts. With a rate of 20, level 1 gives 1.2^1 =
+			// 1.2, and level 2 gives 1.44.
 			GameObject.Find("WeaponL1").GetComponent<Weapon>().BHolderNumPlusrate    = Mathf.Pow(StatusL1B_UpRate/100 + 1, StatusL1B_Level) + 0.1f;
-			GameObject.Find("WeaponL1").GetComponent<Weapon>().BNumPlusrate          = Mathf.Pow(StatusL1B_UpRate/100 + 1, StatusL1B_Level) + 0.1f;
+			GameObject.Find("WeaponL1").GetComponent<Weapon>().BNumPlusrate          = Mathf.Pow(StatusL1B_UpRate/100 + 1, StatusL1B_Level);
 			
 			// Only the ammunition (B) purchases raise these flags. The fire-rate (A) purchases
 			// change the Weapon fields directly and do not raise them.
@@ -158,7 +158,7 @@ public class GUI_W_upgradeManager : MonoBehaviour {
 			StatusL2B_Level++;
 			StatusL2B_IsUp = false;
 			GameObject.Find("WeaponL2").GetComponent<Weapon>().BHolderNumPlusrate    = Mathf.Pow(StatusL2B_UpRate/100 + 1, StatusL2B_Level) + 0.1f;
-			GameObject.Find("WeaponL2").GetComponent<Weapon>().BNumPlusrate          = Mathf.Pow(StatusL2B_UpRate/100 + 1, StatusL2B_Level) + 0.1f;
+			GameObject.Find("WeaponL2").GetComponent<Weapon>().BNumPlusrate          = Mathf.Pow(StatusL2B_UpRate/100 + 1, StatusL2B_Level);
 			
 			GUIpannelManager.TransDataTo = true;
 			WeaponManager.TransDataTo    = true;
@@ -185,7 +185,7 @@ public class GUI_W_upgradeManager : MonoBehaviour {
 			StatusR1B_Level++;
 			StatusR1B_IsUp = false;
 			GameObject.Find("WeaponR1").GetComponent<Weapon>().BHolderNumPlusrate    = Mathf.Pow(StatusR1B_UpRate/100 + 1, StatusR1B_Level) + 0.1f;
-			GameObject.Find("WeaponR1").GetComponent<Weapon>().BNumPlusrate          = Mathf.Pow(StatusR1B_UpRate/100 + 1, StatusR1B_Level) + 0.1f;
+			GameObject.Find("WeaponR1").GetComponent<Weapon>().BNumPlusrate          = Mathf.Pow(StatusR1B_UpRate/100 + 1, StatusR1B_Level);
 			
 			GUIpannelManager.TransDataTo = true;
 			WeaponManager.TransDataTo    = true;
@@ -212,7 +212,7 @@ public class GUI_W_upgradeManager : MonoBehaviour {
 			StatusR2B_Level++;
 			StatusR2B_IsUp = false;
 			GameObject.Find("WeaponR2").GetComponent<Weapon>().BHolderNumPlusrate    = Mathf.Pow(StatusR2B_UpRate/100 + 1, StatusR2B_Level) + 0.1f;
-			GameObject.Find("WeaponR2").GetComponent<Weapon>().BNumPlusrate          = Mathf.Pow(StatusR2B_UpRate/100 + 1, StatusR2B_Level) + 0.1f;
+			GameObject.Find("WeaponR2").GetComponent<Weapon>().BNumPlusrate          = Mathf.Pow(StatusR2B_UpRate/100 + 1, StatusR2B_Level);
 			
 			GUIpannelManager.TransDataTo = true;
 			WeaponManager.TransDataTo    = true;
@@ -343,25 +343,25 @@ public class GUI_W_upgradeManager : MonoBehaviour {
 		else {transform.FindChild("L1").transform.FindChild("UL1AtextM").GetComponent<TextMesh>().text = "$" + cost1;}
 		
 		if(StatusL1B_Level >= 2){transform.FindChild("L1").transform.FindChild("UL1BtextM").GetComponent<TextMesh>().text = "——";}		
-		else {transform.FindChild("L1").transform.FindChild("UL1BtextM").GetComponent<TextMesh>().text = "$" + cost1;}
+		else {transform.FindChild("L1").transform.FindChild("UL1BtextM").GetComponent<TextMesh>().text = "$" + cost1/2;}
 		
 		if(StatusL2A_Level >= 2){transform.FindChild("L2").transform.FindChild("UL2AtextM").GetComponent<TextMesh>().text = "——";}
 		else {transform.FindChild("L2").transform.FindChild("UL2AtextM").GetComponent<TextMesh>().text = "$" + cost2;}
 		
 		if(StatusL2B_Level >= 2){transform.FindChild("L2").transform.FindChild("UL2BtextM").GetComponent<TextMesh>().text = "——";}		
-		else {transform.FindChild("L2").transform.FindChild("UL2BtextM").GetComponent<TextMesh>().text = "$" + cost2;}
+		else {transform.FindChild("L2").transform.FindChild("UL2BtextM").GetComponent<TextMesh>().text = "$" + cost2/2;}
 		
 		if(StatusR1A_Level >= 2){transform.FindChild("R1").transform.FindChild("UR1AtextM").GetComponent<TextMesh>().text = "——";}
 		else {transform.FindChild("R1").transform.FindChild("UR1AtextM").GetComponent<TextMesh>().text = "$" + cost3;}
 		
 		if(StatusR1B_Level >= 2){transform.FindChild("R1").transform.FindChild("UR1BtextM").GetComponent<TextMesh>().text = "——";}		
-		else {transform.FindChild("R1").transform.FindChild("UR1BtextM").GetComponent<TextMesh>().text = "$" + cost3;}
+		else {transform.FindChild("R1").transform.FindChild("UR1BtextM").GetComponent<TextMesh>().text = "$" + cost3/2;}
 		
 		if(StatusR2A_Level >= 2){transform.FindChild("R2").transform.FindChild("UR2AtextM").GetComponent<TextMesh>().text = "——";}
 		else {transform.FindChild("R2").transform.FindChild("UR2AtextM").GetComponent<TextMesh>().text = "$" + cost4;}
 		
 		if(StatusR2B_Level >= 2){transform.FindChild("R2").transform.FindChild("UR2BtextM").GetComponent<TextMesh>().text = "——";}		
-		else {transform.FindChild("R2").transform.FindChild("UR2BtextM").GetComponent<TextMesh>().text = "$" + cost4;}
+		else {transform.FindChild("R2").transform.FindChild("UR2BtextM").GetComponent<TextMesh>().text = "$" + cost4/2;}
 	
 		// At exactly level 2, the effect label reads "Max". Otherwise it shows the rate truncated
 		// to an int, with "-" for fire rate and "+" for ammunition.

@@ -247,9 +247,9 @@ public class GUI_Weapon_Data : MonoBehaviour
             {
                 ReloadS_Plus = 0;
             }
-            // The shot count is worked out the same way but cast to int, which cuts off the
-            // fraction. Base 5, ShotNum 3 and RatePlusrate 1.5 gives (int)0.5 = 0.
-            ShotNum_Plus = (int)(-weapon.GetComponent<Weapon>().ShotNum * weapon.GetComponent<Weapon>().RatePlusrate + ShotNum);
+            // The shot count grows with ShotNumPlusrate, as the weapon fires it, and is cast to
+            // int, which cuts off the fraction. Base 6, ShotNum 6 and ShotNumPlusrate 1.5 gives 3.
+            ShotNum_Plus = (int)(weapon.GetComponent<Weapon>().ShotNum * weapon.GetComponent<Weapon>().ShotNumPlusrate - ShotNum);
 
             if (ShotNum_Plus < 0 || weapon.GetComponent<Weapon>().ShotNum * weapon.GetComponent<Weapon>().RatePlusrate == 0)
             {
