@@ -549,6 +549,7 @@ public static class ChooseScene
         GUIBuNum bulletBar = Add<GUIBuNum>(bar);
         bulletBar.cube = new Texture("cube_on");
         bulletBar.BL1Max = 30f;
+        bulletBar.BL1 = 30f;
     }
 
     static GameObject Image(GameObject parent, string name)

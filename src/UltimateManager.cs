@@ -247,12 +247,13 @@ public class UltimateManager : MonoBehaviour {
 		}
 	}
 	public void BZ () {
+		// A BZ called while one runs (the B_1 skill) is dropped, so it cannot save the changed values.
+		if(IsBZ == true){return;}
 		IsBZ = true;
 		// Update pins the tank to this position every frame while IsBZ is true.
 		self = transform.position;
 		// Original speed, reload and rate values are saved before being changed, and BZend
-		// restores them after BZT (7.5 s). The 135 s cooldown keeps a second BZ from overwriting
-		// the saved values.
+		// restores them after BZT (7.5 s).
 		SpeedTemp = TankMove.S;
 		TankMove.S = 0;
 		RlTtemp[1] = GameObject.Find("WeaponL1").GetComponent<Weapon>().ReloadTime;

@@ -162,11 +162,11 @@ public class skillManager : MonoBehaviour
 			GameObject b = Instantiate(B1) as GameObject;
 			b.transform.position = GameObject.Find ("tank").transform.position;
 			Destroy(b, 1);
-			// BZT is set before BZ() runs, so BZ reads the new value; ParaDis is set to 7.5 only
+			// BZT is set before BZ() runs, so BZ reads the new value; it is put back to 7.5 only
 			// after the call.
 			UltimateManager.BZT = 3;
 			GameObject.Find ("Ultimate").GetComponent<UltimateManager>().BZ();
-			UltimateManager.ParaDis = 7.5f;
+			UltimateManager.BZT = 7.5f;
 			B_1 = false;
 		}
 		if(B_2 == true)

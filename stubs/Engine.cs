@@ -61,6 +61,7 @@ namespace UnityEngine
             try { build(); }
             finally { building = false; }
             Flush();
+            Canvas.DriveRoots();
             SceneLoaded?.Invoke(name);
         }
 
@@ -94,6 +95,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in live) if (b.started && IsLive(b)) Call(b, "Update");
             RunInvokes();
             foreach (MonoBehaviour b in live) if (b.started && IsLive(b)) Call(b, "LateUpdate");
+            Canvas.DriveRoots();
             GUI.BeginFrame();
             foreach (MonoBehaviour b in live) if (b.started && IsLive(b)) Call(b, "OnGUI");
             RunDestroys();

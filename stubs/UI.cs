@@ -50,6 +50,21 @@ namespace UnityEngine
     {
         /// <summary>The camera of a screen-space-camera or world-space canvas; null for an overlay canvas.</summary>
         public Camera worldCamera;
+
+        /// <summary>The canvas update: a root overlay canvas drives its RectTransform to cover the screen (its
+        /// world units are pixels), so what a script wrote there is undone, as in Unity.</summary>
+        internal static void DriveRoots()
+        {
+            foreach (Canvas canvas in Engine.Live<Canvas>())
+            {
+                RectTransform rect = canvas.transform as RectTransform;
+                if (rect == null || rect.parent != null || canvas.worldCamera != null) continue;
+                rect.localPosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+                rect.localRotation = Quaternion.identity;
+                rect.localScale = new Vector3(1f, 1f, 1f);
+                rect.sizeDelta = new Vector2(Screen.width, Screen.height);
+            }
+        }
     }
 }
 
