@@ -2,7 +2,8 @@
 // Collision2D, Physics2D), kept plain: each step bodies move by their velocity (forces, torque, drag), then the
 // overlapping box/circle colliders are found and get OnTrigger/OnCollision Enter/Stay/Exit 2D; the collider
 // under the mouse gets the OnMouse messages. There is no contact solver: solid colliders report touching but
-// do not push each other apart.
+// do not push each other apart. Layer pairs set apart by IgnoreLayerCollision (the project's layer collision
+// matrix) never touch.
 using System;
 using System.Collections.Generic;
 
@@ -123,6 +124,14 @@ namespace UnityEngine
                 inertia += share * (c.ShapeInertiaPerMass() + d2);
             }
             return inertia;
+        }
+
+        internal void Halt()
+        {
+            linearVelocity = Vector2.zero;
+            rotationVelocity = 0f;
+            pendingForce = Vector2.zero;
+            pendingTorque = 0f;
         }
 
         internal void Step(float dt)
@@ -352,6 +361,21 @@ namespace UnityEngine
             public Shape shape;
         }
 
+        // Layer pairs that never touch: the layer collision matrix of the project's physics settings.
+        static readonly HashSet<int> ignoredLayers = new HashSet<int>();
+
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        {
+            int key = System.Math.Min(layer1, layer2) * 32 + System.Math.Max(layer1, layer2);
+            if (ignore) ignoredLayers.Add(key);
+            else ignoredLayers.Remove(key);
+        }
+
+        static bool Ignored(GameObject a, GameObject b)
+        {
+            return ignoredLayers.Contains(System.Math.Min(a.layer, b.layer) * 32 + System.Math.Max(a.layer, b.layer));
+        }
+
         static int nextOrder;
         // Pairs touching after the last step, and whether each was a trigger contact.
         static Dictionary<Pair, bool> touching = new Dictionary<Pair, bool>();
@@ -384,6 +408,7 @@ namespace UnityEngine
                     // Messages need a body on at least one side; colliders of one body never touch each other.
                     if (a.body == null && b.body == null) continue;
                     if (ReferenceEquals(a.body, b.body)) continue;
+                    if (Ignored(a.collider.gameObject, b.collider.gameObject)) continue;
                     bool trigger = a.collider.isTrigger || b.collider.isTrigger;
                     // A solid contact needs a dynamic body on one side.
                     if (!trigger && !Dynamic(a.body) && !Dynamic(b.body)) continue;
