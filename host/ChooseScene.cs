@@ -49,6 +49,9 @@ public static class ChooseScene
     static GameObject Tank(GameObject mouse)
     {
         GameObject tank = Obj("tank", null, 0f, 0f, 0f, "player");
+        // The tank's own shots start inside its body: the player layer and the player-bullet layer never touch.
+        tank.layer = Prefabs.PlayerLayer;
+        Physics2D.IgnoreLayerCollision(Prefabs.PlayerLayer, Prefabs.BulletLayer);
         tank.transform.localScale = new Vector3(0.12f, 0.12f, 0.12f);
         Sprite(tank, "tank1");
         Add<AudioSource>(tank);

@@ -183,6 +183,10 @@ public static class Game
         TankMove move = tank == null ? null : tank.GetComponent<TankMove>();
         if (move != null)
             Print("tank life " + Text(move.Life) + "/" + Text(TankMove.LifeLimit) + "  money " + Text(move.Money));
+        if (move != null)
+            Print("tank at " + Text(Round(tank.transform.position.x)) + " " + Text(Round(tank.transform.position.y))
+                + "  heading " + Text(Round(tank.transform.eulerAngles.z)) + "  speed " + Text(Round(tank.GetComponent<Rigidbody2D>().velocity.magnitude))
+                + "  type " + Text(TankManager.TankType) + "  mass " + Text(tank.GetComponent<Rigidbody2D>().mass) + "  power " + Text(move.Speed) + "  turn " + Text(move.RoatateSpeed));
         foreach (GameObject go in Engine.Objects)
         {
             if (!go.activeInHierarchy) continue;
@@ -197,6 +201,7 @@ public static class Game
             if (weapon != null)
                 Print("ammo " + name + " " + weapon.WeaponType + " " + Text(weapon.N) + " + " + Text(weapon.HN));
         }
+        Projectiles();
         Print("kills " + Text(GameOver.EnemyKill) + "  shots " + Text(GameOver.BulletShot) + "  hits " + Text(GameOver.EnemyShot)
             + "  money got " + Text(GameOver.MoneyGet));
         var counts = new SortedDictionary<string, int>();
@@ -217,6 +222,37 @@ public static class Game
             TextMesh mesh = go.GetComponent<TextMesh>();
             if (mesh != null) Print("text " + go.name + ": " + mesh.text);
         }
+    }
+
+    /// <summary>The player's shots in the scene (bullets, flames, rocket launchers and strikes, mines, blasts), by
+    /// prefab, with where the first three are.</summary>
+    static void Projectiles()
+    {
+        var found = new SortedDictionary<string, List<Vector3>>();
+        foreach (GameObject go in Engine.Objects)
+        {
+            if (!go.activeInHierarchy || go.transform.parent != null) continue;
+            if (go.GetComponent<Bullet>() == null && go.GetComponent<MillsileLauncher>() == null && go.GetComponent<MIssileTarget>() == null
+                && go.GetComponent<missile>() == null && go.GetComponent<mineSpawner>() == null && go.GetComponent<mine>() == null
+                && go.GetComponent<Explosion>() == null) continue;
+            string name = go.name.Replace("(Clone)", "");
+            if (!found.TryGetValue(name, out List<Vector3> at)) found[name] = at = new List<Vector3>();
+            at.Add(go.transform.position);
+        }
+        var parts = new List<string>();
+        foreach (var pair in found)
+        {
+            var places = new List<string>();
+            for (int i = 0; i < pair.Value.Count && i < 3; i++)
+                places.Add(Text(Round(pair.Value[i].x)) + "," + Text(Round(pair.Value[i].y)));
+            parts.Add(pair.Key + " x" + pair.Value.Count + " [" + string.Join(" ", places) + "]");
+        }
+        Print("shots out " + (parts.Count == 0 ? "none" : string.Join("; ", parts)));
+    }
+
+    static float Round(float value)
+    {
+        return (float)System.Math.Round(value, 2);
     }
 
     static string Text(float value)

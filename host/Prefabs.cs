@@ -205,6 +205,9 @@ public static class Prefabs
 
     const int RoomACount = 14;
 
+    /// <summary>The layers of the tank and of its own bullets (set apart in the layer collision matrix).</summary>
+    public const int PlayerLayer = 8, BulletLayer = 9;
+
     static Prefabs()
     {
         // rooms
@@ -524,11 +527,13 @@ public static class Prefabs
     static void PlayerBullet(GameObject r, string btype, float damage, float recoil, float reach)
     {
         r.tag = "bullet";
+        r.layer = BulletLayer;
         Sprite(r, "bullet_" + btype.ToLower());
         r.AddComponent<TrailRenderer>();
         Circle(r, btype == "FR" ? 0.15f : 0.05f, false);
         Audio(r, btype == "FR" ? "flame" : null);
-        Body(r, 1f, btype == "FR" ? 3f : 0f);
+        // A flame slows down but must still reach 0.7 of its reach (distance4), where it goes back to the pool.
+        Body(r, 1f, btype == "FR" ? 0.5f : 0f);
         r.AddComponent<poolEnemy>();
         var b = r.AddComponent<Bullet>();
         b.Btype = btype;
