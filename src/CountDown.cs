@@ -17,13 +17,13 @@ public class CountDown : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Both timers fall at a quarter of real time: 1.0 takes four seconds to reach zero.
+		// Each of the two labels takes half the frame time from both timers, so they fall in real time.
 		if(CurrentTimeL <= 0){ CurrentTimeL = 0;}
-		else{ CurrentTimeL -= Time.deltaTime / 4;}
+		else{ CurrentTimeL -= Time.deltaTime / 2;}
 		RLT = Mathf.Round(CurrentTimeL *100f)/100f;
 
 		if(CurrentTimeR <= 0){ CurrentTimeR = 0;}
-		else{ CurrentTimeR -= Time.deltaTime / 4;}
+		else{ CurrentTimeR -= Time.deltaTime / 2;}
 		RRT = Mathf.Round(CurrentTimeR *100f)/100f;
 
 		// The right-hand label shows the left timer and the left-hand label the right one; zero

@@ -124,16 +124,11 @@ public class TankMove : MonoBehaviour
 		if (Input.GetKey ("w") && IsMove) 
 		{
 			gameObject.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.up  * 2* Speed);
-			// rotation.z is the quaternion component, not an angle in degrees. Atan of it is
-			// converted to degrees, and negative values are shifted by 180 below.
-			gameObject.transform.GetComponentInChildren<smoke> ().angle = Mathf.Atan (gameObject.transform.rotation.z) / 3.1415927f * 180;
-			if (gameObject.transform.rotation.z < 0) {
-				gameObject.transform.GetComponentInChildren<smoke> ().angle = 180 + gameObject.transform.GetComponentInChildren<smoke> ().angle;
-			}
+			gameObject.transform.GetComponentInChildren<smoke> ().angle = gameObject.transform.eulerAngles.z;
 			gameObject.transform.GetComponentInChildren<smoke> ().enabled = true;
 		}
 		//坦克前进的音效
-		if (Input.GetKeyDown ("w") || Input.GetKeyDown ("s") && IsMove) 
+		if ((Input.GetKeyDown ("w") || Input.GetKeyDown ("s")) && IsMove) 
 		{
 			transform.FindChild ("engine").FindChild ("engine (2)").GetComponent<AudioSource> ().Play ();
 		}
