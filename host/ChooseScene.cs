@@ -227,7 +227,8 @@ public static class ChooseScene
     /// <summary>The lagging aim point: follows the reticle, its pivot turned towards the tank.</summary>
     static void Magnet(GameObject tank, GameObject mouse)
     {
-        GameObject magnet = Obj("MagnetFollow", null, 0f, 0f, -0.4f);
+        // Tagged "Target": enemyB dodges it while the player fires.
+        GameObject magnet = Obj("MagnetFollow", null, 0f, 0f, -0.4f, "Target");
         GameObject pivot = Obj("pivot", magnet);
         Sprite(pivot, "magnet");
         // PivotBasedCameraRig.Awake looks for a camera below the rig; this one is never used.

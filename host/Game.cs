@@ -210,6 +210,10 @@ public static class Game
         var list = new List<string>();
         foreach (var pair in counts) list.Add(pair.Key + " x" + pair.Value);
         Print("enemies " + alive + (alive > 0 ? ": " + string.Join(", ", list) : ""));
+        var drones = new List<string>();
+        foreach (GameObject drone in GameObject.FindGameObjectsWithTag("probe"))
+            if (drone.transform.parent == null) drones.Add(drone.name);
+        Print("drones " + drones.Count + " (probeNum " + TankMove.probeNum + ")" + (drones.Count > 0 ? ": " + string.Join(", ", drones) : ""));
         foreach (string text in GUI.DrawnText) Print("gui: " + text);
         foreach (GameObject go in Engine.Objects)
         {

@@ -1023,19 +1023,19 @@ public static class Prefabs
     {
         var s = B.Obj("shiled", r);
         Sprite(s, "shiled_hide");
-        // Only the Enemy1 kind reacts to contacts; the EnemyAround kind's OnTriggerEnter2D would look for
-        // an Enemy1 parent, so it gets no collider.
-        if (!typeOne) Circle(s, 0.8f, true);
+        Circle(s, 0.8f, true);
         s.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
         s.AddComponent<ShiledHide>().IstypeOne = typeOne;
     }
 
-    /// <summary>An EnemyShiled child: tag "enemy", its own solid collider in front of the body.</summary>
+    /// <summary>An EnemyShiled child: tag "enemy", its own solid collider in front of the body (local up faces
+    /// the target), on its own kinematic body so the shots that hit it are its own, not the enemy's.</summary>
     static void EnemyShield(GameObject r, float life)
     {
-        var s = B.Obj("EnemyShiled", r, "enemy");
+        var s = At(B.Obj("EnemyShiled", r, "enemy"), 0f, 0.75f);
         Sprite(s, "enemy_shiled");
-        Circle(s, 0.4f, false);
+        Circle(s, 0.3f, false);
+        s.AddComponent<Rigidbody2D>().isKinematic = true;
         s.AddComponent<EnemyShiled>().Life = life;
     }
 
@@ -1254,6 +1254,8 @@ public static class Prefabs
         Body(r, 2f, 3f);
         Box(r, 0.3f, 0.3f, false);
         var a = r.AddComponent<alie>();
+        // Stage 11's allies (RoomManager.alie) come active: nothing in the code switches them on.
+        a.IsActivated = true;
         a.Life = 600;
         a.Speed = 6f;
         a.RoatateSpeed = 4f;

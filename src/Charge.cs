@@ -257,7 +257,6 @@ public class Charge : MonoBehaviour {
 	{
 		IsSpark = true;
 		Turn2 = true;
-		Invoke ("die", 2f);
 	}
 	
 	/// <summary>

@@ -502,8 +502,9 @@ public class Enemy1 : MonoBehaviour {
 	void MoneyBorn()
 	{
 		// Integer Random.Range(-1, 1) gives -1 or 0, so coins never increase; weak enemies lose 0
-		// to 3 more.
-		MoneyNum=MoneyNum+Random.Range(-1,1);
+		// to 3 more. The count is a local copy, so a pooled enemy starts from its own MoneyNum
+		// again at its next death.
+		float MoneyNum=this.MoneyNum+Random.Range(-1,1);
         if (LifeLimit <= 50)
         {
             MoneyNum = MoneyNum + Random.Range(-3, 1);

@@ -61,8 +61,9 @@ public class EnemyExplosion : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// One-shot stun: the flag is cleared at once, speed is stored in Estemp and ReS restores
-		// it after UltimateManager.ParalyT.
-		if (IsParalised) {
+		// it after UltimateManager.ParalyT. A stun that comes while stunned waits for ReS, so
+		// Estemp never saves the zero speed.
+		if (IsParalised && Espeed != 0) {
 			Estemp = Espeed;
 			IsParalised = false;
 			Espeed = 0;

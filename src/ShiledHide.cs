@@ -48,7 +48,7 @@ public class ShiledHide : MonoBehaviour {
 			other.GetComponent<Enemy1>().IsHide = true;
 		}
 
-		if(other.gameObject.tag == "bullet") {
+		if(other.gameObject.tag == "bullet" && !IstypeOne) {
 			if(other.GetComponent<bulletProbe>() == null)	{
 				if(other.GetComponent<Bullet>().Btype == "FR") {
 					GetComponentInParent<Enemy1>().Life = GetComponentInParent<Enemy1>().Life;
