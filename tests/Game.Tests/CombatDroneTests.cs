@@ -98,9 +98,10 @@ public class CombatDroneTests
         Assert.Equal(6, Live("Enemy8(Clone)").Count);
         Assert.Equal(6, Count("Enemy8(Clone)"));
 
-        // One gunner out of the pool again and again drops its coin at every death.
+        // One gunner out of the pool again and again drops its coin at every death (the tank kept alive under the waves).
         for (int death = 1; death <= 4; death++)
         {
+            Tank.GetComponent<TankMove>().Life = 4500f;
             GameObject e = Spawn("Enemy0", -2.5f, -1f);
             F("frames 2");
             int coins = Count("Money(Clone)");
