@@ -197,6 +197,26 @@ public static class Game
             if (weapon != null)
                 Print("ammo " + name + " " + weapon.WeaponType + " " + Text(weapon.N) + " + " + Text(weapon.HN));
         }
+        // The cargo slots (weapon crates picked up) and the skill slots with their cooldowns; "-" is empty.
+        var cargoSlots = new List<string>();
+        var skillSlots = new List<string>();
+        for (int i = 1; i <= 5; i++)
+        {
+            GameObject cargo = GameObject.Find("Cargo" + i), skill = GameObject.Find("skill" + i);
+            GUIbattery slot = cargo == null ? null : cargo.GetComponent<GUIbattery>();
+            GUIskill held = skill == null ? null : skill.GetComponent<GUIskill>();
+            if (slot != null) cargoSlots.Add(string.IsNullOrEmpty(slot.type) ? "-" : slot.type);
+            if (held != null) skillSlots.Add(string.IsNullOrEmpty(held.SkillType) ? "-" : held.SkillType + " " + held.Num + "s");
+        }
+        if (cargoSlots.Count > 0) Print("cargo slots: " + string.Join(", ", cargoSlots));
+        if (skillSlots.Count > 0) Print("skill slots: " + string.Join(", ", skillSlots));
+        // GUImain turns the money red while a purchase is refused; GUI_RS brings a hovered label to the front.
+        if (GUImain.NotEnough) Print("money shown red: not enough");
+        var lit = new List<string>();
+        foreach (GameObject go in Engine.Objects)
+            if (go.activeInHierarchy && go.GetComponent<GUI_RS>() != null && go.transform.localPosition.z < 0f)
+                lit.Add(go.transform.parent == null ? go.name : go.transform.parent.name + "/" + go.name);
+        if (lit.Count > 0) Print("highlighted: " + string.Join(", ", lit));
         Print("kills " + Text(GameOver.EnemyKill) + "  shots " + Text(GameOver.BulletShot) + "  hits " + Text(GameOver.EnemyShot)
             + "  money got " + Text(GameOver.MoneyGet));
         var counts = new SortedDictionary<string, int>();

@@ -1414,7 +1414,8 @@ public static class Prefabs
         Part(r, "Base0", g => Station(g, 0), 0f, 0f, 0.05f).layer = 2;
         Part(r, "Base1", g => Station(g, 1), 3.2f, 1f, -0.2f);
         Part(r, "Base2", g => Station(g, 2), 3.2f, -1f, -0.2f);
-        Part(r, "shop (1)", g => ShopStand(g, 1), 0f, 2.2f, -0.2f);
+        // The middle drone stand restocks after a sale (IsNotOnce).
+        Part(r, "shop (1)", g => ShopStand(g, 1).GetComponent<shop>().IsNotOnce = true, 0f, 2.2f, -0.2f);
         Part(r, "shop (2)", g => ShopStand(g, 2), -1.9f, 1.3f, -0.2f);
         Part(r, "shop (3)", g => ShopStand(g, 3), 1.9f, 1.3f, -0.2f);
         Part(r, "shop2 life", g => Shop2Stand(g, 5, "life"), -1.9f, -1f, -0.2f);
@@ -1445,11 +1446,15 @@ public static class Prefabs
     }
 
     /// <summary>The 1-0 tutorial room: the tank starts at (0,-26) and drives 2 units up to the door at
-    /// (0,-24); a crate to shoot open and a type-0 station beside the way.</summary>
+    /// (0,-24); a crate to shoot open and a type-0 station beside the way. The tank can move here, so the
+    /// stands sell by space while it stands in them: a drone stand on the way to the door and a life stand
+    /// just behind the start.</summary>
     static void RoomSafe0(GameObject r)
     {
         RoomBase(r, true, 0f, -24f, 0f, -25f, 6f, 6f);
         Part(r, "Box", g => Crate(g, "CargoReload", false), 2f, -25f);
+        Part(r, "shop (1)", g => ShopStand(g, 1), 0f, -25.2f, -0.2f);
+        Part(r, "shop2 life", g => Shop2Stand(g, 5, "life"), 0f, -26.9f, -0.2f);
         Part(r, "Base0", g => Station(g, 0), -2.5f, -26f, 0.05f);
         Lamps(r, new[] { new Vector2(-3f, -22f), new Vector2(3f, -22f) });
     }
