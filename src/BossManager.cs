@@ -126,7 +126,7 @@ public class BossManager : MonoBehaviour {
 
 			if (clone.GetComponent<EnemyC> () != null) {
 				// Each boss gets a start angle in its own quarter, 90*i to 90*i+45.
-				clone.GetComponent<EnemyC> ().temp_angle = Random.Range (90*i,90*(i+0.5f));
+				clone.GetComponent<EnemyC> ().temp_angle = Random.Range (90*i,90*(i+0.5f)) * Mathf.Deg2Rad;
 			}
 
 		}

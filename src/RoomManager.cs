@@ -273,6 +273,8 @@ public class RoomManager : MonoBehaviour
             EnemyManager.EneNum_Max = 10*10;
             EnemyManager.Ene1Num_Max = 10 * 10;
 
+            TypeNum = 0;
+
             MinNum = 1;
             MaxNum = 3;
 

@@ -178,6 +178,9 @@ namespace UnityEngine
             foreach (Behaviour b in before)
                 if (!b.gameObject.activeInHierarchy && b is MonoBehaviour m) Call(m, "OnDisable");
             foreach (GameObject g in all)
+                if (!g.activeInHierarchy)
+                    foreach (Rigidbody2D body in g.GetComponents<Rigidbody2D>()) body.Rest();
+            foreach (GameObject g in all)
             {
                 if (!g.activeInHierarchy) continue;
                 foreach (Component c in g.components.ToArray())

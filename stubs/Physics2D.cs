@@ -148,6 +148,16 @@ namespace UnityEngine
             if (rotationVelocity != 0f)
                 transform.rotation = Quaternion.Euler(0f, 0f, rotationVelocity * dt) * transform.rotation;
         }
+
+        /// <summary>Deactivating the object takes the body out of the simulation; Unity builds it anew, at rest,
+        /// when the object is activated again (a pooled bullet does not keep its last flight's speed).</summary>
+        internal void Rest()
+        {
+            linearVelocity = Vector2.zero;
+            rotationVelocity = 0f;
+            pendingForce = Vector2.zero;
+            pendingTorque = 0f;
+        }
     }
 
     /// <summary>Base of the 2D colliders: a shape placed by the object's transform (position, rotation about z,
