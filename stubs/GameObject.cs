@@ -51,16 +51,7 @@ namespace UnityEngine
             if (selfActive == value) return;
             var before = Engine.ActiveBehaviours(this);
             selfActive = value;
-            if (!value) Halt(this);
             Engine.ActivationChanged(this, before);
-        }
-
-        // Unity takes the physics body of a deactivated object out of the world: it comes back at rest.
-        static void Halt(GameObject go)
-        {
-            foreach (Component c in go.components)
-                if (c is Rigidbody2D body) body.Halt();
-            foreach (Transform child in go.transform.children) Halt(child.gameObject);
         }
 
         internal void Attach(Component c)

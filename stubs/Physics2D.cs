@@ -126,14 +126,6 @@ namespace UnityEngine
             return inertia;
         }
 
-        internal void Halt()
-        {
-            linearVelocity = Vector2.zero;
-            rotationVelocity = 0f;
-            pendingForce = Vector2.zero;
-            pendingTorque = 0f;
-        }
-
         internal void Step(float dt)
         {
             if (!isKinematic)
