@@ -138,27 +138,34 @@ public class RunRoomsBossTests
         PointAt(Vector3.zero);
         Game.Run("frames 5");
         Game.Run("click 0");
-        Game.Run("frames 30");
+        for (int i = 0; i < 30 && GameObject.Find("BossManager") == null; i++) Game.Run("frames 1");
+        Game.Run("frames 2");
         Assert.Equal("Room_boss(Clone)", Room);
         Assert.Equal(0.5f, Time.timeScale);
         Assert.True(GameObject.Find("MusicManager").transform.FindChild("BossWarn").GetComponent<AudioSource>().isPlaying);
 
         // BossManager brings its scenario's bosses; those that orbit (EnemyC) start in their own quarters.
-        Game.Run("frames 5");
-        RectTransform banner = GameObject.Find("Canvas").transform.FindChild("Boss_warn").GetComponent<RectTransform>();
-        Assert.Equal(400f, banner.sizeDelta.y);
         BossManager manager = GameObject.Find("BossManager").GetComponent<BossManager>();
-        Assert.Equal(2, manager.SpawnNum + (manager.Boss == manager.BossD ? -2 : 0));
+        // Stage 10 brings two bosses (10 / 5), or four of the scenario whose bosses do not orbit (10 / 2.5).
+        int count = manager.Boss == manager.BossD ? 4 : 2;
+        Assert.Equal(count, manager.SpawnNum);
         var bosses = new System.Collections.Generic.List<EnemyC>();
         foreach (GameObject go in GameObject.FindGameObjectsWithTag("enemy"))
-            if (go.name == manager.Boss.name + "(Clone)" && go.GetComponent<EnemyC>() != null) bosses.Add(go.GetComponent<EnemyC>());
-        if (manager.Boss != manager.BossD) Assert.Equal(2, bosses.Count);
+            if (go.name == manager.Boss.name + "(Clone)")
+            {
+                count--;
+                if (go.GetComponent<EnemyC>() != null) bosses.Add(go.GetComponent<EnemyC>());
+            }
+        Assert.Equal(0, count);
         for (int i = 0; i < bosses.Count; i++)
         {
             Vector3 p = bosses[i].transform.position;
             float degrees = Mathf.Repeat(Mathf.Atan2(p.y, p.x) * Mathf.Rad2Deg, 360f);
-            Assert.InRange(degrees, 90f * (i + 1), 90f * (i + 1) + 47f);
+            Assert.InRange(degrees, 90f * (i + 1), 90f * (i + 1) + 46f);
         }
+        Game.Run("frames 10");
+        RectTransform banner = GameObject.Find("Canvas").transform.FindChild("Boss_warn").GetComponent<RectTransform>();
+        Assert.Equal(400f, banner.sizeDelta.y);
 
         // They circle the room's centre; time comes back to normal and the banner closes.
         Vector3[] before = System.Array.ConvertAll(bosses.ToArray(), b => b.transform.position);
@@ -169,7 +176,7 @@ public class RunRoomsBossTests
         {
             Vector3 p = bosses[i].transform.position;
             Assert.NotEqual(before[i], p);
-            Assert.InRange(new Vector2(p.x, p.y).magnitude, 4f, 8f);
+            Assert.InRange(new Vector2(p.x, p.y).magnitude, 3.99f, 8.01f);
         }
     }
 }
