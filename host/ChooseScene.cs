@@ -86,9 +86,12 @@ public static class ChooseScene
         skills.E3_ = new AudioClip("skill_E3");
 
         // Cannons: the left one (IsLeft: right mouse button, key e) holds WeaponL1/L2, the right one WeaponR1/R2.
-        // The batteries are what enemies aim at (tag "play").
-        Battery(tank, mouse, "batteryL", "canonleft", "WeaponL1", "WeaponL2", true, 0.878f, 0.411f);
-        Battery(tank, mouse, "batteryR", "canonright", "WeaponR1", "WeaponR2", false, -0.443f, 0.074f);
+        // The batteries are what enemies aim at (tag "play"). Both cannons' GrooveSwitchLeft update before the four
+        // mounts, so the reload flags a mount raises on a room entry reach each side once, in the next frame.
+        GameObject canonL = Battery(tank, mouse, "batteryL", "canonleft", true, 0.878f, 0.411f);
+        GameObject canonR = Battery(tank, mouse, "batteryR", "canonright", false, -0.443f, 0.074f);
+        Mounts(canonL, mouse, "WeaponL1", "WeaponL2", true);
+        Mounts(canonR, mouse, "WeaponR1", "WeaponR2", false);
 
         // The shield (Charge) and the skill shield (Charge3, IsPowerful, off until a skill raises it).
         Shield(tank, "Charge", false);
@@ -152,7 +155,7 @@ public static class ChooseScene
         return tank;
     }
 
-    static void Battery(GameObject tank, GameObject mouse, string name, string canon, string w1, string w2, bool left, float x, float y)
+    static GameObject Battery(GameObject tank, GameObject mouse, string name, string canon, bool left, float x, float y)
     {
         GameObject battery = Obj(name, tank, x, y, -0.1f, "play");
         BatteryLook look = Add<BatteryLook>(battery);
@@ -168,7 +171,11 @@ public static class ChooseScene
         groove.reaload = new AudioClip("reload");
         groove.switch_ = new AudioClip("switch");
         groove.bulletOut = new AudioClip("bullet_out");
+        return cannon;
+    }
 
+    static void Mounts(GameObject cannon, GameObject mouse, string w1, string w2, bool left)
+    {
         foreach (string w in new[] { w1, w2 })
         {
             GameObject mount = Obj(w, cannon, -0.095f, -0.4f, 0f);

@@ -206,6 +206,18 @@ public class TankWeaponTests
     }
 
     [Fact]
+    public void LeavingTheSafeRoomReloadsEachSideOnceAndKeepsItsSpares()
+    {
+        // The active slots get a spare more on leaving the room, and each side's one reload spends it.
+        Play(3, "hold w");
+        while (Obj("tank").transform.position.y < -24.9f) Do("frames 1");
+        Do("release w", "frames 30", "tap space", "frames 300");
+        Assert.False(DoorManager.IsSafet);
+        Assert.Equal(new[] { 40f, 8f, 3f, 6f, 4f, 6f }, new[] { Gun("WeaponL1").N, Gun("WeaponL1").HN,
+            Gun("WeaponR1").N, Gun("WeaponR1").HN, Gun("WeaponR2").N, Gun("WeaponR2").HN });
+    }
+
+    [Fact]
     public void InACombatRoomBulletsLeaveDebrisRocketsStrikeAndMinesBlowUp()
     {
         Play(1);
