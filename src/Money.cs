@@ -130,6 +130,7 @@ public class Money : MonoBehaviour {
 
      	Instantiate (UI);
      	Destroy (this.gameObject);
+		enabled = false;
 		} 
 		if (other.gameObject.tag == "Wall") {
 			if (!IsBorn) {

@@ -34,7 +34,7 @@ public class PickupShopTests
         Assert.True(floating.Split('\n').Count(l => l.StartsWith("gui: $")) >= 2, floating); // HUD and Money_UI
         Game.Run("frames 150");
         Assert.Empty(With<Money>());
-        Assert.True(Tank.Money >= 25); // a coin that the trigger and DebugTrigger both catch in one frame pays twice
+        Assert.Equal(25f, Tank.Money);
         Assert.Equal(GameOver.MoneyGet, Tank.Money);
 
         float money = Tank.Money;
@@ -46,6 +46,35 @@ public class PickupShopTests
         Assert.Matches(@"cargo slots: \d+_[A-Z]{3}, -, -, -, -", shown);
         Assert.Matches(@"skill slots: A_3 55s, [A-F]_[1-3] \d+s, -, -, -", shown);
         Assert.Contains("ammo WeaponR1 2_HMG 60 + 7", shown); // the reload crate adds a holder
+    }
+
+    [Fact]
+    public void CoinsFromAHiveFlyToTheTankAndPayOneDollarEach()
+    {
+        Run.Play(0, 0, Run.IntoRun.Concat(new[] { "hold w", "frames 45", "release w", "frames 20", "tap space", "frames 300" }).ToArray());
+        // The tank parked below the 1-0 hive; shot down, it drops its coins where it stood.
+        GameObject hive = GameObject.FindGameObjectWithTag("enemy");
+        Vector3 nest = hive.transform.position;
+        Tank.transform.position = nest + new Vector3(0f, -2f, 0f);
+        Game.Run("frames 30");
+        Vector3 at = Camera.main.WorldToScreenPoint(nest);
+        Game.Run("mouse " + at.x + " " + at.y);
+        Game.Run("mousedown 0");
+        Game.Run("mousedown 1");
+        for (int i = 0; i < 1000 && hive != null; i++) Game.Run("frames 1");
+        Game.Run("mouseup 0");
+        Game.Run("mouseup 1");
+        var coins = With<Money>().Select(c => c.GetComponent<Money>()).ToList();
+        Assert.NotEmpty(coins);
+
+        // Up to them: each one within reach flies in and pays $1 once.
+        Game.Run("hold w");
+        while (Tank.transform.position.y < nest.y - 1.1f) Game.Run("frames 1");
+        Game.Run("release w");
+        Game.Run("frames 150");
+        Assert.All(coins, c => Assert.True(c == null));
+        Assert.Equal(coins.Count, Tank.Money);
+        Assert.Equal(coins.Count, GameOver.MoneyGet);
     }
 
     [Fact]
