@@ -38,6 +38,7 @@ public class EnemyManager : MonoBehaviour {
 	void Start () {
 		Ene1Num = 0;
 		EneNum = 0;
+		CountDown = 0;
 	}
 
 	// Update is called once per frame

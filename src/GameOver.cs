@@ -32,6 +32,7 @@ public class GameOver : MonoBehaviour
         MoneyGet = 0;
         BulletShot = 0;
         EnemyShot = 0;
+        accuracy = 0;
     }
     
     void Update()

@@ -274,6 +274,7 @@ public class RoomManager : MonoBehaviour
             EnemyManager.Ene1Num_Max = 10 * 10;
 
             TypeNum = 0;
+            resource = 0;
 
             MinNum = 1;
             MaxNum = 3;

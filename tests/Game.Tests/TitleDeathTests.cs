@@ -127,6 +127,35 @@ public class TitleDeathTests
     }
 
     [Fact]
+    public void ANewRunFromTheTitleKeepsNoneOfTheLastRunsAccuracyCountdownOrHiveResource()
+    {
+        // Run 1 dies in the stage-1 combat room with hits scored and seconds left on the room's countdown.
+        Run.Play(2, 1, IntoCombat);
+        GameObject.Find("tank").GetComponent<TankMove>().Life = -1f;
+        Assert.DoesNotContain("text Acc: 0%", Game.Run("frames 150") + Game.Run("show"));
+        Game.Run("button GameOver Home");
+        Game.Run("frames 3");
+
+        // Run 2: no leftover seconds paid out in its first safe room, and with no shot the results show 0%.
+        foreach (string line in Run.IntoRun) Game.Run(line);
+        Game.Run("frames 100");
+        Assert.Equal(0f, GameObject.Find("tank").GetComponent<TankMove>().Money);
+        GameObject.Find("tank").GetComponent<TankMove>().Life = -1f;
+        string results = Game.Run("frames 150") + Game.Run("show");
+        Assert.Contains("text MoG: 0", results);
+        Assert.Contains("text Acc: 0%", results);
+        Game.Run("button GameOver Home");
+        Game.Run("frames 3");
+
+        // Run 3 from the tutorial: its 1-0 hive is idle, as on a first run.
+        Game.Stage = 0;
+        foreach (string line in Run.IntoRun) Game.Run(line);
+        string room = Game.Run("hold w") + Game.Run("frames 12") + Game.Run("release w") + Game.Run("frames 100")
+            + Game.Run("tap space") + Game.Run("frames 400") + Game.Run("show");
+        Assert.Contains("enemies 1: HiveSmall(Clone) x1", room);
+    }
+
+    [Fact]
     public void AccuracyKeepsTwoDecimalsAndNoShotsShowZero()
     {
         Run.Play(0, 2, Run.IntoRun);
