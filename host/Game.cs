@@ -1,5 +1,5 @@
 // The host's game session: registers the scene builders, loads Title and runs the typed commands
-// (frames, keys, mouse, uGUI button presses, show) against the engine stand-in.
+// (frames, keys, mouse, uGUI button presses and scrollbars, show) against the engine stand-in.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -103,6 +103,12 @@ public static class Game
                 if (words.Length < 3) throw new System.FormatException();
                 Button(line.Substring(words[0].Length, cut - words[0].Length).Trim(), line.Substring(cut + 1));
                 break;
+            case "scroll":
+                // As for button, the object's name may hold spaces: the value is the last word.
+                int last = line.LastIndexOf(' ');
+                if (words.Length < 3) throw new System.FormatException();
+                Scroll(line.Substring(words[0].Length, last - words[0].Length).Trim(), Number(line.Substring(last + 1)));
+                break;
             case "show":
                 Show();
                 break;
@@ -138,8 +144,8 @@ public static class Game
         }
     }
 
-    /// <summary>A uGUI button press: calls the public method on the named object's scripts.</summary>
-    static void Button(string name, string method)
+    /// <summary>The named object, active or not.</summary>
+    static GameObject Named(string name)
     {
         GameObject target = GameObject.Find(name);
         if (target == null)
@@ -147,6 +153,26 @@ public static class Game
             foreach (GameObject go in Engine.Objects)
                 if (go.name == name) { target = go; break; }
         }
+        return target;
+    }
+
+    /// <summary>A uGUI scrollbar's handle dragged to a value from 0 to 1.</summary>
+    static void Scroll(string name, float value)
+    {
+        GameObject target = Named(name);
+        UnityEngine.UI.Scrollbar bar = target == null ? null : target.GetComponent<UnityEngine.UI.Scrollbar>();
+        if (bar == null)
+        {
+            Print("scroll: no object " + name + " with a Scrollbar");
+            return;
+        }
+        bar.value = value;
+    }
+
+    /// <summary>A uGUI button press: calls the public method on the named object's scripts.</summary>
+    static void Button(string name, string method)
+    {
+        GameObject target = Named(name);
         if (target == null)
         {
             Print("button: no object " + name);
@@ -240,6 +266,11 @@ public static class Game
             if (drone.transform.parent == null) drones.Add(drone.name);
         Print("drones " + drones.Count + " (probeNum " + TankMove.probeNum + ")" + (drones.Count > 0 ? ": " + string.Join(", ", drones) : ""));
         foreach (string text in GUI.DrawnText) Print("gui: " + text);
+        foreach (GameObject go in Engine.Objects)
+        {
+            UnityEngine.UI.Scrollbar bar = go.GetComponent<UnityEngine.UI.Scrollbar>();
+            if (go.activeInHierarchy && bar != null) Print("scrollbar " + go.name + ": " + Text(bar.value));
+        }
         foreach (GameObject go in Engine.Objects)
         {
             if (!go.activeInHierarchy) continue;
