@@ -98,16 +98,10 @@ public static class Game
                 Frames(1);
                 break;
             case "button":
-                // The object's name may hold spaces ("Hive2 (1)"): the method is the last word.
-                int cut = line.LastIndexOf(' ');
-                if (words.Length < 3) throw new System.FormatException();
-                Button(line.Substring(words[0].Length, cut - words[0].Length).Trim(), line.Substring(cut + 1));
+                Button(ObjectName(words, line), words[words.Length - 1]);
                 break;
             case "scroll":
-                // As for button, the object's name may hold spaces: the value is the last word.
-                int last = line.LastIndexOf(' ');
-                if (words.Length < 3) throw new System.FormatException();
-                Scroll(line.Substring(words[0].Length, last - words[0].Length).Trim(), Number(line.Substring(last + 1)));
+                Scroll(ObjectName(words, line), Number(words[words.Length - 1]));
                 break;
             case "show":
                 Show();
@@ -119,6 +113,14 @@ public static class Game
                 Print("unknown command: " + line);
                 break;
         }
+    }
+
+    /// <summary>OBJECT in "command OBJECT WORD": the object's name may hold spaces ("Hive2 (1)"), the last word
+    /// is the method or value.</summary>
+    static string ObjectName(string[] words, string line)
+    {
+        if (words.Length < 3) throw new System.FormatException();
+        return line.Substring(words[0].Length, line.LastIndexOf(' ') - words[0].Length).Trim();
     }
 
     static float Number(string text)
