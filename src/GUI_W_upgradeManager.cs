@@ -26,8 +26,9 @@ public class GUI_W_upgradeManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// The upgrade state is static and lives beyond this instance. Start resets every level to
-		// 0, and BuyTime keeps its value.
+		// 0, and BuyTime to 1.
 		IsActive2 = true;
+		BuyTime = 1;
 		StatusL1A_Level = 0;
 		StatusL1B_Level = 0;
 		StatusL2A_Level = 0;

@@ -275,6 +275,7 @@ public class RoomManager : MonoBehaviour
 
             TypeNum = 0;
             resource = 0;
+            price2 = 0;
 
             MinNum = 1;
             MaxNum = 3;

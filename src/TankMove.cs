@@ -70,6 +70,7 @@ public class TankMove : MonoBehaviour
 	void Start () 
 	{
 		col = 1;
+		probeNum = 1;
 		Life = LifeLimit;
 		IsCargoFull = false;
 		IsExploded = false;
