@@ -126,7 +126,7 @@ public class TitleDeathTests
     }
 
     [Fact]
-    public void ANewRunFromTheTitleKeepsNoneOfTheLastRunsAccuracyCountdownOrHiveResource()
+    public void ANewRunFromTheTitleKeepsNoneOfTheLastRunsAccuracyCountdownHiveResourceOrPrices()
     {
         // Run 1 buys a weapon upgrade (the next ones cost double), then dies in the stage-1 combat room with hits
         // scored and seconds left on the room's countdown.
