@@ -27,7 +27,6 @@ public class LoadoutUpgradeTests
 
     static Weapon Mount(string name) { return GameObject.Find(name).GetComponent<Weapon>(); }
     static TankMove Tank() { return GameObject.Find("tank").GetComponent<TankMove>(); }
-    static string Text(string name) { return GameObject.Find(name).GetComponent<TextMesh>().text; }
     static Transform Panel() { return GameObject.Find("cameracontrol").transform.FindChild("Weapon"); }
     static string Tip(string line) { return Panel().FindChild("Data").FindChild("TextLable").FindChild(line).GetComponent<TextMesh>().text; }
 
@@ -117,7 +116,7 @@ public class LoadoutUpgradeTests
         Assert.Equal(700f, GameObject.Find("tank").transform.FindChild("Charge").GetComponent<Charge>().LifeLimit);
         Assert.Equal("cube_on", GameObject.Find("UAcube1").GetComponent<SpriteRenderer>().sprite.name);
         Assert.Equal("G2", GameObject.Find("Generator").GetComponent<SpriteRenderer>().sprite.name);
-        Assert.Equal("$20", Text("UBtextM"));
+        Assert.Equal("$20", Run.Label("UBtextM"));
 
         // $20 now: refused, the money text turns red.
         Click("640 480");
@@ -130,7 +129,7 @@ public class LoadoutUpgradeTests
         // Weapon upgrades: the ammo (B) button costs and shows half the mount's price; its preview is what it buys.
         Click(Base2);
         Do("frames 60");
-        Assert.Equal("$10", Text("UR1BtextM"));
+        Assert.Equal("$10", Run.Label("UR1BtextM"));
         Do("mouse 760 336", "frames 5");
         Assert.Equal("60+12", Tip2("BNum"));
         Do("click 0", "frames 40");

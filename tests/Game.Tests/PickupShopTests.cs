@@ -9,8 +9,6 @@ public class PickupShopTests
 {
     static TankMove Tank { get { return GameObject.Find("tank").GetComponent<TankMove>(); } }
 
-    static string Label(string stand) { return GameObject.Find(stand).GetComponent<TextMesh>().text; }
-
     /// <summary>Points the mouse at a stand (screen pixels through the camera) and clicks it.</summary>
     static string Click(string stand)
     {
@@ -195,7 +193,7 @@ public class PickupShopTests
         Assert.Matches(@"highlighted: .*shop \(1\)/info", refused);
         Assert.Contains("money shown red: not enough", refused);
         Assert.Equal(0f, Tank.Money);
-        Assert.Equal("$\r\n15", Label("shop (1)"));
+        Assert.Equal("$\r\n15", Run.Label("shop (1)"));
         Assert.DoesNotContain("not enough", Game.Run("frames 60") + Game.Run("show"));
 
         Tank.Money = 100;
@@ -204,12 +202,12 @@ public class PickupShopTests
         Assert.Equal(85f, Tank.Money);
         Game.Run("frames 250");
         Assert.Equal(drones + 1, TankMove.probeNum); // the drone flew to the tank and joined it
-        Assert.Equal("$\r\n" + (15 * drones), Label("shop (1)(Clone)")); // restocked, priced by drones owned
+        Assert.Equal("$\r\n" + (15 * drones), Run.Label("shop (1)(Clone)")); // restocked, priced by drones owned
 
         Click("shop2 reload");
         Assert.Equal(75f, Tank.Money); // RoomManager.price at stage 2
         Game.Run("frames 40");
-        Assert.Equal("", Label("shop2 reload"));
+        Assert.Equal("", Run.Label("shop2 reload"));
         Game.Run("mouse 640 360");
         Assert.DoesNotMatch(@"highlighted: .*shop", Game.Run("frames 2") + Game.Run("show"));
     }
@@ -221,7 +219,7 @@ public class PickupShopTests
         Tank.Life = 1000f;
         Game.Run("tap space");
         Game.Run("frames 20");
-        Assert.Equal("$\r\n0", Label("shop2 life")); // price2 is set from stage 1 on
+        Assert.Equal("$\r\n0", Run.Label("shop2 life")); // price2 is set from stage 1 on
         Assert.Equal(1000f, Tank.Life);
 
         Game.Run("hold s");
@@ -230,7 +228,7 @@ public class PickupShopTests
         Game.Run("frames 20");
         Game.Run("tap space");
         Game.Run("frames 60");
-        Assert.Equal("", Label("shop2 life"));
+        Assert.Equal("", Run.Label("shop2 life"));
         Assert.True(Tank.Life > 1000f + 4500f / 4f); // the life crate heals a quarter to a half, or more
         Assert.Empty(With<CargoLife>());
 
@@ -241,12 +239,12 @@ public class PickupShopTests
         Game.Run("frames 10");
         Game.Run("tap space");
         Game.Run("frames 60");
-        Assert.Equal("$\r\n15", Label("shop (1)")); // $0 for $15: refused
+        Assert.Equal("$\r\n15", Run.Label("shop (1)")); // $0 for $15: refused
         Assert.Equal(drones, Engine.Objects.Count(g => g.GetComponent<probe>() != null));
         Tank.Money = 15f; // the same press with the price in hand buys it: the tank did stand in the stand
         Game.Run("tap space");
         Game.Run("frames 60");
         Assert.Equal(0f, Tank.Money);
-        Assert.Equal("", Label("shop (1)"));
+        Assert.Equal("", Run.Label("shop (1)"));
     }
 }

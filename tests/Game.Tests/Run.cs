@@ -16,6 +16,9 @@ public static class Run
         return printed.ToString();
     }
 
+    /// <summary>The text of the named object's TextMesh (a stand's price, a panel's label).</summary>
+    public static string Label(string name) { return UnityEngine.GameObject.Find(name).GetComponent<UnityEngine.TextMesh>().text; }
+
     /// <summary>From the title into the run: the start button clicked and the fade waited out.</summary>
     public static readonly string[] IntoRun = { "frames 1", "mouse 640 504", "frames 5", "click 0", "frames 600" };
 }

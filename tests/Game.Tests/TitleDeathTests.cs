@@ -9,8 +9,6 @@ public class TitleDeathTests
     static readonly string[] IntoCombat = Run.IntoRun.Concat(new[] {
         "mouse 640 360", "frames 5", "click 0", "frames 120", "mouse 820 446", "mousedown 0", "frames 120", "mouseup 0" }).ToArray();
 
-    static string Label(string name) { return GameObject.Find(name).GetComponent<TextMesh>().text; }
-
     static Image Panel(string path) { return GameObject.Find("Canvas").transform.FindChild(path).GetComponent<Image>(); }
 
     [Fact]
@@ -134,10 +132,8 @@ public class TitleDeathTests
         GameObject.Find("tank").GetComponent<TankMove>().Money = 10f;
         foreach (string line in new[] { "mouse 1024 240", "frames 2", "click 0", "frames 60", "mouse 760 336", "frames 5", "click 0", "frames 40" })
             Game.Run(line);
-        Assert.Equal("$40", Label("UL1AtextM"));
-        Game.Run("mouse 640 100");
-        Game.Run("tap escape");
-        Game.Run("frames 60");
+        Assert.Equal("$40", Run.Label("UL1AtextM"));
+        foreach (string line in new[] { "mouse 640 100", "tap escape", "frames 60" }) Game.Run(line);
         foreach (string line in IntoCombat.Skip(Run.IntoRun.Length)) Game.Run(line);
         GameObject.Find("tank").GetComponent<TankMove>().Life = -1f;
         Assert.DoesNotContain("text Acc: 0%", Game.Run("frames 150") + Game.Run("show"));
@@ -150,9 +146,9 @@ public class TitleDeathTests
         Game.Run("frames 100");
         Assert.Equal(0f, GameObject.Find("tank").GetComponent<TankMove>().Money);
         Assert.Equal(2, TankMove.probeNum);
-        Assert.Equal("$\r\n15", Label("shop (1)"));
-        Assert.Equal("$20", Label("UL1AtextM"));
-        Assert.Equal("$10", Label("UR1BtextM"));
+        Assert.Equal("$\r\n15", Run.Label("shop (1)"));
+        Assert.Equal("$20", Run.Label("UL1AtextM"));
+        Assert.Equal("$10", Run.Label("UR1BtextM"));
         GameObject.Find("tank").GetComponent<TankMove>().Life = -1f;
         string results = Game.Run("frames 150") + Game.Run("show");
         Assert.Contains("text MoG: 0", results);
@@ -163,8 +159,8 @@ public class TitleDeathTests
         // Run 3 from the tutorial: its stands at a first run's prices, its 1-0 hive idle.
         Game.Stage = 0;
         foreach (string line in Run.IntoRun) Game.Run(line);
-        Assert.Equal("$\r\n0", Label("shop2 life"));
-        Assert.Equal("$\r\n15", Label("shop (1)"));
+        Assert.Equal("$\r\n0", Run.Label("shop2 life"));
+        Assert.Equal("$\r\n15", Run.Label("shop (1)"));
         string room = Game.Run("hold w") + Game.Run("frames 12") + Game.Run("release w") + Game.Run("frames 100")
             + Game.Run("tap space") + Game.Run("frames 400") + Game.Run("show");
         Assert.Contains("enemies 1: HiveSmall(Clone) x1", room);
