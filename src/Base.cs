@@ -13,9 +13,9 @@ public class Base : MonoBehaviour
 
 	public static float RaTimer;
 
-	public static float Alph;
+	public float Alph;
 
-	public static float At;
+	public float At;
 
 	public GameObject select;
 
@@ -29,7 +29,7 @@ public class Base : MonoBehaviour
 
 	private void Start()
 	{
-		// Alph and At are static, so all bases share one blink phase, and each Start resets it.
+		// Each base blinks by its own Alph and At, so more bases do not blink faster.
 		Alph = 1f;
 		At = 1f;
 		Invoke("Hajime", 0.25f);
@@ -47,7 +47,7 @@ public class Base : MonoBehaviour
 		{
 			At = 1f;
 		}
-		if (Active && !GUIpannelManager.IsOpen && Input.GetKeyDown("space"))
+		if (Active && !GUIpannelManager.IsOpen && !GUI_UpgradeManager.IsOpen && !GUI_W_upgradeManager.IsOpen && Input.GetKeyDown("space"))
 		{
 			BG.black = true;
 			Invoke("OpenPannel", 0.2f);

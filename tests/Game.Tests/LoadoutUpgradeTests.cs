@@ -124,7 +124,10 @@ public class LoadoutUpgradeTests
         Assert.Equal(0f, GUI_UpgradeManager.Status2_Level);
         Assert.Equal(100f, TankMove.S);
         Assert.Equal(0.1f, GameObject.Find("uMoney").GetComponent<TextMesh>().color.g, 3);
-        Do("mouse 640 100", "tap escape", "frames 60");
+        // Space closes the shop; the tank stands on the type-0 station, whose loadout panel stays shut.
+        Do("mouse 640 100", "tap space", "frames 60");
+        Assert.False(GUI_UpgradeManager.IsOpen);
+        Assert.False(GUIpannelManager.IsOpen);
 
         // Weapon upgrades: the ammo (B) button costs and shows half the mount's price; its preview is what it buys.
         Click(Base2);
