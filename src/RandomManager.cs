@@ -13,7 +13,7 @@ public class RandomManager : MonoBehaviour
     {
 	    int i = 0;
 	 
-	    if (Min < Max)
+	    if (Min + 1 < Max)
 	    {
 			// Retries until the value exceeds Min, so the result lies in Min + 1 to Max - 1.
 			while (i <= Min)

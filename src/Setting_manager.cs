@@ -26,7 +26,7 @@ public class Setting_manager : MonoBehaviour {
     void Update ()
     {
         // The child name "Set_ " includes a trailing space and must match exactly.
-        if (GameObject.Find ("Canvas").transform.FindChild ("Pause").transform.FindChild ("Set_ ").gameObject != null)
+        if (GameObject.Find ("Canvas").transform.FindChild ("Pause").transform.FindChild ("Set_ ") != null)
         {
         SoundValue = GameObject.Find ("Canvas").transform.FindChild ("Pause").transform.FindChild ("Set_ ").transform.FindChild ("Scrollbar1").GetComponent<Scrollbar> ().value;
         LightValue = GameObject.Find ("Canvas").transform.FindChild ("Pause").transform.FindChild ("Set_ ").transform.FindChild ("Scrollbar2").GetComponent<Scrollbar> ().value;
