@@ -37,12 +37,12 @@ public class CargoSkill : MonoBehaviour {
 
 	void Start () {
 	
-		if(DoorManager.IsSafet){Ran = 10f*Ran;}
+		if(DoorManager.IsSafet && !IsLocked){Ran = 10f*Ran;}
 
 
 
-		// Hajime clears IsLocked after one second, so a fresh pickup cannot be collected or pulled
-		// in during that time.
+		// Hajime unlocks a locked copy after one second only if the skill slot then has room; else
+		// it stays locked until it explodes.
 		Invoke("Hajime", 1f);
 
 		if(IsLocked){
@@ -59,7 +59,7 @@ public class CargoSkill : MonoBehaviour {
 
 	void Hajime () {
 		ISF = IsSkillFull;
-		IsLocked = false;
+		if(!IsSkillFull){IsLocked = false;}
 	}
 	
 	// Update is called once per frame

@@ -55,11 +55,11 @@ public class EnemyManager : MonoBehaviour {
 		HiveNum_=HiveNum;
 
 		// Keeps HiveNum at 1 or more so resouceRate below never divides by zero, then caps it at
-		// last frame's HiveNum_Max.
+		// last frame's HiveNum_Max while that is 1 or more.
 		if (HiveNum <= 1) {
 			HiveNum = 1;
 		}
-		if (HiveNum >= HiveNum_Max) {
+		if (HiveNum >= HiveNum_Max && HiveNum_Max >= 1) {
 			HiveNum = HiveNum_Max;
 		}
 

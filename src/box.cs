@@ -25,7 +25,7 @@ public class box : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Ct = Life/C;
+		Ct = Mathf.Max(Life/C, 0f);
 		GetComponent<SpriteRenderer>().color = new Color(1f, Mathf.Sqrt(Ct), Mathf.Sqrt(Ct), 1f);
 		// Only the last damage of a frame counts, since each hit overwrites da before it is
 		// applied.
