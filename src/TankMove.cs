@@ -113,7 +113,10 @@ public class TankMove : MonoBehaviour
 			// sprite.
 			tr.transform.position = new Vector3 (gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z + 0.015f);
 			//坦克行走音效
-			transform.FindChild ("engine").FindChild ("engine (1)").GetComponent<AudioSource> ().Play ();
+			if (!transform.FindChild ("engine").FindChild ("engine (1)").GetComponent<AudioSource> ().isPlaying)
+			{
+				transform.FindChild ("engine").FindChild ("engine (1)").GetComponent<AudioSource> ().Play ();
+			}
 		}
 		else
 		{
@@ -332,9 +335,8 @@ public class TankMove : MonoBehaviour
 			//恢复生命
 			Life = Life + (int)Random.Range (LifeLimit/4,LifeLimit/2);
 			GUImain.A = "GetLife";
-			// GetCargoL stays true until CarLE runs about a frame later. Until then this branch
-			// keeps running and heals again each frame.
-			Invoke ("CarLE",Time.deltaTime);
+			// GetCargoL is cleared in the same frame, so one pickup heals once.
+			CarLE ();
 			Invoke ("CarGRE",1.5f);
 		}
 	}

@@ -229,7 +229,7 @@ public class PickupShopTests
         Game.Run("tap space");
         Game.Run("frames 60");
         Assert.Equal("", Run.Label("shop2 life"));
-        Assert.True(Tank.Life > 1000f + 4500f / 4f); // the life crate heals a quarter to a half, or more
+        Assert.InRange(Tank.Life, 1000f + 4500f / 4f, 1000f + 4500f / 2f); // the life crate heals a quarter to a half, once
         Assert.Empty(With<CargoLife>());
 
         int drones = Engine.Objects.Count(g => g.GetComponent<probe>() != null);
