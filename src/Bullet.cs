@@ -334,7 +334,7 @@ public class Bullet : MonoBehaviour {
 			}else{
 				DesT=0f;
 		}
-		}else if(other.gameObject.tag != "bullet" && !IsDead){
+		}else if(other.gameObject.tag != "bullet" && other.gameObject.tag != "player" && !IsDead){
 			IsDead=true;
 			GetComponent<AudioSource>().clip=FireSoundOnGround;
 			GetComponent<AudioSource>().volume=0.25f;
@@ -342,7 +342,7 @@ public class Bullet : MonoBehaviour {
 			IsDamage=true;
 			DesT = 0.1f;
 		}
-		// Contact with the player cancels damage handling set above.
+		// Contact with the player is no hit: the branch above skips it and no damage handling starts.
 		if (other.gameObject.tag=="player") {
 			IsDamage=false;
 		}

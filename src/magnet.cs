@@ -61,8 +61,7 @@ public class magnet : MonoBehaviour {
 				transform.Find ("Sphere").GetComponent <MeshRenderer> ().enabled = false;
 			}
 			// j and j2 index the Targs lists and keep counting across frames. They restart at 0
-			// only when the counts reach 16 and 8, so the lists are expected to hold at least that
-			// many slots.
+			// when the counts reach 16 and 8, or the end of their list.
 			if (max >= 16) {
 				j = 0;
 			}
@@ -79,8 +78,8 @@ public class magnet : MonoBehaviour {
 			}
 			RaTimer -= Time.deltaTime;
 			
-			// With NotTimer set, Update calls AudioSource.Play and sets IsActivated every frame
-			// while RoomManager.IA holds.
+			// With NotTimer set, Update starts the sound when it is not playing and sets
+			// IsActivated every frame while RoomManager.IA holds.
 			if (!NotTimer) {
 				if (!temp) {
 					Time1 = Random.Range (5, 20);
@@ -95,7 +94,9 @@ public class magnet : MonoBehaviour {
 					Invoke ("turnOff", Time2);
 				}
 			} else {
-				GetComponent <AudioSource> ().Play ();
+				if (!GetComponent <AudioSource> ().isPlaying) {
+					GetComponent <AudioSource> ().Play ();
+				}
 				IsActivated = true;
 			}
 		} else {
@@ -135,9 +136,12 @@ public class magnet : MonoBehaviour {
 				Targs[j] = obj;
 				j += 1;
 				max = j;
+				if (j >= Targs.Count) {
+					j = 0;
+				}
 			}
 		}
-		// Reads the slot after the last one written, which must exist in the list.
+		// Reads the next slot to be written.
 		return Targs [j];
 	}
 	GameObject FindTarget2 () {
@@ -152,6 +156,9 @@ public class magnet : MonoBehaviour {
 				Targs2[j2] = obj;
 				j2 += 1;
 				max2 = j2;
+				if (j2 >= Targs2.Count) {
+					j2 = 0;
+				}
 			}
 		}
 		return Targs2 [j2];

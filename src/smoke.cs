@@ -79,20 +79,14 @@ public class smoke : MonoBehaviour {
 			i=i+1;
 		
 		}
-		else
-		{
 		
-		// Called on every frame the emitter is idle, so several reopen calls can pile up. The
-		// pause after a burst is therefore at least tm.
-		Invoke("OpenButton", tm);
-		
-		}
-		
-		// Ends a burst after Inum particles and resets the count for the next one.
+		// Ends a burst after Inum particles, resets the count for the next one and reopens after
+		// a pause of tm.
 		if(i>=Inum)
 		{	
 		    button = false;
             i = 0; 
+		    Invoke("OpenButton", tm);
 
 		}
 

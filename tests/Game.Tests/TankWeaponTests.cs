@@ -86,6 +86,15 @@ public class TankWeaponTests
         GameObject tank = Obj("tank");
         // Turned 180 degrees: the exhaust (thrown along its local down) points the way the tank faces away from.
         Assert.Equal(tank.transform.eulerAngles.z, tank.GetComponentInChildren<smoke>().angle, 1);
+        // It puffs in bursts of Inum (3) with a pause of tm (0.1 s) after each: 3 puffs every 8 frames.
+        var puffs = new System.Collections.Generic.HashSet<GameObject>(Engine.Objects.Where(o => o.GetComponent<smokeCube>() != null));
+        int before = puffs.Count;
+        for (int f = 0; f < 40; f++)
+        {
+            Do("frames 1");
+            puffs.UnionWith(Engine.Objects.Where(o => o.GetComponent<smokeCube>() != null));
+        }
+        Assert.InRange(puffs.Count - before, 14, 16);
         Do("release w", "frames 10");
 
         AudioSource start = tank.transform.Find("engine/engine (2)").GetComponent<AudioSource>();
