@@ -50,10 +50,9 @@ public class TankManager : MonoBehaviour
 
 		if (TankManager.TankType==2)
 		{
-			// Below a speed of 3 the trail is switched off. At 3 or above it grows with speed
-			// minus 3.5, so for speeds from 3 up to 3.5 the value is negative; at a speed of 5
-			// energy and size are both 1.5.
-			if (this.Vel>=3)
+			// Below a speed of 3.5 the trail is switched off. At 3.5 or above it grows with speed
+			// minus 3.5; at a speed of 5 energy and size are both 1.5.
+			if (this.Vel>=3.5f)
 			{
 				GameObject.Find("Speeder").GetComponent<EllipsoidParticleEmitter>().maxEnergy=Vel-3.5f;
 				GameObject.Find("Speeder").GetComponent<EllipsoidParticleEmitter>().maxSize=Vel-3.5f;
