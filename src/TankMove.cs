@@ -277,7 +277,7 @@ public class TankMove : MonoBehaviour
 			(GameObject.Find("Main Camera").GetComponent("AnalogTV") as MonoBehaviour).enabled = false;
 		}
 		//坦克死亡判定
-		if(Life<0&&Isdead==false)
+		if(Life<=0&&Isdead==false)
 		{
 			Isdead = true;
 			Invoke("Die",0.4f);
@@ -291,7 +291,7 @@ public class TankMove : MonoBehaviour
 			GetComponent<AudioSource>().clip = GetCG;
 			GetComponent<AudioSource>().Play();
 			//提示获得物品
-			Invoke ("CarE",Time.deltaTime);
+			CarE ();
 			Invoke ("CarGE",1.5f);
 		}
 		//获得技能提示
