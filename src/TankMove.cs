@@ -113,7 +113,10 @@ public class TankMove : MonoBehaviour
 			// sprite.
 			tr.transform.position = new Vector3 (gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z + 0.015f);
 			//坦克行走音效
-			transform.FindChild ("engine").FindChild ("engine (1)").GetComponent<AudioSource> ().Play ();
+			if (!transform.FindChild ("engine").FindChild ("engine (1)").GetComponent<AudioSource> ().isPlaying)
+			{
+				transform.FindChild ("engine").FindChild ("engine (1)").GetComponent<AudioSource> ().Play ();
+			}
 		}
 		else
 		{
@@ -274,7 +277,7 @@ public class TankMove : MonoBehaviour
 			(GameObject.Find("Main Camera").GetComponent("AnalogTV") as MonoBehaviour).enabled = false;
 		}
 		//坦克死亡判定
-		if(Life<0&&Isdead==false)
+		if(Life<=0&&Isdead==false)
 		{
 			Isdead = true;
 			Invoke("Die",0.4f);
@@ -288,7 +291,7 @@ public class TankMove : MonoBehaviour
 			GetComponent<AudioSource>().clip = GetCG;
 			GetComponent<AudioSource>().Play();
 			//提示获得物品
-			Invoke ("CarE",Time.deltaTime);
+			CarE ();
 			Invoke ("CarGE",1.5f);
 		}
 		//获得技能提示
@@ -332,9 +335,8 @@ public class TankMove : MonoBehaviour
 			//恢复生命
 			Life = Life + (int)Random.Range (LifeLimit/4,LifeLimit/2);
 			GUImain.A = "GetLife";
-			// GetCargoL stays true until CarLE runs about a frame later. Until then this branch
-			// keeps running and heals again each frame.
-			Invoke ("CarLE",Time.deltaTime);
+			// GetCargoL is cleared in the same frame, so one pickup heals once.
+			CarLE ();
 			Invoke ("CarGRE",1.5f);
 		}
 	}
