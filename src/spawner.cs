@@ -157,9 +157,9 @@ public class spawner : MonoBehaviour
 		if(Life<=0)
 		{
 			
-			Invoke("Die",1.1f);
 			if(Isdead)
 			{
+				Invoke("Die",1.1f);
 				GameObject explodetemp=Instantiate(explode) as GameObject;
 				explodetemp.transform.position=transform.position;
 				Isdead=false;

@@ -114,6 +114,24 @@ public class CombatDroneTests
     }
 
     [Fact]
+    public void AHiveKilledInTheUltimatesSlowMotionFallsOnce()
+    {
+        QuietRoom();
+        GameObject hive = Object.Instantiate(Prefabs.Get("Hive1"), new Vector3(4f, 4f, 0f), Quaternion.identity);
+        F("tap f");
+        F("frames 32");
+        hive.GetComponent<spawner>().Life = 0;
+        int blasts = 0, cargo = 0;
+        for (int i = 0; i < 250; i++)
+        {
+            F("frames 1");
+            blasts = System.Math.Max(blasts, Count("ExplodeBig(Clone)"));
+            cargo = System.Math.Max(cargo, Count("CargoSpawner(Clone)"));
+        }
+        Assert.True(hive == null && blasts == 1 && cargo == 1, blasts + " blasts, " + cargo + " cargo");
+    }
+
+    [Fact]
     public void EachKindClosesInAndAttacks()
     {
         QuietRoom();
