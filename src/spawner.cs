@@ -353,9 +353,8 @@ public class spawner : MonoBehaviour
 				
 					da=other.gameObject.GetComponent<Bullet>().Da/3.5f;
 				}
+				IsDamage=true;
 			}
-			
-			IsDamage=true;
 		}
 		
 	}
