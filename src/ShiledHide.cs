@@ -13,8 +13,11 @@ public class ShiledHide : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		S = transform.localScale.x;
-		// S keeps the authored scale for the shrink on death; growth starts from 0.1.
-		transform.localScale = new Vector3 (0.1f, 0.1f, 0.1f);
+		// S keeps the authored scale for the shrink on death; growth starts from 0.1. The IstypeOne
+		// shield does not grow, so it keeps the authored scale.
+		if (!IstypeOne) {
+			transform.localScale = new Vector3 (0.1f, 0.1f, 0.1f);
+		}
 		S1 = transform.localScale.x;
 	}
 	

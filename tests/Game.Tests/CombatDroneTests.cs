@@ -288,6 +288,7 @@ public class CombatDroneTests
         circler.IsParalised = true;
         F("frames 50");
         Assert.True(small.GetComponent<Enemy1>().IsHide);
+        Assert.Equal(1.5f, circler.transform.Find("shiled").localScale.x);   // the circler's shield keeps its size
         string printed = FireAt(circler.gameObject, 150);
         Assert.True(circler.Life < 350f || !circler.gameObject.activeSelf);
         Assert.DoesNotContain("Exception", printed);
