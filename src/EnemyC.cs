@@ -53,9 +53,9 @@ public class EnemyC : MonoBehaviour {
 				_radius_length = _radius_length - 0.002f;
 			}
 			
-			if(angle == 360)
+			if(angle >= 360)
 			{
-				angle = 0;
+				angle = angle - 360;
 			}
 			angle = angle + Ang;
 			if(Ang > 10)

@@ -25,6 +25,7 @@ public class EnemyExplosion : MonoBehaviour {
 	public float angle = 0;
 	public float Ac;
 	public bool Isdead;
+	public bool DieTemp;
 	public bool IsDamage;
 	public bool IsDamagetemp;
 	public float da;
@@ -136,11 +137,13 @@ public class EnemyExplosion : MonoBehaviour {
 			Invoke ("cancle", 10 * Time.deltaTime);
 		}
 		
-		// Runs every frame while Life is 0 or below, so Die is invoked once per frame for 0.6
-		// seconds.
+		// DieTemp makes death run once: Die follows 0.6 seconds after Life first reaches 0.
 		if (Life <= 0) {
 			LightOn = true;
-			Invoke ("Die", 0.6f);
+			if (!DieTemp) {
+				DieTemp = true;
+				Invoke ("Die", 0.6f);
+			}
 			transform.FindChild("ExplodeEnemy1").FindChild("pivot").GetComponent<tk2dSpriteAnimator>().Play("ExplosionEnemy1");
 		}
 
@@ -162,8 +165,6 @@ public class EnemyExplosion : MonoBehaviour {
 			Clone.transform.FindChild("pivot").GetComponent<tk2dSpriteAnimator>().PlayFromFrame(15);
 		}
 		Clone.transform.FindChild("pivot").GetComponent<tk2dSpriteAnimator>().Play("ExplosionEnemy1");
-		// Die runs from Invoke, so this line may execute several times before the object is
-		// actually destroyed.
 		Isdead = false;
 		CubeBorn ();
 		MoneyBorn ();
