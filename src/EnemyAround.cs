@@ -309,6 +309,7 @@ public class EnemyAround : MonoBehaviour {
 		if(IsDamage)
 		{
 			Life = Life - da;
+			da = 0;
 			IsDamage = false;
 			IsDamagetemp = true;
 			// The red hit flash lasts about ten frames, measured using the current frame's delta
@@ -385,7 +386,7 @@ public class EnemyAround : MonoBehaviour {
 	{
 		if(other.gameObject.tag == "Explosion")
 		{
-			da = other.gameObject.GetComponent<Explosion>().Da;
+			da = da + other.gameObject.GetComponent<Explosion>().Da;
 			IsDamage = true;
 			
 		}
@@ -400,11 +401,11 @@ public class EnemyAround : MonoBehaviour {
 		{
 			if(other.gameObject.GetComponent<bulletProbe>() == null)
 			{
-				da = other.gameObject.GetComponent<Bullet>().Da;
+				da = da + other.gameObject.GetComponent<Bullet>().Da;
 			}
 			else
 			{
-				da = other.gameObject.GetComponent<bulletProbe>().Da;
+				da = da + other.gameObject.GetComponent<bulletProbe>().Da;
 			}
 			IsDamage = true;
 			
@@ -420,11 +421,11 @@ public class EnemyAround : MonoBehaviour {
 		{
 			if(other.gameObject.GetComponent<bulletProbe>() == null)
 			{
-				da = other.gameObject.GetComponent<Bullet>().Da;
+				da = da + other.gameObject.GetComponent<Bullet>().Da;
 			}
 			else
 			{
-				da = other.gameObject.GetComponent<bulletProbe>().Da;
+				da = da + other.gameObject.GetComponent<bulletProbe>().Da;
 			}
 			
 			IsDamage = true;

@@ -131,6 +131,7 @@ public class EnemyExplosion : MonoBehaviour {
 
 		if (IsDamage) {
 			Life -= da;
+			da = 0;
 			IsDamage = false;
 			IsDamagetemp = true;
 			// Red flash lasts about ten frames at the current frame rate.
@@ -176,9 +177,9 @@ public class EnemyExplosion : MonoBehaviour {
 	void OnCollisionEnter2D(Collision2D other){
 		if(other.gameObject.tag == "bullet") {
 			if(other.gameObject.GetComponent<bulletProbe>() == null)	{
-				da = other.gameObject.GetComponent<Bullet>().Da;
+				da += other.gameObject.GetComponent<Bullet>().Da;
 			}	else	{
-				da = other.gameObject.GetComponent<bulletProbe>().Da;
+				da += other.gameObject.GetComponent<bulletProbe>().Da;
 			}
 			IsDamage =  true;
 		}
@@ -190,9 +191,9 @@ public class EnemyExplosion : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D other){
 		if(other.gameObject.tag == "bullet") {
 			if(other.gameObject.GetComponent<bulletProbe>() == null)	{
-				da = other.gameObject.GetComponent<Bullet>().Da;
+				da += other.gameObject.GetComponent<Bullet>().Da;
 			}	else	{
-				da = other.gameObject.GetComponent<bulletProbe>().Da;
+				da += other.gameObject.GetComponent<bulletProbe>().Da;
 			}
 			IsDamage =  true;
 		}
@@ -217,7 +218,7 @@ public class EnemyExplosion : MonoBehaviour {
 		// Explosion damage lands when the enemy leaves the blast trigger, including when
 		// Explosion.End disables its collider.
 		if (other.gameObject.tag == "Explosion") {
-			da = other.gameObject.GetComponent<Explosion>().Da;
+			da += other.gameObject.GetComponent<Explosion>().Da;
 			IsDamage = true;
 		}
 

@@ -150,6 +150,7 @@ public class spawner : MonoBehaviour
 			IsDamagetemp=true;
 			Invoke("cancle",Time.deltaTime*10);
 			Life=Life-da;
+			da=0;
 			IsDamage=false;
 		}
 		
@@ -333,7 +334,7 @@ public class spawner : MonoBehaviour
 		if(other.gameObject.tag=="bullet"&&other.gameObject.GetComponent<Bullet>()!=null)
 		{
 			
-			da=other.gameObject.GetComponent<Bullet>().Da;
+			da=da+other.gameObject.GetComponent<Bullet>().Da;
 			IsDamage=true;
 		}
 	}
@@ -346,12 +347,12 @@ public class spawner : MonoBehaviour
 
 				if(other.gameObject.GetComponent<Bullet>().IsSource)
 				{
-					da=other.gameObject.GetComponent<Bullet>().Da/4.5f;
+					da=da+other.gameObject.GetComponent<Bullet>().Da/4.5f;
 				}
 				else
 				{
 				
-					da=other.gameObject.GetComponent<Bullet>().Da/3.5f;
+					da=da+other.gameObject.GetComponent<Bullet>().Da/3.5f;
 				}
 				IsDamage=true;
 			}
