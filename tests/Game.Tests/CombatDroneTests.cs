@@ -118,6 +118,7 @@ public class CombatDroneTests
     {
         QuietRoom();
         GameObject hive = Object.Instantiate(Prefabs.Get("Hive1"), new Vector3(4f, 4f, 0f), Quaternion.identity);
+        // Killed in the slowed time, it would queue a death every 0.004 s, several coming due in one frame at full speed.
         F("tap f");
         F("frames 32");
         hive.GetComponent<spawner>().Life = 0;
