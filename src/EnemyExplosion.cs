@@ -25,6 +25,7 @@ public class EnemyExplosion : MonoBehaviour {
 	public float angle = 0;
 	public float Ac;
 	public bool Isdead;
+	public bool DieTemp;
 	public bool IsDamage;
 	public bool IsDamagetemp;
 	public float da;
@@ -130,17 +131,20 @@ public class EnemyExplosion : MonoBehaviour {
 
 		if (IsDamage) {
 			Life -= da;
+			da = 0;
 			IsDamage = false;
 			IsDamagetemp = true;
 			// Red flash lasts about ten frames at the current frame rate.
 			Invoke ("cancle", 10 * Time.deltaTime);
 		}
 		
-		// Runs every frame while Life is 0 or below, so Die is invoked once per frame for 0.6
-		// seconds.
+		// DieTemp makes death run once: Die follows 0.6 seconds after Life first reaches 0.
 		if (Life <= 0) {
 			LightOn = true;
-			Invoke ("Die", 0.6f);
+			if (!DieTemp) {
+				DieTemp = true;
+				Invoke ("Die", 0.6f);
+			}
 			transform.FindChild("ExplodeEnemy1").FindChild("pivot").GetComponent<tk2dSpriteAnimator>().Play("ExplosionEnemy1");
 		}
 
@@ -162,8 +166,6 @@ public class EnemyExplosion : MonoBehaviour {
 			Clone.transform.FindChild("pivot").GetComponent<tk2dSpriteAnimator>().PlayFromFrame(15);
 		}
 		Clone.transform.FindChild("pivot").GetComponent<tk2dSpriteAnimator>().Play("ExplosionEnemy1");
-		// Die runs from Invoke, so this line may execute several times before the object is
-		// actually destroyed.
 		Isdead = false;
 		CubeBorn ();
 		MoneyBorn ();
@@ -175,9 +177,9 @@ public class EnemyExplosion : MonoBehaviour {
 	void OnCollisionEnter2D(Collision2D other){
 		if(other.gameObject.tag == "bullet") {
 			if(other.gameObject.GetComponent<bulletProbe>() == null)	{
-				da = other.gameObject.GetComponent<Bullet>().Da;
+				da += other.gameObject.GetComponent<Bullet>().Da;
 			}	else	{
-				da = other.gameObject.GetComponent<bulletProbe>().Da;
+				da += other.gameObject.GetComponent<bulletProbe>().Da;
 			}
 			IsDamage =  true;
 		}
@@ -189,9 +191,9 @@ public class EnemyExplosion : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D other){
 		if(other.gameObject.tag == "bullet") {
 			if(other.gameObject.GetComponent<bulletProbe>() == null)	{
-				da = other.gameObject.GetComponent<Bullet>().Da;
+				da += other.gameObject.GetComponent<Bullet>().Da;
 			}	else	{
-				da = other.gameObject.GetComponent<bulletProbe>().Da;
+				da += other.gameObject.GetComponent<bulletProbe>().Da;
 			}
 			IsDamage =  true;
 		}
@@ -216,7 +218,7 @@ public class EnemyExplosion : MonoBehaviour {
 		// Explosion damage lands when the enemy leaves the blast trigger, including when
 		// Explosion.End disables its collider.
 		if (other.gameObject.tag == "Explosion") {
-			da = other.gameObject.GetComponent<Explosion>().Da;
+			da += other.gameObject.GetComponent<Explosion>().Da;
 			IsDamage = true;
 		}
 

@@ -114,6 +114,25 @@ public class CombatDroneTests
     }
 
     [Fact]
+    public void AHiveKilledInTheUltimatesSlowMotionFallsOnce()
+    {
+        QuietRoom();
+        GameObject hive = Object.Instantiate(Prefabs.Get("Hive1"), new Vector3(4f, 4f, 0f), Quaternion.identity);
+        // Killed in the slowed time, it would queue a death every 0.004 s, several coming due in one frame at full speed.
+        F("tap f");
+        F("frames 32");
+        hive.GetComponent<spawner>().Life = 0;
+        int blasts = 0, cargo = 0;
+        for (int i = 0; i < 250; i++)
+        {
+            F("frames 1");
+            blasts = System.Math.Max(blasts, Count("ExplodeBig(Clone)"));
+            cargo = System.Math.Max(cargo, Count("CargoSpawner(Clone)"));
+        }
+        Assert.True(hive == null && blasts == 1 && cargo == 1, blasts + " blasts, " + cargo + " cargo");
+    }
+
+    [Fact]
     public void EachKindClosesInAndAttacks()
     {
         QuietRoom();
@@ -270,6 +289,7 @@ public class CombatDroneTests
         circler.IsParalised = true;
         F("frames 50");
         Assert.True(small.GetComponent<Enemy1>().IsHide);
+        Assert.Equal(1.5f, circler.transform.Find("shiled").localScale.x);   // the circler's shield keeps its size
         string printed = FireAt(circler.gameObject, 150);
         Assert.True(circler.Life < 350f || !circler.gameObject.activeSelf);
         Assert.DoesNotContain("Exception", printed);
