@@ -334,6 +334,7 @@ public class Enemy1 : MonoBehaviour {
         if(IsDamage)
         {
             Life = Life - da;
+            da = 0;
             IsDamage = false;
             IsDamagetemp = true;
 
@@ -458,11 +459,11 @@ public class Enemy1 : MonoBehaviour {
         {
             if (other.gameObject.GetComponent<bulletProbe>() == null)
             {
-                da = other.gameObject.GetComponent<Bullet>().Da;
+                da += other.gameObject.GetComponent<Bullet>().Da;
             }
             else//Probe
             {
-                da = other.gameObject.GetComponent<bulletProbe>().Da;
+                da += other.gameObject.GetComponent<bulletProbe>().Da;
             }
             IsDamage = true;
         }
@@ -476,7 +477,7 @@ public class Enemy1 : MonoBehaviour {
     {
          if (other.gameObject.tag == "Explosion" && Espeed != 0)
          {
-             da = other.gameObject.GetComponent<Explosion>().Da;
+             da += other.gameObject.GetComponent<Explosion>().Da;
              IsDamage = true;
          }
     }
@@ -488,11 +489,11 @@ public class Enemy1 : MonoBehaviour {
         {
             if (other.gameObject.GetComponent<bulletProbe>() == null)
             {
-                da = other.gameObject.GetComponent<Bullet>().Da;
+                da += other.gameObject.GetComponent<Bullet>().Da;
             }
             else//Probe
             {
-                da = other.gameObject.GetComponent<bulletProbe>().Da;
+                da += other.gameObject.GetComponent<bulletProbe>().Da;
             }
             IsDamage = true;
         }

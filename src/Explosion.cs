@@ -75,9 +75,9 @@ public class Explosion : MonoBehaviour {
 		// SpawnAttack allows only one spawner hit per explosion; shielded spawners take none.
 		if (other.GetComponent<spawner>() != null && SpawnAttack && !other.GetComponent<spawner>().HaveShield) {
 			if(IsHalf ||IsHalf2){
-				other.GetComponent<spawner>().da = Da/4;
+				other.GetComponent<spawner>().da += Da/4;
 			}else{
-				other.GetComponent<spawner>().da = Da/1.5f;
+				other.GetComponent<spawner>().da += Da/1.5f;
 			}
 			other.GetComponent<spawner>().IsDamage = true;
 			SpawnAttack = false;

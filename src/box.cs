@@ -27,15 +27,15 @@ public class box : MonoBehaviour {
 	void Update () {
 		Ct = Mathf.Max(Life/C, 0f);
 		GetComponent<SpriteRenderer>().color = new Color(1f, Mathf.Sqrt(Ct), Mathf.Sqrt(Ct), 1f);
-		// Only the last damage of a frame counts, since each hit overwrites da before it is
-		// applied.
+		// Every hit of a frame adds to da, which is cleared once applied.
 		if(IsDamage){Life = Life - da;
+			da = 0;
 			IsDamage = false;}
 
 		if(Life <= 0){
-			// Runs every frame while life is at or below zero; Die destroys the crate at the first
-			// call.
-			Invoke ("Die", 0.6f);
+			// Isdead makes Die run once, 0.6 seconds after life first reaches zero.
+			if(!Isdead){Isdead = true;
+			Invoke ("Die", 0.6f);}
 			transform.FindChild("ExplodeEnemy1").FindChild("pivot").GetComponent<tk2dSpriteAnimator>().Play("ExplosionEnemy1");
 			}
 
@@ -67,22 +67,22 @@ public class box : MonoBehaviour {
 	void OnCollisionEnter2D(Collision2D other){
 		if(other.gameObject.tag == "bullet"){
 			if(other.gameObject.GetComponent<Bullet>() != null){
-			da = other.gameObject.GetComponent<Bullet>().Da;
+			da += other.gameObject.GetComponent<Bullet>().Da;
 			} else {
-			da = other.gameObject.GetComponent<bulletProbe>().Da;
+			da += other.gameObject.GetComponent<bulletProbe>().Da;
 			}
 			IsDamage = true;
 		}
 		if(other.gameObject.tag == "bulletE"){
 			other.gameObject.GetComponent<BulletEnemy>().IsDamage = true;
-			da = other.gameObject.GetComponent<BulletEnemy>().Da;
+			da += other.gameObject.GetComponent<BulletEnemy>().Da;
 			IsDamage = true;
 		}
 	}
 	
 	void OnTriggerExit2D(Collider2D other){
 		if(other.gameObject.tag == "Explosion"){
-			da = other.gameObject.GetComponent<Explosion>().Da;
+			da += other.gameObject.GetComponent<Explosion>().Da;
 			IsDamage = true;
 		}
 	}

@@ -253,6 +253,7 @@ public class enemyB : MonoBehaviour {
 		if (IsDamage) {
 
 			Life -= da;
+			da = 0;
 			IsDamage = false;
 			IsDamagetemp = true;
 			// The red hit flash lasts about ten frames at the current frame time.
@@ -342,7 +343,7 @@ public class enemyB : MonoBehaviour {
 	/// </summary>
 	void OnCollisionEnter2D(Collision2D other){
 		if (other.gameObject.tag == "bullet" && other.gameObject.GetComponent<Bullet>() != null) {
-			da = other.gameObject.GetComponent<Bullet>().Da;
+			da += other.gameObject.GetComponent<Bullet>().Da;
 			IsDamage = true;
 		} else {
 			GetComponent<BoxCollider2D> ().isTrigger = true;
@@ -360,9 +361,9 @@ public class enemyB : MonoBehaviour {
 			if (other.gameObject.GetComponent<bulletProbe> () == null) {
 				// A trigger hit deals a quarter of the bullet's damage. A missing Bullet component
 				// on a tagged object throws here.
-				da = other.gameObject.GetComponent<Bullet> ().Da/4;
+				da += other.gameObject.GetComponent<Bullet> ().Da/4;
 			} else {
-				da = other.gameObject.GetComponent<bulletProbe> ().Da/4;
+				da += other.gameObject.GetComponent<bulletProbe> ().Da/4;
 			}
 			IsDamage = true;
 		}
