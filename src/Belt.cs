@@ -14,8 +14,9 @@ public class Belt : MonoBehaviour
 	private void Start()
 	{
 		accelerate = base.transform.eulerAngles + new Vector3(0f, 0f, 90f);
-		// Exact compare: only right-angle rotations set Direct. Any other angle leaves it zero, so
-		// the belt pushes nothing.
+		// Rounded to whole degrees, so a right angle that reads slightly off still matches; only
+		// right-angle rotations set Direct. Any other angle leaves it zero, so the belt pushes nothing.
+		accelerate.z = Mathf.Repeat(Mathf.Round(accelerate.z), 360f);
 		if (accelerate.z == 90f)
 		{
 			Direct = new Vector3(0f, 1f, 0f);

@@ -86,7 +86,8 @@ public class skillManager : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		if(Input.GetKeyDown("t"))
+		// A test key for the editor only: a player's build gives no skill for T.
+		if(Application.isEditor && Input.GetKeyDown("t"))
 		{
 			print ("TEST");
 			E_3 = true;

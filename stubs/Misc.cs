@@ -10,6 +10,8 @@ namespace UnityEngine
     public static class Application
     {
         public static bool isPlaying { get { return true; } }
+        // The game runs here as a player, not in the editor.
+        public static bool isEditor { get { return false; } }
 
         public static void Quit() { Engine.QuitRequested = true; }
     }

@@ -91,9 +91,11 @@ public class SkillHudTests
     public void SkillsAndUltimateRefuseUntilReadyAndTheBZRestoresTheTank()
     {
         Start(1, 1, false);
-        // In the safe room f does nothing and an empty slot ignores its key.
+        // In the safe room f does nothing and an empty slot ignores its key; t gives no skill.
         Game.Run("tap f");
         Assert.Equal(0f, UltimateManager.CountDown);
+        Game.Run("tap t");
+        Assert.False(Money.IsActivated);
         Game.Run("tap 2");
         Assert.True(Slot(2).CanbeActive);
         // A slot counting down ignores its key.
@@ -299,7 +301,16 @@ public class SkillHudTests
         Vector3 at = tank.position;
         Game.Run("frames 100");
         Vector3 moved = tank.position - at;
-        if (floor == "belt") Assert.True(moved.y > 1.5f);
+        if (floor == "belt")
+        {
+            Assert.True(moved.y > 1.5f);
+            // A belt turned a right angle in four steps (its angle reads 90.000015) pushes to the left.
+            Quaternion step = Quaternion.Euler(0f, 0f, 22.5f);
+            Object.Instantiate(Find("Belt"), tank.position, step * step * step * step);
+            at = tank.position;
+            Game.Run("frames 50");
+            Assert.True(tank.position.x < at.x - 0.5f);
+        }
         if (floor == "ice") Assert.True(moved.magnitude > 1.5f);
         if (floor == "plain") Assert.True(moved.magnitude < 1f);
     }
