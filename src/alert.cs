@@ -37,7 +37,8 @@ public class alert : MonoBehaviour {
 	void Update () {
 		GetComponent <MeshRenderer> ().enabled = On;
 
-		if (!IsOn)
+		// A lamp drawn off stays dark unless the tank was within 4 of it last frame.
+		if (!IsOn && distance > 4)
 				IsActive = false;
 		else
 			IsActive = true;
@@ -60,7 +61,7 @@ public class alert : MonoBehaviour {
 		pos = transform.position;
 		dis = tar - pos;
 		distance = Mathf.Sqrt (dis.x * dis.x + dis.y * dis.y);
-		// The distance check runs last, so it overrides the IsOn choice for the next frame.
+		// The distance check runs last; the next frame's IsOn choice keeps a lamp near the tank active.
 		if (distance <= 4) {
 				IsActive = true;
 		} else {

@@ -278,7 +278,8 @@ public class SkillHudTests
     }
 
     /// <summary>Tank type 3 turns in place; it drives onto the conveyor (left of the start) or towards the
-    /// lower right, where the ice lies in room 1 and plain floor in room 0, and then coasts.</summary>
+    /// lower right, where the ice lies in room 1 and plain floor in room 0 (and a lamp in the corner), and then
+    /// coasts.</summary>
     [Theory]
     [InlineData("belt")]
     [InlineData("ice")]
@@ -312,7 +313,23 @@ public class SkillHudTests
             Assert.True(tank.position.x < at.x - 0.5f);
         }
         if (floor == "ice") Assert.True(moved.magnitude > 1.5f);
-        if (floor == "plain") Assert.True(moved.magnitude < 1f);
+        if (floor == "plain")
+        {
+            Assert.True(moved.magnitude < 1f);
+            // On to the lower right lamp, which blinks with the tank near, whatever its draw.
+            alert lamp = Engine.Objects.Select(go => go.GetComponent<alert>()).First(a => a != null && a.transform.position.x > 0f && a.transform.position.y < 0f);
+            lamp.IsOn = false;
+            Game.Run("hold w");
+            Game.Run("frames 60");
+            Game.Run("release w");
+            int lit = 0;
+            for (int i = 0; i < 100; i++)
+            {
+                Game.Run("frames 1");
+                if (lamp.GetComponent<MeshRenderer>().enabled) lit++;
+            }
+            Assert.InRange(lit, 1, 99);
+        }
     }
 
     /// <summary>Room 2 has the fan, room 4 the decorations; every room has four lamps.</summary>
