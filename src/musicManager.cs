@@ -239,6 +239,12 @@ public class musicManager : MonoBehaviour
 
 	private void TurnOn()
 	{
+		// SwitchMusic queues a TurnOn every frame while temp waits out PauseTime; only the first
+		// starts the clip, so the later ones do not restart it.
+		if (!temp)
+		{
+			return;
+		}
 		GetComponent<AudioSource>().clip = BGM_Now;
 		GetComponent<AudioSource>().Play();
 		temp = false;
