@@ -53,7 +53,7 @@ public class MouseFollow_UI : MonoBehaviour {
 		
 		if(RectTransformUtility.ScreenPointToLocalPointInRectangle(rectTransform,Input.mousePosition, canvas.worldCamera, out pos))
         {
-            rectTransform.anchoredPosition = pos;
+            transform.GetComponent<RectTransform>().anchoredPosition = pos;
         }
 		
 		// This runs even when the conversion fails, so the cursor keeps the last converted
