@@ -215,8 +215,8 @@ public class GUImain : MonoBehaviour
 				// because the field hides it.
 				Time += UnityEngine.Time.deltaTime;
 
-				// Once the first 0.2 s have gone by, _state never goes back to false, so after
-				// that AlphaValue moves 0.1 every frame rather than every 0.2 s.
+				// _state is set once per 0.2 s and cleared by the step it allows, so AlphaValue moves
+				// 0.1 every 0.2 s.
 				if (Time > 0.2f)
 				{
 					_state = true;
@@ -227,6 +227,7 @@ public class GUImain : MonoBehaviour
 				if (_state)
 				{
 					AlphaValue += 0.1f;
+					_state = false;
 				}
 
 				// The value peaks at 1.2 rather than 1, so it stays at or above the 0.5 cutoff in
@@ -244,7 +245,7 @@ public class GUImain : MonoBehaviour
 			{
 
 				// No else links the two blocks. On a frame where the first block flips black to
-				// false, this block runs as well and takes one step straight back down.
+				// false, this block runs as well, but its first step down waits another 0.2 s.
 				Time += UnityEngine.Time.deltaTime;
 
 				if (Time > 0.2f)
@@ -259,6 +260,7 @@ public class GUImain : MonoBehaviour
 				if (_state)
 				{
 					AlphaValue -= 0.1f;
+					_state = false;
 				}
 
 				if (AlphaValue <= 0f)
