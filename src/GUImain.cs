@@ -710,10 +710,8 @@ public class GUImain : MonoBehaviour
 			}
 			GUI.TextField(new Rect(Width - 1.35f * W - Wdis + 27.5f, Height - H + 5f, 20, 20), BLH2 + "/" + BLH2M, 25, style2_);
 			GUI.Button(new Rect(Width - W - 10f, Height - H + 5f, 20, 20), new GUIContent(C_textureBL2), style2);
-			// The second-slot upgrade markers use style1, so their tint follows slot 1, not slot
-			// 2.
-			GUI.Button(new Rect(Width - 610f, Height - H + 5f, 20, 20), new GUIContent(C_textureBL2_RT), style1);
-			GUI.Button(new Rect(Width - 580f, Height - H + 7f, 20, 20), new GUIContent(C_textureBL2_RN), style1);
+			GUI.Button(new Rect(Width - 610f, Height - H + 5f, 20, 20), new GUIContent(C_textureBL2_RT), style2);
+			GUI.Button(new Rect(Width - 580f, Height - H + 7f, 20, 20), new GUIContent(C_textureBL2_RN), style2);
 
 			// right fire
 			for (int x = 1; x <= BR1; x++)
@@ -723,8 +721,8 @@ public class GUImain : MonoBehaviour
 			// The right side shows the max first, as "max/current", which mirrors the left side.
 			GUI.TextField(new Rect(1.35f * W + Wdis - 48f, Height - H - Hdis + 5f, 20, 20), BRH1M + "/" + BRH1, 25, style3_);
 			GUI.Button(new Rect(W - 10f, Height - H - Hdis + 5f, 20, 20), new GUIContent(C_textureBR1), style3);
-			GUI.Button(new Rect(590f, Height - H - Hdis + 7f, 20, 20), new GUIContent(C_textureBR1_RN), style1);
-			GUI.Button(new Rect(560f, Height - H - Hdis + 5f, 20, 20), new GUIContent(C_textureBR1_RT), style1);
+			GUI.Button(new Rect(590f, Height - H - Hdis + 7f, 20, 20), new GUIContent(C_textureBR1_RN), style3);
+			GUI.Button(new Rect(560f, Height - H - Hdis + 5f, 20, 20), new GUIContent(C_textureBR1_RT), style3);
 
 			for (int x = 1; x <= BR2; x++)
 			{
@@ -732,8 +730,8 @@ public class GUImain : MonoBehaviour
 			}
 			GUI.TextField(new Rect(1.35f * W + Wdis - 48f, Height - H + 5f, 20, 20), BRH2M + "/" + BRH2, 25, style4_);
 			GUI.Button(new Rect(W - 10f, Height - H + 5f, 20, 20), new GUIContent(C_textureBR2), style4);
-			GUI.Button(new Rect(590f, Height - H + 7f, 20, 20), new GUIContent(C_textureBR2_RN), style1);
-			GUI.Button(new Rect(560f, Height - H + 5f, 20, 20), new GUIContent(C_textureBR2_RT), style1);
+			GUI.Button(new Rect(590f, Height - H + 7f, 20, 20), new GUIContent(C_textureBR2_RN), style4);
+			GUI.Button(new Rect(560f, Height - H + 5f, 20, 20), new GUIContent(C_textureBR2_RT), style4);
 		}
 
 		// Skill Button
