@@ -91,9 +91,11 @@ public class SkillHudTests
     public void SkillsAndUltimateRefuseUntilReadyAndTheBZRestoresTheTank()
     {
         Start(1, 1, false);
-        // In the safe room f does nothing and an empty slot ignores its key.
+        // In the safe room f does nothing and an empty slot ignores its key; t gives no skill.
         Game.Run("tap f");
         Assert.Equal(0f, UltimateManager.CountDown);
+        Game.Run("tap t");
+        Assert.False(Money.IsActivated);
         Game.Run("tap 2");
         Assert.True(Slot(2).CanbeActive);
         // A slot counting down ignores its key.
@@ -276,7 +278,8 @@ public class SkillHudTests
     }
 
     /// <summary>Tank type 3 turns in place; it drives onto the conveyor (left of the start) or towards the
-    /// lower right, where the ice lies in room 1 and plain floor in room 0, and then coasts.</summary>
+    /// lower right, where the ice lies in room 1 and plain floor in room 0 (and a lamp in the corner), and then
+    /// coasts.</summary>
     [Theory]
     [InlineData("belt")]
     [InlineData("ice")]
@@ -299,9 +302,34 @@ public class SkillHudTests
         Vector3 at = tank.position;
         Game.Run("frames 100");
         Vector3 moved = tank.position - at;
-        if (floor == "belt") Assert.True(moved.y > 1.5f);
+        if (floor == "belt")
+        {
+            Assert.True(moved.y > 1.5f);
+            // A belt turned a right angle in four steps (its angle reads 90.000015) pushes to the left.
+            Quaternion step = Quaternion.Euler(0f, 0f, 22.5f);
+            Object.Instantiate(Find("Belt"), tank.position, step * step * step * step);
+            at = tank.position;
+            Game.Run("frames 50");
+            Assert.True(tank.position.x < at.x - 0.5f);
+        }
         if (floor == "ice") Assert.True(moved.magnitude > 1.5f);
-        if (floor == "plain") Assert.True(moved.magnitude < 1f);
+        if (floor == "plain")
+        {
+            Assert.True(moved.magnitude < 1f);
+            // On to the lower right lamp, which blinks with the tank near, whatever its draw.
+            alert lamp = Engine.Objects.Select(go => go.GetComponent<alert>()).First(a => a != null && a.transform.position.x > 0f && a.transform.position.y < 0f);
+            lamp.IsOn = false;
+            Game.Run("hold w");
+            Game.Run("frames 60");
+            Game.Run("release w");
+            int lit = 0;
+            for (int i = 0; i < 100; i++)
+            {
+                Game.Run("frames 1");
+                if (lamp.GetComponent<MeshRenderer>().enabled) lit++;
+            }
+            Assert.InRange(lit, 1, 99);
+        }
     }
 
     /// <summary>Room 2 has the fan, room 4 the decorations; every room has four lamps.</summary>
