@@ -136,7 +136,7 @@ public class bulletProbe : MonoBehaviour {
 		distance2 = Mathf.Sqrt (dis2.x * dis2.x + dis2.y * dis2.y);
 
 		// Since Bullet's Range option does not work, I make it myself!
-		if (distance2 >= range) {
+		if (distance2 >= range && temp) {
 			shake = false;
 			GetComponent<SpriteRenderer>().enabled = false;
 			GetComponent<TrailRenderer>().enabled = false;

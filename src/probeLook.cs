@@ -60,6 +60,12 @@ public class probeLook : MonoBehaviour {
             // Find Closest One!
             distance = Mathf.Sqrt(Ang.x*Ang.x + Ang.y*Ang.y) + 0.2f + Random.Range(-0.3f, 0.6f);   // Distance = raw Distance + 0.2F and Randomed. why am I doing this...
         }
+        else
+        {
+            // Nothing to see: drop the target and put it out of range.
+            target = null;
+            distance = Mathf.Infinity;
+        }
 
         // Shut the gun against close target.
         if (distance <= range)
@@ -109,6 +115,7 @@ public class probeLook : MonoBehaviour {
 		// The starting value lets any first match win.
 		float closestDistance = Mathf.Infinity;	// Very Very long Distance
 		Vector3 position = transform.position;	// position of this object.
+		ClosestEnemy = null;	// Found again each time, so a hidden or gone enemy drops out.
 
 		// find closest object.
 		foreach(GameObject go in gos){
@@ -143,8 +150,6 @@ public class probeLook : MonoBehaviour {
                 }
 		    }
 		}
-		// ClosestEnemy is a field and is not cleared, so a destroyed or hidden enemy can stay the
-		// target.
 		return ClosestEnemy;
 	}
 }

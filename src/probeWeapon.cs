@@ -76,10 +76,11 @@ public class probeWeapon : MonoBehaviour
 					IsFire = true;
 					temp = false;
 				}
-				if (IsFire)
+				if (IsFire && !IsF)
 				{
-					// Invoke runs every frame while firing, so several Turn1 calls queue up. The
-					// first one to land ends the burst after about Rate * BulletNum seconds.
+					// IsF holds until Turn1 lands, so one Turn1 ends the burst after about
+					// Rate * BulletNum seconds.
+					IsF = true;
 					Invoke("Turn1", Rate * (float)BulletNum);
 				}
 				// Spread grows with distance. A target 3 units away gives TarDistance between 2.9
@@ -128,6 +129,7 @@ public class probeWeapon : MonoBehaviour
 	private void Turn1()
 	{
 		IsFire = false;
+		IsF = false;
 		Invoke("Turn2", RateTime);
 	}
 

@@ -317,10 +317,29 @@ public class CombatDroneTests
         QuietRoom(3, true);
         GameObject e = Spawn("Enemy8", 2f, 1f);
         F("frames 100");
-        Assert.Same(e, GameObject.Find("probe_Tank3(Clone)").GetComponentInChildren<probeLook>().target);
+        probeLook look = GameObject.Find("probe_Tank3(Clone)").GetComponentInChildren<probeLook>();
+        probeWeapon gun = look.GetComponentInChildren<probeWeapon>();
+        Assert.Same(e, look.target);
         Assert.True(Live("BulletFireDrone(Clone)").Count > 0);
         F("frames 200");
         Assert.True(e.GetComponent<EnemyAround>().Life < 300f || !e.activeSelf);
+        // With the room empty the drone lets its target go and its gun rests.
+        e.GetComponent<EnemyAround>().Life = 0;
+        F("frames 60");
+        Assert.True(look.target == null && !gun.enabled);
+
+        // A rest shorter than the burst still leaves each burst its 0.3 s x 3 shots.
+        gun.RateTime = 0.4f;
+        Spawn("Enemy14", 2f, 1f);
+        var bursts = new List<int>();
+        for (int i = 0, run = 0; i < 400; i++)
+        {
+            F("frames 1");
+            if (gun.IsFire) run++;
+            else if (run > 0) { bursts.Add(run); run = 0; }
+        }
+        Assert.True(bursts.Count >= 3, string.Join(" ", bursts));
+        Assert.All(bursts, b => Assert.InRange(b, 44, 46));
     }
 
     [Fact]
