@@ -101,7 +101,7 @@ public class alie : MonoBehaviour {
 			TargetTemp=Target;
 		}
 		}else{
-			tag=string.Empty;
+			tag="Untagged";
 		}
 		if ((TargetTemp- Target).magnitude<=0.5f) {
 			TargetTemp=Target;
@@ -153,8 +153,8 @@ public class alie : MonoBehaviour {
 
 	private void OnCollisionStay2D(Collision2D other)
 	{
-		// Colliders with an empty tag, such as inactive drones, are ignored.
-		if (other.gameObject.tag!=string.Empty) {
+		// Untagged colliders, such as inactive drones, are ignored.
+		if (other.gameObject.tag!="Untagged") {
 		RePoint();
 		if (angleS-angleT<0) {
 		gameObject.GetComponent<Rigidbody2D>().AddRelativeForce(6*Speed*Vector3.down);			

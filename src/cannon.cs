@@ -67,7 +67,7 @@ public class cannon : MonoBehaviour {
 	    }
 	    else
 	    {
-	        tag = string.Empty;
+	        tag = "Untagged";
 	        transform.FindChild("cannon").FindChild("cannonBattery").GetComponent<probeLook>().enabled = true; // WAT THE HELL???
 	    }
 

@@ -402,7 +402,14 @@ public class CombatDroneTests
         Assert.True(GameOver.EnemyKill > 0);
         allies[0].Life = 0;
         turrets[0].Life = 0;
+        // An ally not switched on and a turret not bought fall the same way.
+        alie idle = Object.Instantiate(Prefabs.Get("Alie")).GetComponent<alie>();
+        cannon unbought = Object.Instantiate(Prefabs.Get("Cannon")).GetComponent<cannon>();
+        idle.IsActivated = false;
+        unbought.price = 50f;
+        F("frames 2");
+        idle.Life = unbought.Life = 0;
         F("frames 30");
-        Assert.True(allies[0] == null && turrets[0] == null);
+        Assert.True(allies[0] == null && turrets[0] == null && idle == null && unbought == null);
     }
 }
