@@ -84,10 +84,10 @@ public class alie : MonoBehaviour {
 			if((Self-TargetTemp).magnitude>=1){
 		// A 1° dead band: inside it the drone thrusts straight ahead harder, outside it turns
 		// while thrusting.
-		if (angleS-angleT<=-1) {
+		if (Mathf.DeltaAngle(angleT,angleS)<=-1) {
 		gameObject.GetComponent<Rigidbody2D>().AddRelativeForce(2*Speed*Vector3.right);
 		gameObject.transform.Rotate(Vector3.forward * RoatateSpeed,Space.World);
-		}else if (angleS-angleT>=1) {
+		}else if (Mathf.DeltaAngle(angleT,angleS)>=1) {
 		gameObject.GetComponent<Rigidbody2D>().AddRelativeForce(2*Speed*Vector3.right);
 		gameObject.transform.Rotate(Vector3.back * RoatateSpeed,Space.World);
 		}else {
@@ -156,11 +156,11 @@ public class alie : MonoBehaviour {
 		// Untagged colliders, such as inactive drones, are ignored.
 		if (other.gameObject.tag!="Untagged") {
 		RePoint();
-		if (angleS-angleT<0) {
+		if (Mathf.DeltaAngle(angleT,angleS)<0) {
 		gameObject.GetComponent<Rigidbody2D>().AddRelativeForce(6*Speed*Vector3.down);			
 		gameObject.transform.Rotate(Vector3.forward * 6*RoatateSpeed,Space.World);
 		}
-		if (angleS-angleT>0) {
+		if (Mathf.DeltaAngle(angleT,angleS)>0) {
 		gameObject.GetComponent<Rigidbody2D>().AddRelativeForce(6*Speed*Vector3.down);
 		gameObject.transform.Rotate(Vector3.back *6* RoatateSpeed,Space.World);
 		}

@@ -19,7 +19,7 @@ public class cannon : MonoBehaviour {
     public bool Isdead = false;
 
     // When Probe Get Closer, Shutdown the damaging basis formula.
-    public static float L;  // Full Gauge for ala-cannon
+    public float L;  // Full Gauge for ala-cannon
     public bool IsLimited = false;  // Flag
     public float RaTimer;
     public GameObject damage;   // Flash
@@ -68,7 +68,7 @@ public class cannon : MonoBehaviour {
 	    else
 	    {
 	        tag = "Untagged";
-	        transform.FindChild("cannon").FindChild("cannonBattery").GetComponent<probeLook>().enabled = true; // WAT THE HELL???
+	        transform.FindChild("cannon").FindChild("cannonBattery").GetComponent<probeLook>().enabled = false;
 	    }
 
         // Life Alpha
