@@ -62,13 +62,13 @@ public class probeShiledB : MonoBehaviour
             // from a stale target.
             transform.FindChild("pivot").transform.position = target.position;
             transform.FindChild("probe").GetComponent<AutoCam>().m_MoveSpeed = 6f;
-            scal = scal + 0.3f;
+            scal = Mathf.Min(scal + 0.3f, 3.5f);
         }
         else
         {
             transform.FindChild("pivot").GetComponent<probe>().enabled = true;
             transform.FindChild("probe").GetComponent<AutoCam>().m_MoveSpeed = 3f;
-            scal = scal - 0.3f;
+            scal = Mathf.Max(scal - 0.3f, 2f);
         }
     }
 

@@ -141,14 +141,13 @@ public class probeShiledC : MonoBehaviour {
 
 	// Pop!
 	void CubeBorn(){
-		// One cube for CNum 1; for larger CNum the loop makes CNum - 2 cubes, so CNum 2 makes
-		// none.
-		if (CNum == 1) {
+		// The first cube unturned, then the loop makes the other CNum - 1.
+		if (CNum >= 1) {
 			Clone = (GameObject)Instantiate(Cube);
 			Clone.transform.position = transform.position;
 		}
 
-		for (int i = 2; i < CNum; i ++) {
+		for (int i = 1; i < CNum; i ++) {
 			Clone = (GameObject)Instantiate(Cube);
 			// Random rotation only; all cubes start at the shield's position.
 			angle = UnityEngine.Random.Range (-180, 180);
