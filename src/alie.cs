@@ -128,9 +128,9 @@ public class alie : MonoBehaviour {
 			Life -=da;
 			IsDamage=false;
 		}	
-		if (Life<=0f) {
-			// Invoke runs again every frame while Life ≤ 0, so Die can be scheduled several times
-			// within the 0.4 s.
+		if (Life<=0f && !Isdead) {
+			// Isdead makes Die run once, 0.4 s after Life first reaches 0.
+			Isdead=true;
 			Invoke("Die",0.4f);
 		}
 		if (MainManager.turn) {

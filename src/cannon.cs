@@ -82,10 +82,10 @@ public class cannon : MonoBehaviour {
         }
 
         // DIE
-        if (Life <= 0)
+        if (Life <= 0 && !Isdead)
         {
-            // Invoke is queued again on every frame while dead, but Destroy in Die removes the
-            // object at the first call.
+            // Isdead makes Die run once, 0.4 s after Life first reaches 0.
+            Isdead = true;
             Invoke("Die", 0.4f);
         }
 
@@ -119,7 +119,7 @@ public class cannon : MonoBehaviour {
         GameObject clone = (GameObject)Instantiate(explode);
         clone.transform.position = transform.position;
 
-        // Isdead ... Seems Useless...
+        // Isdead is already set when Die is queued.
         Isdead = true;
 
         // SEE YOU AGAIN!
