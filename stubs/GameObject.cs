@@ -13,7 +13,15 @@ namespace UnityEngine
 
         string tagName = "Untagged";
         // As in Unity, a tag must be defined in the tag list: the empty string never is.
-        public string tag { get { return tagName; } set { if (string.IsNullOrEmpty(value)) throw new System.ArgumentException("Tag: " + value + " is not defined."); tagName = value; } }
+        public string tag
+        {
+            get { return tagName; }
+            set
+            {
+                if (string.IsNullOrEmpty(value)) throw new System.ArgumentException("Tag: " + value + " is not defined.");
+                tagName = value;
+            }
+        }
         public int layer;
 
         public GameObject() : this("New Game Object") { }
