@@ -41,7 +41,7 @@ public class MIssileTarget : MonoBehaviour
 			a = 15f;
 		}
 		angle -= a;
-		base.transform.eulerAngles = new Vector3(0f, 0f, angle);
+		transform.eulerAngles = new Vector3(0f, 0f, angle);
 		if (!IsDead)
 		{
 			born();
@@ -56,7 +56,7 @@ public class MIssileTarget : MonoBehaviour
 	{
 		alp -= 0.05f;
 		Sc *= 1.1f;
-		base.transform.localScale = new Vector3(Sc, Sc, 1f);
+		transform.localScale = new Vector3(Sc, Sc, 1f);
 		// Called every frame once dead, so many Dying calls queue up. The first one destroys the
 		// marker 0.5 s after death.
 		Invoke("Dying", 0.5f);
@@ -74,11 +74,11 @@ public class MIssileTarget : MonoBehaviour
 	private void Missl()
 	{
 		Invoke("dead", 1.5f);
-		GameObject gameObject = UnityEngine.Object.Instantiate(Miss);
+		GameObject rocket = Instantiate(Miss);
 		// The missile starts at a random whole-number point in 10 to 19 on each axis and homes
 		// onto this marker.
-		gameObject.transform.position = new Vector3(UnityEngine.Random.Range(10, 20), UnityEngine.Random.Range(10, 20), -0.2f);
-		gameObject.GetComponent<missile>().Target = base.gameObject;
+		rocket.transform.position = new Vector3(Random.Range(10, 20), Random.Range(10, 20), -0.2f);
+		rocket.GetComponent<missile>().Target = gameObject;
 	}
 
 	private void dead()
@@ -92,12 +92,12 @@ public class MIssileTarget : MonoBehaviour
 		{
 			boom();
 		}
-		UnityEngine.Object.Destroy(base.gameObject);
+		Destroy(gameObject);
 	}
 
 	private void boom()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(explode);
-		gameObject.transform.position = base.transform.position;
+		GameObject blast = Instantiate(explode);
+		blast.transform.position = transform.position;
 	}
 }

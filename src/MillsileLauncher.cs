@@ -61,7 +61,7 @@ public class MillsileLauncher : MonoBehaviour
 				count = 0;
 				// The pause before the next salvo is random, between half and double timer. For
 				// example, a timer of 4 gives 2 to 8 seconds.
-				Freq = UnityEngine.Random.Range(timer / 2f, timer * 2f);
+				Freq = Random.Range(timer / 2f, timer * 2f);
 				Invoke("On", Freq);
 			}
 		}
@@ -69,10 +69,10 @@ public class MillsileLauncher : MonoBehaviour
 
 	private void Launch()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(MT);
+		GameObject marker = Instantiate(MT);
 		// Scatter grows with salvo size. A countLimit of 10 gives up to 0.9 units of offset on
 		// each axis.
-		gameObject.transform.position = new Vector2(target.x + UnityEngine.Random.Range(-0.09f, 0.09f) * (float)countLimit, target.y + UnityEngine.Random.Range(-0.09f, 0.09f) * (float)countLimit);
+		marker.transform.position = new Vector2(target.x + Random.Range(-0.09f, 0.09f) * countLimit, target.y + Random.Range(-0.09f, 0.09f) * countLimit);
 	}
 
 	private void On()

@@ -1,5 +1,3 @@
-using System;
-
 using UnityEngine;
 
 /// <summary>
@@ -59,12 +57,10 @@ public class probeWeapon : MonoBehaviour
 			if (GetComponentInParent<probeLook>().target.active)
 			{
 				target = GetComponentInParent<probeLook>().target.transform;
-				Vector3 position = target.position;
-				Vector3 position2 = transform.position;
-				Ang = position - position2;
+				Ang = target.position - transform.position;
 				// Atan alone only covers -90..90 degrees, so the next step adds 180 when the
 				// target is to the left. Ang.x of zero divides by zero.
-				angle = Mathf.Atan(Ang.y / Ang.x) / (float)Math.PI * 180f;
+				angle = Mathf.Atan(Ang.y / Ang.x) / Mathf.PI * 180f;
 				if (Ang.x < 0f)
 				{
 					angle = 180f + angle;
@@ -81,11 +77,11 @@ public class probeWeapon : MonoBehaviour
 					// IsF holds until Turn1 lands, so one Turn1 ends the burst after about
 					// Rate * BulletNum seconds.
 					IsF = true;
-					Invoke("Turn1", Rate * (float)BulletNum);
+					Invoke("Turn1", Rate * BulletNum);
 				}
 				// Spread grows with distance. A target 3 units away gives TarDistance between 2.9
 				// and 3.8.
-				TarDistance = Mathf.Sqrt(Ang.x * Ang.x + Ang.y * Ang.y) + 0.2f + UnityEngine.Random.Range(-0.3f, 0.6f);
+				TarDistance = Mathf.Sqrt(Ang.x * Ang.x + Ang.y * Ang.y) + 0.2f + Random.Range(-0.3f, 0.6f);
 			}
 		}
 		else
@@ -98,7 +94,7 @@ public class probeWeapon : MonoBehaviour
 		}
 		if (RaTimer <= 0f)
 		{
-			for (int i = 0; (float)i < ShotNum; i++)
+			for (int i = 0; i < ShotNum; i++)
 			{
 				// RaTimer is set inside the loop, so a ShotNum of zero or less fires no bullets
 				// but still spawns the flash and casing with the old timer.
@@ -108,20 +104,20 @@ public class probeWeapon : MonoBehaviour
 				item.GetComponent<poolEnemy>().ThisBorn = true;
 				item.GetComponent<bulletProbe>().shotNum = ShotNum;
 				item.GetComponent<bulletProbe>().ori = transform.position;
-				item.GetComponent<bulletProbe>().range = GetComponentInParent<probeLook>().range + UnityEngine.Random.Range(-0.2f, 0.5f);
-				item.gameObject.transform.position = transform.position;
-				Ac = UnityEngine.Random.Range(0f - accuracy, accuracy) * TarDistance;
+				item.GetComponent<bulletProbe>().range = GetComponentInParent<probeLook>().range + Random.Range(-0.2f, 0.5f);
+				item.transform.position = transform.position;
+				Ac = Random.Range(-accuracy, accuracy) * TarDistance;
 				item.transform.eulerAngles = new Vector3(0f, 0f, GetComponentInParent<probeLook>().angleS + 90f + Ac);
 				item.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.down * Bspeed);
 			}
-			GameObject gameObject = UnityEngine.Object.Instantiate(Openfire);
-			gameObject.transform.eulerAngles = new Vector3(0f, 0f, GetComponentInParent<probeLook>().angleS + 180f);
-			gameObject.transform.position = new Vector3(transform.position.x, transform.position.y, 0f);
-			Cspeed = UnityEngine.Random.Range(50, 100);
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(Case);
-			gameObject2.transform.position = transform.position;
-			gameObject2.transform.eulerAngles = new Vector3(0f, 0f, GetComponentInParent<probeLook>().angleS + 120f + 2f * Ac);
-			gameObject2.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.up * Cspeed);
+			GameObject flash = Instantiate(Openfire);
+			flash.transform.eulerAngles = new Vector3(0f, 0f, GetComponentInParent<probeLook>().angleS + 180f);
+			flash.transform.position = new Vector3(transform.position.x, transform.position.y, 0f);
+			Cspeed = Random.Range(50, 100);
+			GameObject casing = Instantiate(Case);
+			casing.transform.position = transform.position;
+			casing.transform.eulerAngles = new Vector3(0f, 0f, GetComponentInParent<probeLook>().angleS + 120f + 2f * Ac);
+			casing.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.up * Cspeed);
 		}
 		RaTimer -= Time.deltaTime;
 	}

@@ -126,9 +126,7 @@ public class Weapon : MonoBehaviour
 	private void Update()
 	{
 		TarDistance = BatteryLook.MoveSpeed / 12f;
-		Vector3 position = target.position;
-		Vector3 position2 = base.transform.position;
-		Ang = position - position2;
+		Ang = target.position - transform.position;
 		// Atan of y/x only covers -90..90 degrees, so a target to the left (negative x) is shifted
 		// by 180 to get the full heading. When Ang.x is zero the division gives an infinity and
 		// Atan returns plus or minus 90.
@@ -145,9 +143,9 @@ public class Weapon : MonoBehaviour
 				{
 					GetComponent<AudioSource>().Play();
 					RaTimer = Rate * RatePlusrate;
-					GameObject gameObject = GameObject.Find("PoolItem").GetComponent<PoolItem>().GetPool(projectile, base.transform.position);
-					gameObject.GetComponent<poolEnemy>().ThisBorn = true;
-					gameObject.GetComponent<Bullet>().Hajime();
+					GameObject bullet = GameObject.Find("PoolItem").GetComponent<PoolItem>().GetPool(projectile, transform.position);
+					bullet.GetComponent<poolEnemy>().ThisBorn = true;
+					bullet.GetComponent<Bullet>().Hajime();
 					GameOver.BulletShot++;
 					// Spread grows with the firing interval. With accuracy 2, accuracyPlusRate 1
 					// and Rate 0.1, Ac = 2 + 0.5 = 2.5; MG2 doubles the rate term to 3.
@@ -167,12 +165,12 @@ public class Weapon : MonoBehaviour
 						}
 						else
 						{
-							Act = Random.Range(0f - Ac, 0f - Ac / 18f);
+							Act = Random.Range(-Ac, -Ac / 18f);
 						}
 					}
-					else if (At >= 0f - Ac)
+					else if (At >= -Ac)
 					{
-						Act = Random.Range(0f - Ac, 0f - Ac / 18f);
+						Act = Random.Range(-Ac, -Ac / 18f);
 					}
 					else
 					{
@@ -189,20 +187,20 @@ public class Weapon : MonoBehaviour
 					{
 						At = 0f;
 					}
-					gameObject.transform.eulerAngles = new Vector3(0f, 0f, angle + 90f + At);
-					gameObject.GetComponent<Bullet>().EuAngle = new Vector3(0f, 0f, angle + 90f + At);
+					bullet.transform.eulerAngles = new Vector3(0f, 0f, angle + 90f + At);
+					bullet.GetComponent<Bullet>().EuAngle = new Vector3(0f, 0f, angle + 90f + At);
 					// Bullets travel along their local down axis, which is why every heading above
 					// adds 90 degrees to the aim angle.
-					gameObject.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.down * Bspeed / 2f);
+					bullet.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.down * Bspeed / 2f);
 					N -= 1f;
-					GameObject gameObject2 = Instantiate(Openfire);
-					gameObject2.transform.eulerAngles = new Vector3(0f, 0f, angle + 180f);
-					gameObject2.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, 0f);
+					GameObject flash = Instantiate(Openfire);
+					flash.transform.eulerAngles = new Vector3(0f, 0f, angle + 180f);
+					flash.transform.position = new Vector3(transform.position.x, transform.position.y, 0f);
 					Cspeed = Random.Range(50, 100);
-					GameObject gameObject3 = Instantiate(Case);
-					gameObject3.transform.position = base.transform.position;
-					gameObject3.transform.eulerAngles = new Vector3(0f, 0f, angle + 120f + 2f * Ac);
-					gameObject3.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.up * Cspeed);
+					GameObject casing = Instantiate(Case);
+					casing.transform.position = transform.position;
+					casing.transform.eulerAngles = new Vector3(0f, 0f, angle + 120f + 2f * Ac);
+					casing.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.up * Cspeed);
 				}
 				// The timer counts down only while firing is held with ammunition. A weapon that
 				// sat idle fires at once, because RaTimer is already at or below zero.
@@ -218,24 +216,24 @@ public class Weapon : MonoBehaviour
 					// pellet's value, and the casing uses it.
 					for (int i = 0; i < ShotNum * ShotNumPlusrate; i++)
 					{
-						GameObject gameObject4 = GameObject.Find("PoolItem").GetComponent<PoolItem>().GetPool(projectile, base.transform.position);
-						gameObject4.GetComponent<poolEnemy>().ThisBorn = true;
-						gameObject4.GetComponent<Bullet>().Hajime();
+						GameObject pellet = GameObject.Find("PoolItem").GetComponent<PoolItem>().GetPool(projectile, transform.position);
+						pellet.GetComponent<poolEnemy>().ThisBorn = true;
+						pellet.GetComponent<Bullet>().Hajime();
 						GameOver.BulletShot++;
-						Ac = Random.Range(0f - accuracy - accuracyPlusRate * accuracy, accuracy + accuracyPlusRate * accuracy);
+						Ac = Random.Range(-accuracy - accuracyPlusRate * accuracy, accuracy + accuracyPlusRate * accuracy);
 						BST = Bspeed / 2f + Random.Range(-50, 50);
-						gameObject4.transform.eulerAngles = new Vector3(0f, 0f, angle + 90f + Ac);
-						gameObject4.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.down * BST);
+						pellet.transform.eulerAngles = new Vector3(0f, 0f, angle + 90f + Ac);
+						pellet.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.down * BST);
 					}
 					N -= 1f;
-					GameObject gameObject5 = Instantiate(Openfire);
-					gameObject5.transform.eulerAngles = new Vector3(0f, 0f, angle + 180f);
-					gameObject5.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, 0f);
+					GameObject flash = Instantiate(Openfire);
+					flash.transform.eulerAngles = new Vector3(0f, 0f, angle + 180f);
+					flash.transform.position = new Vector3(transform.position.x, transform.position.y, 0f);
 					Cspeed = Random.Range(50, 100);
-					GameObject gameObject6 = Instantiate(Case);
-					gameObject6.transform.position = base.transform.position;
-					gameObject6.transform.eulerAngles = new Vector3(0f, 0f, angle + 120f + 2f * Ac);
-					gameObject6.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.up * Cspeed);
+					GameObject casing = Instantiate(Case);
+					casing.transform.position = transform.position;
+					casing.transform.eulerAngles = new Vector3(0f, 0f, angle + 120f + 2f * Ac);
+					casing.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.up * Cspeed);
 				}
 				RaTimer -= Time.deltaTime;
 			}
@@ -247,21 +245,21 @@ public class Weapon : MonoBehaviour
 					// Unlike SG and CA, the flame count ignores ShotNumPlusrate.
 					for (int j = 0; j < ShotNum; j++)
 					{
-						GameObject gameObject7 = GameObject.Find("PoolItem").GetComponent<PoolItem>().GetPool(projectile, base.transform.position);
-						gameObject7.GetComponent<poolEnemy>().ThisBorn = true;
-						gameObject7.GetComponent<Bullet>().Hajime();
+						GameObject flame = GameObject.Find("PoolItem").GetComponent<PoolItem>().GetPool(projectile, transform.position);
+						flame.GetComponent<poolEnemy>().ThisBorn = true;
+						flame.GetComponent<Bullet>().Hajime();
 						GameOver.BulletShot++;
-						gameObject7.gameObject.transform.position = base.transform.position;
+						flame.transform.position = transform.position;
 						Ac = Random.Range(-accuracy - 10f, accuracy + 10f);
 						BST = Bspeed + Random.Range(-200, 200);
-						gameObject7.GetComponent<AudioSource>().clip = FireSound;
-						gameObject7.transform.eulerAngles = new Vector3(0f, 0f, angle + 90f + Ac);
-						gameObject7.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.down * BST);
+						flame.GetComponent<AudioSource>().clip = FireSound;
+						flame.transform.eulerAngles = new Vector3(0f, 0f, angle + 90f + Ac);
+						flame.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.down * BST);
 					}
 					N -= 1f;
-					GameObject gameObject8 = Instantiate(Openfire);
-					gameObject8.transform.eulerAngles = new Vector3(0f, 0f, angle + 180f);
-					gameObject8.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, 0f);
+					GameObject flash = Instantiate(Openfire);
+					flash.transform.eulerAngles = new Vector3(0f, 0f, angle + 180f);
+					flash.transform.position = new Vector3(transform.position.x, transform.position.y, 0f);
 				}
 				RaTimer -= Time.deltaTime;
 			}
@@ -270,13 +268,13 @@ public class Weapon : MonoBehaviour
 				if (RaTimer <= 0f)
 				{
 					RaTimer = Rate * RatePlusrate;
-					GameObject gameObject9 = Instantiate(projectile);
+					GameObject launcher = Instantiate(projectile);
 					GameOver.BulletShot++;
-					gameObject9.gameObject.transform.position = base.transform.position;
-					gameObject9.GetComponent<MillsileLauncher>().countLimit = (int)(ShotNum * ShotNumPlusrate);
+					launcher.transform.position = transform.position;
+					launcher.GetComponent<MillsileLauncher>().countLimit = (int)(ShotNum * ShotNumPlusrate);
 					// Lifetime is set to ShotNum itself rather than the boosted count, so it stays
 					// fixed whatever ShotNumPlusrate is.
-					gameObject9.GetComponent<DestroyTime>().Timer = ShotNum;
+					launcher.GetComponent<DestroyTime>().Timer = ShotNum;
 					N -= 1f;
 					// The target flash is delayed so it appears after the launcher spawned above.
 					Invoke("Target", 0.125f);
@@ -287,14 +285,14 @@ public class Weapon : MonoBehaviour
 			{
 				if (RaTimer <= 0f)
 				{
-					GameObject gameObject10 = Instantiate(Openfire);
-					gameObject10.transform.position = new Vector3(target.position.x, target.position.y, 0f);
+					GameObject flash = Instantiate(Openfire);
+					flash.transform.position = new Vector3(target.position.x, target.position.y, 0f);
 					RaTimer = Rate * RatePlusrate;
-					GameObject gameObject11 = Instantiate(projectile);
+					GameObject mines = Instantiate(projectile);
 					GameOver.BulletShot++;
-					gameObject11.gameObject.transform.position = gameObject10.transform.position;
-					gameObject11.GetComponent<mineSpawner>().spawnNum = (int)(ShotNum * ShotNumPlusrate);
-					gameObject11.GetComponent<DestroyTime>().Timer = ShotNum;
+					mines.transform.position = flash.transform.position;
+					mines.GetComponent<mineSpawner>().spawnNum = (int)(ShotNum * ShotNumPlusrate);
+					mines.GetComponent<DestroyTime>().Timer = ShotNum;
 					N -= 1f;
 				}
 				RaTimer -= Time.deltaTime;
@@ -364,22 +362,22 @@ public class Weapon : MonoBehaviour
 		{
 			// The slot that GrooveSwitchLeft marks as active for this side gets one extra holder
 			// and is held from firing. The inactive slot is armed with the plain holder count.
-			if (IsLeft && GrooveSwitchLeft.IsLA && base.name == "WeaponL1")
+			if (IsLeft && GrooveSwitchLeft.IsLA && name == "WeaponL1")
 			{
 				HN = BHolderNum + 1f;
 				IsBullet = false;
 			}
-			else if (IsLeft && !GrooveSwitchLeft.IsLA && base.name == "WeaponL2")
+			else if (IsLeft && !GrooveSwitchLeft.IsLA && name == "WeaponL2")
 			{
 				HN = BHolderNum + 1f;
 				IsBullet = false;
 			}
-			else if (!IsLeft && GrooveSwitchLeft.IsRA && base.name == "WeaponR1")
+			else if (!IsLeft && GrooveSwitchLeft.IsRA && name == "WeaponR1")
 			{
 				HN = BHolderNum + 1f;
 				IsBullet = false;
 			}
-			else if (!IsLeft && !GrooveSwitchLeft.IsRA && base.name == "WeaponR2")
+			else if (!IsLeft && !GrooveSwitchLeft.IsRA && name == "WeaponR2")
 			{
 				HN = BHolderNum + 1f;
 				IsBullet = false;
@@ -398,8 +396,8 @@ public class Weapon : MonoBehaviour
 	}
 	private void Target()
 	{
-		GameObject gameObject = Instantiate(Openfire);
-		gameObject.transform.position = new Vector3(target.position.x, target.position.y, 0f);
+		GameObject flash = Instantiate(Openfire);
+		flash.transform.position = new Vector3(target.position.x, target.position.y, 0f);
 	}
 	public void LoadStart()
 	{
