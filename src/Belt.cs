@@ -13,7 +13,7 @@ public class Belt : MonoBehaviour
 
 	private void Start()
 	{
-		accelerate = base.transform.eulerAngles + new Vector3(0f, 0f, 90f);
+		accelerate = transform.eulerAngles + new Vector3(0f, 0f, 90f);
 		// Rounded to whole degrees, so a right angle that reads slightly off still matches; only
 		// right-angle rotations set Direct. Any other angle leaves it zero, so the belt pushes nothing.
 		accelerate.z = Mathf.Repeat(Mathf.Round(accelerate.z), 360f);

@@ -23,10 +23,10 @@ public class Fire : MonoBehaviour
 	private void Start()
 	{
 		// A Timer of 0 stays 0, so such a fire is never destroyed by this timer.
-		Timer = UnityEngine.Random.Range(0.75f * Timer, 1.35f * Timer);
+		Timer = Random.Range(0.75f * Timer, 1.35f * Timer);
 		if (Timer != 0f)
 		{
-			UnityEngine.Object.Destroy(base.gameObject, Timer);
+			Destroy(gameObject, Timer);
 		}
 		// After 0.5 s the fire stops and turns off its collider, so a thrown patch settles in
 		// place.
@@ -38,26 +38,26 @@ public class Fire : MonoBehaviour
 		if (RaTimer <= 0f)
 		{
 			RaTimer = Rate;
-			GameObject pool = GameObject.Find("PoolItem").GetComponent<PoolItem>().GetPool(source, base.transform.position);
+			GameObject pool = GameObject.Find("PoolItem").GetComponent<PoolItem>().GetPool(source, transform.position);
 			if (pool.GetComponent<poolEnemy>() != null)
 			{
 				pool.GetComponent<poolEnemy>().ThisBorn = true;
 			}
-			pool.transform.position = base.transform.position;
+			pool.transform.position = transform.position;
 			if (pool.GetComponent<Bullet>() != null)
 			{
 				pool.GetComponent<Bullet>().IsDead = false;
-				pool.GetComponent<Bullet>().ori = base.transform.position;
-				pool.GetComponent<Bullet>().pos = base.transform.position;
+				pool.GetComponent<Bullet>().ori = transform.position;
+				pool.GetComponent<Bullet>().pos = transform.position;
 				pool.GetComponent<Bullet>().For = 0f;
 				pool.GetComponent<Bullet>().Damage = 50f;
-				BST = UnityEngine.Random.Range(80, 120);
+				BST = Random.Range(80, 120);
 			}
 			if (pool.GetComponent<BulletEnemy>() != null)
 			{
-				pool.GetComponent<BulletEnemy>().ori = base.transform.position;
+				pool.GetComponent<BulletEnemy>().ori = transform.position;
 				pool.GetComponent<BulletEnemy>().Hajime();
-				BST = UnityEngine.Random.Range(50, 60);
+				BST = Random.Range(50, 60);
 			}
 			if (pool.GetComponent<Fire>() != null)
 			{
@@ -65,7 +65,7 @@ public class Fire : MonoBehaviour
 				// between 0.75 and 1.35 times that.
 				pool.GetComponent<Fire>().Timer = T2;
 			}
-			angle = UnityEngine.Random.Range(0, 360);
+			angle = Random.Range(0, 360);
 			pool.transform.eulerAngles = new Vector3(0f, 0f, angle);
 			pool.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.down * BST);
 		}

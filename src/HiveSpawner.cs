@@ -48,15 +48,15 @@ public class HiveSpawner : MonoBehaviour
 	{
 		if (TYPE == 1f)
 		{
-			Clone = UnityEngine.Object.Instantiate(Hive1);
+			Clone = Instantiate(Hive1);
 			// Only Hive1 counts toward EnemyManager.HiveNum.
 			EnemyManager.HiveNum++;
 		}
 		if (TYPE == 2f)
 		{
-			Clone = UnityEngine.Object.Instantiate(Hive2);
+			Clone = Instantiate(Hive2);
 		}
-		Clone.transform.position = base.transform.position;
+		Clone.transform.position = transform.position;
 		Clone.GetComponent<spawner>().resource = resource;
 		Clone.GetComponent<spawner>().respawnT = respawnT;
 		// Starts at index 1 and includes TypeNum, so RoomManager.List must hold at least TypeNum +
@@ -69,42 +69,42 @@ public class HiveSpawner : MonoBehaviour
 
 	private void Die()
 	{
-		UnityEngine.Object.Destroy(base.gameObject);
+		Destroy(gameObject);
 	}
 
 	private void Hajime()
 	{
 		resource = RoomManager.resource;
 		respawnT = RoomManager.respawnT;
-		x = base.transform.position.x + UnityEngine.Random.Range(-1f, 1f);
-		y = base.transform.position.y + UnityEngine.Random.Range(-1f, 1f);
-		z = base.transform.position.z;
-		base.transform.position = new Vector3(x, y, z);
+		x = transform.position.x + Random.Range(-1f, 1f);
+		y = transform.position.y + Random.Range(-1f, 1f);
+		z = transform.position.z;
+		transform.position = new Vector3(x, y, z);
 		// Moving spawners place Num hives, each 3 to 7 units off on both axes, which keeps them
 		// out of the centre square. Static ones spawn one hive and remove themselves.
 		if (NotStatic)
 		{
 			for (int i = 1; i <= Num; i++)
 			{
-				i_ = UnityEngine.Random.Range(0, 2);
-				j_ = UnityEngine.Random.Range(0, 2);
+				i_ = Random.Range(0, 2);
+				j_ = Random.Range(0, 2);
 				if (i_ == 0)
 				{
-					X_ = UnityEngine.Random.Range(-7f, -3f);
+					X_ = Random.Range(-7f, -3f);
 				}
 				if (i_ == 1)
 				{
-					X_ = UnityEngine.Random.Range(3f, 7f);
+					X_ = Random.Range(3f, 7f);
 				}
 				if (j_ == 0)
 				{
-					Y_ = UnityEngine.Random.Range(-7f, -3f);
+					Y_ = Random.Range(-7f, -3f);
 				}
 				if (j_ == 1)
 				{
-					Y_ = UnityEngine.Random.Range(3f, 7f);
+					Y_ = Random.Range(3f, 7f);
 				}
-				base.transform.position = new Vector3(X_, Y_, 0f);
+				transform.position = new Vector3(X_, Y_, 0f);
 				HiveBorn();
 			}
 		}

@@ -84,7 +84,7 @@ public class musicManager : MonoBehaviour
 
 	public void rangeNumber_A()
 	{
-		rangeNubers = UnityEngine.Random.Range(0, MuNum);
+		rangeNubers = Random.Range(0, MuNum);
 	}
 
 	private void Set_B()
@@ -111,7 +111,7 @@ public class musicManager : MonoBehaviour
 
 	public void rangeNumber_B()
 	{
-		rangeNubers = UnityEngine.Random.Range(0, 2);
+		rangeNubers = Random.Range(0, 2);
 	}
 
 	private void Start()
@@ -133,7 +133,7 @@ public class musicManager : MonoBehaviour
 		{
 			Player = GameObject.Find("Main Camera");
 		}
-		base.transform.position = Player.transform.position;
+		transform.position = Player.transform.position;
 		Vol();
 		// Volume is divided by 1.115 every frame after Vol, so a fade-in must gain faster than
 		// this decay to hold up.
