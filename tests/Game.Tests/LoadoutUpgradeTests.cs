@@ -86,7 +86,7 @@ public class LoadoutUpgradeTests
     [Fact]
     public void TooltipShowsTheShotsAWeaponUpgradeAdds()
     {
-        // Slip mended: the shot bonus came from RatePlusrate (6+1) while the shotgun fires ShotNum * ShotNumPlusrate.
+        // The shot bonus comes from ShotNumPlusrate, as the shotgun fires ShotNum * ShotNumPlusrate, not from RatePlusrate.
         Run.Play(2, 2, Run.IntoRun);
         Tank().Money = 20;
         Click(Base2);
@@ -170,7 +170,7 @@ public class LoadoutUpgradeTests
         Assert.Equal(36.25f, GameObject.Find("tank").GetComponent<Rigidbody2D>().mass, 2);
         Assert.Equal(2f * charging, drone.GetComponent<probeShiled>().ChargingRate, 2);
 
-        // Tank 3 (slip mended): the first view upgrade counts its own level, so the combat room's view widens.
+        // Tank 3: the first view upgrade counts its own level, so the combat room's view widens.
         Run.Play(3, 2, Run.IntoRun);
         Tank().Money = 100;
         Click(Base1);
