@@ -176,7 +176,7 @@ public class Bullet : MonoBehaviour {
 			GetComponent<TrailRenderer>().enabled=false;
 			GetComponent<AudioSource>().clip=FireSoundOnFloor;
 			GetComponent<AudioSource>().volume=1f;	
-			GameObject hole1 = Instantiate(hole) as GameObject;
+			GameObject hole1 = Instantiate(hole);
 			hole1.gameObject.transform.position = transform.position+new Vector3(0f,0f,0.1f);
 			hole1.gameObject.transform.localScale = new Vector3(Random.Range(0.02f,0.12f),Random.Range(0.02f,0.12f),1f);
 			IsDamage=true;
@@ -222,7 +222,7 @@ public class Bullet : MonoBehaviour {
 				// The sound plays on a separate spawned object so it keeps going after the bullet
 				// is pooled.
 				Invoke("DiePool",DesT);
-				GameObject IsDamaging_ = Instantiate(IsDamaging) as GameObject;
+				GameObject IsDamaging_ = Instantiate(IsDamaging);
 				IsDamaging_.GetComponent<AudioSource>().clip=GetComponent<AudioSource>().clip;
 				IsDamaging_.GetComponent<AudioSource>().volume=GetComponent<AudioSource>().volume;
 				IsDamaging_.GetComponent<AudioSource>().Play();
@@ -240,7 +240,7 @@ public class Bullet : MonoBehaviour {
 				// RF types are pushed onward after impact, so they carry on through briefly before
 				// pooling.
 				GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.up*2000f);
-				GameObject IsDamaging_ = Instantiate(IsDamaging) as GameObject;
+				GameObject IsDamaging_ = Instantiate(IsDamaging);
 				IsDamaging_.gameObject.transform.position = transform.position;
 				IsDamaging_.GetComponent<AudioSource>().clip=GetComponent<AudioSource>().clip;
 				IsDamaging_.GetComponent<AudioSource>().volume=GetComponent<AudioSource>().volume;
@@ -250,7 +250,7 @@ public class Bullet : MonoBehaviour {
 			}
 			if (Btype=="CA") {
 				shake=false;
-				GameObject IsDamaging_ = Instantiate(IsDamaging) as GameObject;
+				GameObject IsDamaging_ = Instantiate(IsDamaging);
 				IsDamaging_.gameObject.transform.position = transform.position;
 				IsDamaging_.GetComponent<AudioSource>().clip=GetComponent<AudioSource>().clip;
 				IsDamaging_.GetComponent<AudioSource>().volume=GetComponent<AudioSource>().volume;
@@ -290,8 +290,8 @@ public class Bullet : MonoBehaviour {
 				}else{
 					GetComponent<AudioSource>().volume=0.6f;					
 				}
-				GameObject HitD_ = Instantiate(HitD) as GameObject;
-				GameObject IsDamaging_ = Instantiate(IsDamaging) as GameObject;
+				GameObject HitD_ = Instantiate(HitD);
+				GameObject IsDamaging_ = Instantiate(IsDamaging);
 				if (Btype!="CA") {
 					IsDamaging_.transform.localScale= new Vector3(0.9f,0.9f,0.9f);				
 				}
@@ -359,8 +359,8 @@ public class Bullet : MonoBehaviour {
 					}else{
 						GetComponent<AudioSource>().volume=0.6f;					
 					}
-					GameObject HitD_ = Instantiate(HitD) as GameObject;
-					GameObject IsDamaging_ = Instantiate(IsDamaging) as GameObject;
+					GameObject HitD_ = Instantiate(HitD);
+					GameObject IsDamaging_ = Instantiate(IsDamaging);
 					if (Btype!="CA") {
 						IsDamaging_.transform.localScale= new Vector3(0.9f,0.9f,0.9f);						
 					}
@@ -378,8 +378,8 @@ public class Bullet : MonoBehaviour {
 					IsDamaging_.gameObject.transform.position = transform.position;
 
 				}else {
-					GameObject HitDS_ = Instantiate(HitDS) as GameObject;
-					GameObject IsDamaging_ = Instantiate(IsDamaging) as GameObject;
+					GameObject HitDS_ = Instantiate(HitDS);
+					GameObject IsDamaging_ = Instantiate(IsDamaging);
 					if (Btype!="CA") {
 						IsDamaging_.transform.localScale= new Vector3(0.9f,0.9f,0.9f);						
 					}

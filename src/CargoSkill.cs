@@ -112,7 +112,7 @@ public class CargoSkill : MonoBehaviour {
 			// With the slot full, a locked copy is thrown out in place of this one; the tank is
 			// still told of the skill below.
 			if(IsSkillFull){
-				GameObject Clone = (GameObject)Instantiate(gameObject);
+				GameObject Clone = Instantiate(gameObject);
 				Clone.GetComponent<CargoSkill>().IsLocked = true;
 				IsLocked = true;
 			}
@@ -131,7 +131,7 @@ public class CargoSkill : MonoBehaviour {
 	}
 
 	void die () {
-		GameObject Clone2 = (GameObject)Instantiate(expl);
+		GameObject Clone2 = Instantiate(expl);
 		Clone2.transform.position = transform.position;
 		Destroy(gameObject);
 	}

@@ -190,7 +190,7 @@ public class Charge : MonoBehaviour {
 		
 		if(Isdead == true && temp == true)
 		{
-			GameObject down_ = Instantiate(Down) as GameObject;
+			GameObject down_ = Instantiate(Down);
 			down_.transform.position = transform.position + new Vector3(0, 0, -0.01f);
 			down_.GetComponentInChildren<tk2dSprite>().color = new Color(0.6f, 1f, 0.9f);
 			temp = false;
@@ -268,7 +268,7 @@ public class Charge : MonoBehaviour {
 	{
 		if(DoorManager.IsSafet == false)
 		{
-			GameObject down_ = Instantiate(Down) as GameObject;
+			GameObject down_ = Instantiate(Down);
 			down_.transform.position = transform.position + new Vector3(0, 0, -0.01f);
 			if(IsReshooting == true)
 			{

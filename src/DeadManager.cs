@@ -29,7 +29,7 @@ public class DeadManager : MonoBehaviour {
 			GameObject.Find("tank").transform.FindChild("batteryL").FindChild("canonleft").FindChild("WeaponL2").GetComponent<Weapon>().enabled = false;
 			GameObject.Find("tank").transform.FindChild("batteryR").FindChild("canonright").FindChild("WeaponR1").GetComponent<Weapon>().enabled = false;
 			GameObject.Find("tank").transform.FindChild("batteryR").FindChild("canonright").FindChild("WeaponR2").GetComponent<Weapon>().enabled = false;
-			GameObject Clone = (GameObject)Instantiate(explode);
+			GameObject Clone = Instantiate(explode);
 			Clone.transform.position = tank.transform.position;
 
 			// Death runs in steps: dummy tank at 0.5 s, explosion and screen fade at 1.1 s, game
@@ -54,7 +54,7 @@ public class DeadManager : MonoBehaviour {
 	}
 
 	void Die1(){
-		GameObject Clone = (GameObject)Instantiate(dummy);
+		GameObject Clone = Instantiate(dummy);
 		// The dummy is named tank so later lookups by that name find it once the real tank is
 		// hidden.
 		Clone.name = "tank";
@@ -66,7 +66,7 @@ public class DeadManager : MonoBehaviour {
 
 		FireShake.shakeT = true;
 
-		GameObject Clone = (GameObject)Instantiate(explode2);
+		GameObject Clone = Instantiate(explode2);
 		Clone.transform.position = transform.position;
 		// Parented to whatever is found as tank first, which may be the dummy made in Die1.
 		Clone.transform.parent = GameObject.Find("tank").transform;

@@ -116,7 +116,7 @@ public class Enemy1 : MonoBehaviour {
             RateF = UltimateManager.ParalyT;
             RaTimerF = RateF;
             Invoke("ReS", UltimateManager.ParalyT);
-            GameObject para = (GameObject)Instantiate(paraLy);
+            GameObject para = Instantiate(paraLy);
             para.transform.position = transform.position + new Vector3(0, 0, -0.1f);
             para.transform.parent = transform;
             Destroy(para, UltimateManager.ParalyT);
@@ -305,7 +305,7 @@ public class Enemy1 : MonoBehaviour {
                     }
                     else
                     {
-                        Attack = Instantiate(projectile) as GameObject;
+                        Attack = Instantiate(projectile);
                         Attack.transform.position = transform.position;
 
                     }
@@ -403,7 +403,7 @@ public class Enemy1 : MonoBehaviour {
 
 
 
-        GameObject Explode = (GameObject)Instantiate(Expl);
+        GameObject Explode = Instantiate(Expl);
         Explode.transform.position = new Vector3(transform.position.x, transform.position.y -0.05f, transform.position.z);
         // A stationary enemy keeps the explosion at its default scale.
         if (Espeed != 0)
@@ -513,7 +513,7 @@ public class Enemy1 : MonoBehaviour {
 
 		if(MoneyNum==1)
 		{
-			GameObject ma = (GameObject)Instantiate(Money);
+			GameObject ma = Instantiate(Money);
 			ma.transform.position=this.transform.position;
 		}
 
@@ -521,7 +521,7 @@ public class Enemy1 : MonoBehaviour {
 		// place.
 		for(int i=1;i<MoneyNum;i++)
 		{
-			GameObject ma = (GameObject)Instantiate(Money);
+			GameObject ma = Instantiate(Money);
 			angle=Random.Range(-180,180);
 			ma.transform.eulerAngles=new Vector3(0,0,angle);
 			ma.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.up*10);
@@ -532,7 +532,7 @@ public class Enemy1 : MonoBehaviour {
 
     void DebriesBorn()
     {
-        GameObject De = (GameObject)Instantiate(Debries);
+        GameObject De = Instantiate(Debries);
         De.transform.position = this.transform.position;
     }
 

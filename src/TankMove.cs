@@ -107,7 +107,7 @@ public class TankMove : MonoBehaviour
 		// loop and spawns no tread trail.
 		if(distance >= 0.001)//判断坦克是否在移动
 		{
-			GameObject tr = (GameObject)Instantiate(Trace);
+			GameObject tr = Instantiate(Trace);
 			tr.transform.rotation = gameObject.transform.rotation;
 			// The trail is offset by +0.015 on z so it sits at a different depth from the tank
 			// sprite.

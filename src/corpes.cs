@@ -35,7 +35,7 @@ public class corpes : MonoBehaviour {
 	/// respawn.
 	/// </summary>
 	void Instantiate () {
-		Clone = Instantiate(Enemy) as GameObject;
+		Clone = Instantiate(Enemy);
 		Clone.transform.position = transform.position;
 		Die ();
 	}

@@ -158,7 +158,7 @@ public class probe : MonoBehaviour {
 	// Annoymous died. L0L?
     void Dead()
     {
-        GameObject clone = (GameObject)Instantiate(Expl);
+        GameObject clone = Instantiate(Expl);
         clone.transform.position = transform.position;
     }
 }

@@ -61,7 +61,7 @@ public class skillSpawner : MonoBehaviour
 			// case, or if the matching _N switch is off, k becomes 0 and type keeps its old value.
 			Num = GameObject.Find("MainManager").GetComponent<RandomManager>().RandomN(min -1, max + 1);
 			Number();
-			clone = Instantiate(skill) as GameObject;
+			clone = Instantiate(skill);
 			clone.GetComponent<CargoSkill>().typeName = type;
 			clone.GetComponent<CargoSkill>().Num = coolD_;
 			clone.transform.position = transform.position + new Vector3(0, 0, -0.1f);
