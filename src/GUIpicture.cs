@@ -301,7 +301,7 @@ public class GUIpicture : MonoBehaviour
 		if(MainManager.CurrentStage != 0)
 		{
 			// Ultimate scale is 3 - 2*alpha, from 1 to 3.
-			GameObject.Find("Ultimate_G_").GetComponent<RectTransform>().localScale = new Vector3((float)3 - Alpha6*(float)2,(float)3 - Alpha6*(float)2,1);
+			GameObject.Find("Ultimate_G_").GetComponent<RectTransform>().localScale = new Vector3(3 - Alpha6*2,3 - Alpha6*2,1);
 			GameObject.Find("Ultimate_G_").GetComponent<Image>().color = new Color(1f,1f,1f,Alpha6);
 		}
 	}
