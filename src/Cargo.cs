@@ -45,7 +45,7 @@ public class Cargo : MonoBehaviour {
 		}
 
 		if (distance < Ran) {
-			gameObject.transform.eulerAngles = new Vector3 (0, 0, angle + -90);
+			gameObject.transform.eulerAngles = new Vector3 (0, 0, angle - 90);
 			GetComponent<Rigidbody2D> ().AddRelativeForce ((Vector3.up) * MoveS);
 		}
 

@@ -226,11 +226,11 @@ public class Enemy1 : MonoBehaviour {
                 // accuracy offset.
                 if (IsMissile == true || IsFire == true)
                 {
-                    gameObject.transform.eulerAngles = new Vector3(0, 0, angle + -90);
+                    gameObject.transform.eulerAngles = new Vector3(0, 0, angle - 90);
                 }
                 else
                 {
-                    gameObject.transform.eulerAngles = new Vector3(0, 0, angle + -90 + Ac);
+                    gameObject.transform.eulerAngles = new Vector3(0, 0, angle - 90 + Ac);
                 }
 	            if(this.GetComponent<Rigidbody2D>()!=null)
 	            {
@@ -254,11 +254,11 @@ public class Enemy1 : MonoBehaviour {
                 Ac = Random.Range(-accuracy, accuracy);
                 if (IsMissile == true || IsFire == true)
                 {
-                    gameObject.transform.eulerAngles = new Vector3(0, 0, angle + -90);
+                    gameObject.transform.eulerAngles = new Vector3(0, 0, angle - 90);
                 }
                 else
                 {
-                    gameObject.transform.eulerAngles = new Vector3(0, 0, angle + -90 + Ac);
+                    gameObject.transform.eulerAngles = new Vector3(0, 0, angle - 90 + Ac);
                 }
                 if (this.GetComponent<Rigidbody2D>() != null)
                 {
@@ -281,7 +281,7 @@ public class Enemy1 : MonoBehaviour {
             // then aiming resumes.
             if (Hardstraight == false)
             {
-                gameObject.transform.eulerAngles = new Vector3(0, 0, angle + -90);
+                gameObject.transform.eulerAngles = new Vector3(0, 0, angle - 90);
             }
             if (RaTimerF <= RateF / 2) 
             {
@@ -312,7 +312,7 @@ public class Enemy1 : MonoBehaviour {
 
                     // Spread and force jitter scale with ShotNum, so bigger volleys are wider and
                     // less even.
-                    Attack.transform.eulerAngles = new Vector3(0, 0, angle + -90 + Random.Range(-ShotNum, ShotNum));
+                    Attack.transform.eulerAngles = new Vector3(0, 0, angle - 90 + Random.Range(-ShotNum, ShotNum));
                     if (IsMissile == false)
                     {
                         Attack.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.up * (FR + 15 * Random.Range(-ShotNum, ShotNum)));

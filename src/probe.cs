@@ -92,7 +92,7 @@ public class probe : MonoBehaviour {
             {
                 TrunOff();
                 // The sprite faces up, so the heading is rotated by -90 to match the world angle.
-                gameObject.transform.eulerAngles = new Vector3(0, 0, angle + -90f);
+                gameObject.transform.eulerAngles = new Vector3(0, 0, angle - 90f);
                 GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.up*MoveS);
             }
         }
