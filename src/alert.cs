@@ -22,7 +22,7 @@ public class alert : MonoBehaviour {
 		alpha = 0;
 
 		// Range(0, 10) on ints gives 0 to 9, so IsOn is true 4 times in 10.
-		i = UnityEngine.Random.Range (0, 10);
+		i = Random.Range (0, 10);
 		if(i<4){
 			IsOn = true;
 		}else{
@@ -30,7 +30,7 @@ public class alert : MonoBehaviour {
 		}
 		On = false;
 		// Spreads the blink rate from two thirds to four thirds of the Inspector value.
-		Rate = UnityEngine.Random.Range(2 * Rate / 3, 4 * Rate / 3);
+		Rate = Random.Range(2 * Rate / 3, 4 * Rate / 3);
 	}
 	
 	// Update is called once per frame
