@@ -15,9 +15,7 @@ public class BatteryLook : MonoBehaviour {
 	
 	void Update () 
 	{
-		Vector3 tPos = target.position;
-		Vector3 mPos = self.position;
-		Ang = (tPos - mPos);
+		Ang = target.position - self.position;
 
 		// Atan gives an angle from -90 to 90 degrees, and 180 is added when x is negative to cover
 		// the full circle. When x is 0 the division gives an infinity, which Atan turns into ±90.

@@ -199,10 +199,7 @@ public class Enemy1 : MonoBehaviour {
 		FindClosestTarget();
 		Player = ClosestTarget;
 		
-		Vector3 targetPos1 = Player.transform.position;
-		Vector3 dir1 = gameObject.transform.position;
-
-		Vector3 diff1 = targetPos1 - dir1;
+		Vector3 diff1 = Player.transform.position - gameObject.transform.position;
 		// Distance ignores z so depth offsets do not affect range checks.
 		distance = Mathf.Sqrt(diff1.x*diff1.x+diff1.y*diff1.y);
 
