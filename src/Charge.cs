@@ -214,13 +214,13 @@ public class Charge : MonoBehaviour {
 			{
 				// The bullet sent back starts at the enemy bullet's position and rotation, and is
 				// pushed along its local down direction.
-				GameObject f = GameObject.Find("PoolItem").GetComponent<PoolItem>().GetPool(Reshoot, transform.position);
-				f.GetComponent<poolEnemy>().ThisBorn = true;
-				f.GetComponent<Bullet>().ori = other.transform.position;
-				f.GetComponent<Bullet>().pos = other.transform.position;
-				f.GetComponent<Bullet>().Hajime();
-				f.transform.eulerAngles = other.transform.eulerAngles;
-				f.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.down * 800);
+				GameObject bullet = GameObject.Find("PoolItem").GetComponent<PoolItem>().GetPool(Reshoot, transform.position);
+				bullet.GetComponent<poolEnemy>().ThisBorn = true;
+				bullet.GetComponent<Bullet>().ori = other.transform.position;
+				bullet.GetComponent<Bullet>().pos = other.transform.position;
+				bullet.GetComponent<Bullet>().Hajime();
+				bullet.transform.eulerAngles = other.transform.eulerAngles;
+				bullet.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.down * 800);
 			}
 		}
 	}
@@ -233,13 +233,13 @@ public class Charge : MonoBehaviour {
 			IsDamage = true;
 			if(IsReshooting == true)
 			{
-				GameObject f = GameObject.Find("PoolItem").GetComponent<PoolItem>().GetPool(Reshoot, transform.position);
-				f.GetComponent<poolEnemy>().ThisBorn = true;
-				f.GetComponent<Bullet>().ori = other.transform.position;
-				f.GetComponent<Bullet>().pos = other.transform.position;
-				f.GetComponent<Bullet>().Hajime();
-				f.transform.eulerAngles = other.transform.eulerAngles;
-				f.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.down * 800);
+				GameObject bullet = GameObject.Find("PoolItem").GetComponent<PoolItem>().GetPool(Reshoot, transform.position);
+				bullet.GetComponent<poolEnemy>().ThisBorn = true;
+				bullet.GetComponent<Bullet>().ori = other.transform.position;
+				bullet.GetComponent<Bullet>().pos = other.transform.position;
+				bullet.GetComponent<Bullet>().Hajime();
+				bullet.transform.eulerAngles = other.transform.eulerAngles;
+				bullet.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.down * 800);
 			}
 		}
 	}
