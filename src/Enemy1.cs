@@ -116,7 +116,7 @@ public class Enemy1 : MonoBehaviour {
             RateF = UltimateManager.ParalyT;
             RaTimerF = RateF;
             Invoke("ReS", UltimateManager.ParalyT);
-            GameObject para = (GameObject)Instantiate(paraLy);
+            GameObject para = Instantiate(paraLy);
             para.transform.position = transform.position + new Vector3(0, 0, -0.1f);
             para.transform.parent = transform;
             Destroy(para, UltimateManager.ParalyT);
@@ -199,10 +199,7 @@ public class Enemy1 : MonoBehaviour {
 		FindClosestTarget();
 		Player = ClosestTarget;
 		
-		Vector3 targetPos1 = Player.transform.position;
-		Vector3 dir1 = gameObject.transform.position;
-
-		Vector3 diff1 = targetPos1 - dir1;
+		Vector3 diff1 = Player.transform.position - gameObject.transform.position;
 		// Distance ignores z so depth offsets do not affect range checks.
 		distance = Mathf.Sqrt(diff1.x*diff1.x+diff1.y*diff1.y);
 
@@ -226,11 +223,11 @@ public class Enemy1 : MonoBehaviour {
                 // accuracy offset.
                 if (IsMissile == true || IsFire == true)
                 {
-                    gameObject.transform.eulerAngles = new Vector3(0, 0, angle + -90);
+                    gameObject.transform.eulerAngles = new Vector3(0, 0, angle - 90);
                 }
                 else
                 {
-                    gameObject.transform.eulerAngles = new Vector3(0, 0, angle + -90 + Ac);
+                    gameObject.transform.eulerAngles = new Vector3(0, 0, angle - 90 + Ac);
                 }
 	            if(this.GetComponent<Rigidbody2D>()!=null)
 	            {
@@ -254,11 +251,11 @@ public class Enemy1 : MonoBehaviour {
                 Ac = Random.Range(-accuracy, accuracy);
                 if (IsMissile == true || IsFire == true)
                 {
-                    gameObject.transform.eulerAngles = new Vector3(0, 0, angle + -90);
+                    gameObject.transform.eulerAngles = new Vector3(0, 0, angle - 90);
                 }
                 else
                 {
-                    gameObject.transform.eulerAngles = new Vector3(0, 0, angle + -90 + Ac);
+                    gameObject.transform.eulerAngles = new Vector3(0, 0, angle - 90 + Ac);
                 }
                 if (this.GetComponent<Rigidbody2D>() != null)
                 {
@@ -281,7 +278,7 @@ public class Enemy1 : MonoBehaviour {
             // then aiming resumes.
             if (Hardstraight == false)
             {
-                gameObject.transform.eulerAngles = new Vector3(0, 0, angle + -90);
+                gameObject.transform.eulerAngles = new Vector3(0, 0, angle - 90);
             }
             if (RaTimerF <= RateF / 2) 
             {
@@ -305,14 +302,14 @@ public class Enemy1 : MonoBehaviour {
                     }
                     else
                     {
-                        Attack = Instantiate(projectile) as GameObject;
+                        Attack = Instantiate(projectile);
                         Attack.transform.position = transform.position;
 
                     }
 
                     // Spread and force jitter scale with ShotNum, so bigger volleys are wider and
                     // less even.
-                    Attack.transform.eulerAngles = new Vector3(0, 0, angle + -90 + Random.Range(-ShotNum, ShotNum));
+                    Attack.transform.eulerAngles = new Vector3(0, 0, angle - 90 + Random.Range(-ShotNum, ShotNum));
                     if (IsMissile == false)
                     {
                         Attack.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.up * (FR + 15 * Random.Range(-ShotNum, ShotNum)));
@@ -403,7 +400,7 @@ public class Enemy1 : MonoBehaviour {
 
 
 
-        GameObject Explode = (GameObject)Instantiate(Expl);
+        GameObject Explode = Instantiate(Expl);
         Explode.transform.position = new Vector3(transform.position.x, transform.position.y -0.05f, transform.position.z);
         // A stationary enemy keeps the explosion at its default scale.
         if (Espeed != 0)
@@ -513,7 +510,7 @@ public class Enemy1 : MonoBehaviour {
 
 		if(MoneyNum==1)
 		{
-			GameObject ma = (GameObject)Instantiate(Money);
+			GameObject ma = Instantiate(Money);
 			ma.transform.position=this.transform.position;
 		}
 
@@ -521,7 +518,7 @@ public class Enemy1 : MonoBehaviour {
 		// place.
 		for(int i=1;i<MoneyNum;i++)
 		{
-			GameObject ma = (GameObject)Instantiate(Money);
+			GameObject ma = Instantiate(Money);
 			angle=Random.Range(-180,180);
 			ma.transform.eulerAngles=new Vector3(0,0,angle);
 			ma.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.up*10);
@@ -532,7 +529,7 @@ public class Enemy1 : MonoBehaviour {
 
     void DebriesBorn()
     {
-        GameObject De = (GameObject)Instantiate(Debries);
+        GameObject De = Instantiate(Debries);
         De.transform.position = this.transform.position;
     }
 
