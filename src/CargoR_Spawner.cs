@@ -72,7 +72,7 @@ public class CargoR_Spawner : MonoBehaviour {
 	}
 
 	void Born(){
-		Clone = (GameObject)Instantiate (CR);
+		Clone = Instantiate (CR);
 		Clone.transform.position = this.transform.position;
 	}
 

@@ -174,7 +174,7 @@ public class DoorManager : MonoBehaviour {
         if (IsSafet==true&&MainManager.CurrentStage!=0)
         {
             Act = true;
-        C = Instantiate(select) as GameObject;
+        C = Instantiate(select);
         C.transform.position = new Vector3(this.transform.position.x,
             this.transform.position.y,
             this.transform.position.z);

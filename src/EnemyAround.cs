@@ -127,7 +127,7 @@ public class EnemyAround : MonoBehaviour {
 			RateF = UltimateManager.ParalyT;
 			RaTimerF = RateF;
 			Invoke("ReS",UltimateManager.ParalyT);
-			GameObject A = Instantiate(paraLy) as GameObject;
+			GameObject A = Instantiate(paraLy);
 			A.transform.position = transform.position + new Vector3(0,0,-0.1f);
 			A.transform.parent = transform;
 			Destroy(A,UltimateManager.ParalyT);
@@ -353,7 +353,7 @@ public class EnemyAround : MonoBehaviour {
 		
 		Isdead = true;
 		
-		GameObject A = Instantiate(Expl) as GameObject;
+		GameObject A = Instantiate(Expl);
 		A.transform.localScale = transform.transform.localScale;
 		A.GetComponent<AudioSource>().clip = this.GetComponent<AudioSource>().clip;
 		A.GetComponent<AudioSource>().Play();
@@ -376,7 +376,7 @@ public class EnemyAround : MonoBehaviour {
 
 	void DebriesBorn()
 	{
-		GameObject A = Instantiate(Debries) as GameObject;
+		GameObject A = Instantiate(Debries);
 		A.transform.position = this.transform.position;
 	}
 	/// <summary>
@@ -449,14 +449,14 @@ public class EnemyAround : MonoBehaviour {
 		if(MoneyNum == 1)
 		{
 			
-			A = Instantiate(Money) as GameObject;
+			A = Instantiate(Money);
 			A.transform.position = this.transform.position;
 		}
 		
 		
 		for(int i = 2; i<= MoneyNum; i++)
 		{
-			A = Instantiate(Money) as GameObject;
+			A = Instantiate(Money);
 			angle = Random.Range(-180,180);
 			
 			//部首の向き補正

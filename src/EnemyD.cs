@@ -42,7 +42,7 @@ public class EnemyD : MonoBehaviour {
 				temp = false;
 				GetComponent<AudioSource> ().clip = Re;
 				GetComponent<AudioSource> ().Play ();
-				clone = Instantiate (Spark) as GameObject;
+				clone = Instantiate (Spark);
 				clone.transform.position = transform.position + new Vector3 (-0.01f, -0.125f, -0.01f);
 				clone.transform.localScale = new Vector3 (1, 1, 1);
 				clone.transform.FindChild ("pivot").GetComponent<tk2dSpriteAnimator> ().playAutomatically = true;

@@ -85,7 +85,7 @@ public class Explosion : MonoBehaviour {
 	}
 
 	void Launch() {
-		GameObject clone = Instantiate (boom) as GameObject;
+		GameObject clone = Instantiate (boom);
 		clone.transform.position = transform.position + new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), 0);
 	}
 

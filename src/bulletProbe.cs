@@ -143,7 +143,7 @@ public class bulletProbe : MonoBehaviour {
 
 			if(!IsFire){
 				// When do not hit enemy and Bullet is not Cannon's one, make hole and smoking point and make sound.
-				GameObject clone = (GameObject)Instantiate(hole);
+				GameObject clone = Instantiate(hole);
 				clone.gameObject.transform.position = transform.position;
 				clone.gameObject.transform.localScale = new Vector3(Random.Range(0.02f, 0.12f), Random.Range(0.02f, 0.12f), Random.Range(0.02f, 0.12f));
 				clone.GetComponent<AudioSource>().clip = FireSoundOnFloor;
@@ -161,7 +161,7 @@ public class bulletProbe : MonoBehaviour {
 			temp = false;
 			shake = false;
 			Die ();	// Die
-			GameObject clone = (GameObject)Instantiate(IsDamaging);
+			GameObject clone = Instantiate(IsDamaging);
 			clone.gameObject.transform.position = transform.position;
 
 			// Never damaging again! (Specially For Cannon)
@@ -209,7 +209,7 @@ public class bulletProbe : MonoBehaviour {
 		if (other.gameObject.tag == "enemy") {
 			// I hit enemy. (Cannon not included)
 			if(!IsFire){
-				GameObject clone = (GameObject)Instantiate(IsDamaging);
+				GameObject clone = Instantiate(IsDamaging);
 				clone.transform.position = transform.position;
 				
 				// But not hit enemy shiled...
@@ -218,7 +218,7 @@ public class bulletProbe : MonoBehaviour {
 					clone.GetComponent<AudioSource>().volume = 0.35f;
 					clone.GetComponent<AudioSource>().Play ();
 					
-					GameObject clone2 = (GameObject)Instantiate(HitD);
+					GameObject clone2 = Instantiate(HitD);
 					clone2.gameObject.transform.position = transform.position;
 				}
 			}
@@ -226,7 +226,7 @@ public class bulletProbe : MonoBehaviour {
 			IsDamage = true;
 		}else if(other.gameObject.tag != "bullet" && !IsFire){
 			// Other than that, Make some SoundEffect and Smoking point!
-			GameObject clone = (GameObject)Instantiate(IsDamaging);
+			GameObject clone = Instantiate(IsDamaging);
 			clone.transform.position = transform.position;
 			clone.GetComponent<AudioSource>().clip = FireSoundOnGround;
 			clone.GetComponent<AudioSource>().volume = 0.25f;
@@ -237,7 +237,7 @@ public class bulletProbe : MonoBehaviour {
 	
 	void OnTriggerEnter2D(Collider2D other){
 		if (other.gameObject.tag == "enemy" && !IsFire) {
-			GameObject clone = (GameObject)Instantiate(IsDamaging);
+			GameObject clone = Instantiate(IsDamaging);
 			clone.transform.position = transform.position;
 			shake = false;
 			IsDamage = true;
