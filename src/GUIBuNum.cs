@@ -38,7 +38,7 @@ public class GUIBuNum : MonoBehaviour {
 		for (int i = 1; i <= (int)BL1; i++)
 		{
 			// Block i sits i widths left of Width - W - 10, with a 2 pixel gap between neighbours.
-			GUI.Button(new Rect((float)Width - W - 10 - i*BL1_Basic_Length, (float)Height - H+5, (float)(BL1_Basic_Length-2) , 20), new GUIContent(cube),styleButton);
+			GUI.Button(new Rect(Width - W - 10 - i*BL1_Basic_Length, Height - H+5, BL1_Basic_Length-2 , 20), new GUIContent(cube),styleButton);
 		}
 	}
 }
