@@ -59,9 +59,7 @@ public class AutoCam : PivotBasedCameraRig
                 m_MoveSpeed = 8;
             }
 
-            Vector3 _targetpos = T.position;
-            Vector3 _selfpos = this.transform.position;
-            Ang = _targetpos - _selfpos;
+            Ang = T.position - this.transform.position;
             // Atan of y/x only covers -90 to 90 degrees, so 180 is added when the target lies to
             // the left. For example, Ang (-1, 1) gives Atan -45, which becomes 135. When x is
             // zero, the float division yields infinity and Atan returns plus or minus 90.

@@ -212,9 +212,7 @@ public class EnemyAround : MonoBehaviour {
 		Player = ClosestTarget;
 		// Assumes at least one object tagged "player" exists; otherwise ClosestTarget stays null
 		// and this throws.
-		Vector3 a = Player.transform.position;
-		Vector3 b = (this.gameObject.transform.position);
-		Vector3 c = a-b;
+		Vector3 c = Player.transform.position-this.gameObject.transform.position;
 		distance = Mathf.Sqrt(c.x*c.x+c.y*c.y);
 		
 		// Outside Range: push toward the player in bursts every Rate seconds with a random aim
