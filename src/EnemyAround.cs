@@ -230,7 +230,7 @@ public class EnemyAround : MonoBehaviour {
 				}
 				Ac = Random.Range(-accuracy,accuracy);
 				//部首の向き補正
-				this.gameObject.transform.eulerAngles = new Vector3 (0, 0, angle+-90f+Ac);
+				this.gameObject.transform.eulerAngles = new Vector3 (0, 0, angle-90f+Ac);
 				GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.up * Espeed);
 				
 			}
@@ -257,13 +257,13 @@ public class EnemyAround : MonoBehaviour {
 			if (c.x < 0) {
 				angle = 180f + angle;
 			}
-			this.gameObject.transform.eulerAngles = new Vector3 (0, 0, angle+-90f);
+			this.gameObject.transform.eulerAngles = new Vector3 (0, 0, angle-90f);
 			
 			angle = Mathf.Atan(c.y / c.x) / Mathf.PI * 180f;
 			if (c.x < 0) {
 				angle = 180f + angle;
 			}
-			this.gameObject.transform.eulerAngles = new Vector3 (0, 0, angle+-90f);
+			this.gameObject.transform.eulerAngles = new Vector3 (0, 0, angle-90f);
 			
 			if(!IsHide)
 			{
@@ -293,7 +293,7 @@ public class EnemyAround : MonoBehaviour {
 						A.GetComponent<BulletEnemy>().Hajime();
 						// Spread widens with ShotNum: each bullet gets a random offset within plus
 						// or minus ShotNum degrees.
-						A.transform.eulerAngles = new Vector3 (0, 0, angle+-90f + Random.Range(-ShotNum,ShotNum));
+						A.transform.eulerAngles = new Vector3 (0, 0, angle-90f + Random.Range(-ShotNum,ShotNum));
 						A.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.up * FR);
 						
 						
