@@ -64,19 +64,19 @@ public class bulletProbe : MonoBehaviour {
 
 		// Random.Range with ints excludes the upper bound, so this picks 1 or 2 and the last case
 		// below never falls through.
-		int num = Random.Range(1, 3);
-		if(num == 1){FireSoundOnGround = FireSound3;}
-		if(num == 2){FireSoundOnGround = FireSound4;}
+		int groundPick = Random.Range(1, 3);
+		if(groundPick == 1){FireSoundOnGround = FireSound3;}
+		if(groundPick == 2){FireSoundOnGround = FireSound4;}
 		
-		int num1 = Random.Range(1, 3);
-		if(num1 == 1){FireSoundOnEnemy = FireSound1;}
-		if(num1 == 2){FireSoundOnEnemy = FireSound2;}
+		int enemyPick = Random.Range(1, 3);
+		if(enemyPick == 1){FireSoundOnEnemy = FireSound1;}
+		if(enemyPick == 2){FireSoundOnEnemy = FireSound2;}
 		
 		// Upper bound 4 gives 1, 2 or 3, one per floor sound.
-		int num2 = Random.Range(1, 4);
-		if(num2 == 1){FireSoundOnFloor = FireSound5;}
-		if(num2 == 2){FireSoundOnFloor = FireSound6;}
-		if(num2 == 3){FireSoundOnFloor = FireSound7;}
+		int floorPick = Random.Range(1, 4);
+		if(floorPick == 1){FireSoundOnFloor = FireSound5;}
+		if(floorPick == 2){FireSoundOnFloor = FireSound6;}
+		if(floorPick == 3){FireSoundOnFloor = FireSound7;}
 
 		Hajime ();
 	}
