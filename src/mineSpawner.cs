@@ -37,7 +37,7 @@ public class mineSpawner : MonoBehaviour {
 		for (var i = 0; i < spawnNum; i += 1) {
 			// The scatter grows with spawnNum. Example: spawnNum 4 gives up to ±0.6 on each axis.
 			Pos [i] = new Vector3 (transform.position.x + Random.Range (-0.15f * spawnNum, 0.15f * spawnNum), transform.position.y + Random.Range (-0.15f * spawnNum, 0.15f * spawnNum), 0.001f);
-			clone [i] = Instantiate (Spark) as GameObject;
+			clone [i] = Instantiate (Spark);
 			clone [i].gameObject.transform.position = Pos [i];
 			clone [i].transform.FindChild ("pivot").GetComponent <tk2dSpriteAnimator>().playAutomatically = true;
 			clone [i].transform.localScale = new Vector3 (0.4f * scal, 0.4f * scal, 0.4f * scal);

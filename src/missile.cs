@@ -58,7 +58,7 @@ public class missile : MonoBehaviour {
 	void boom () {
 		// Snaps to Tar so the explosion appears exactly at the aim point.
 		transform.position = Tar;
-		GameObject Explode = Instantiate (explode) as GameObject;
+		GameObject Explode = Instantiate (explode);
 		Explode.transform.position = transform.position;
 		Destroy (this.gameObject);
 	}
