@@ -41,7 +41,7 @@ public class cargoReload : MonoBehaviour {
 		if(a.x < 0){angle = 180 + angle;}
 		
 		if(distance < Ran){
-			gameObject.transform.eulerAngles = new Vector3(0, 0, angle + -90);
+			gameObject.transform.eulerAngles = new Vector3(0, 0, angle - 90);
 			GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.up * MoveS);
 			}
 
