@@ -312,7 +312,7 @@ public class enemyB : MonoBehaviour {
 
 
 		Isdead = true;
-		Clone = Instantiate (Expl)as GameObject;
+		Clone = Instantiate (Expl);
 		Clone.transform.localScale = transform.transform.localScale;
 
 		Clone.GetComponent<AudioSource> ().clip=DieSound;
@@ -325,7 +325,7 @@ public class enemyB : MonoBehaviour {
 		// Die sets Isdead to true and then false again within the same call.
 		Isdead = false;
 
-		Clone =  Instantiate (Corpes)as GameObject;
+		Clone =  Instantiate (Corpes);
 		Clone.transform.position = transform.position;
 		MoneyBorn ();
 
@@ -373,11 +373,11 @@ public class enemyB : MonoBehaviour {
 		// Exactly 1 drops one coin in place. Otherwise the loop makes MoneyNum-2 coins (5 gives
 		// 3), each pushed outwards in a random direction.
 		if (MoneyNum == 1) {
-			Clone = Instantiate (Money)as GameObject;
+			Clone = Instantiate (Money);
 			Clone.transform.position = transform.position;
 		}
 		for(int i=2;i<MoneyNum;i++){
-			Clone = Instantiate (Money)as GameObject;
+			Clone = Instantiate (Money);
 			angle=Random.Range(-180,180);
 			Clone.transform.eulerAngles = new Vector3 (0, 0, angle);
 			Clone.GetComponent<Rigidbody2D> ().AddRelativeForce (Vector3.up * 10);//ローカル空間の方向に力を加える。
