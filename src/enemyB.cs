@@ -137,13 +137,9 @@ public class enemyB : MonoBehaviour {
 		Player = GameObject.FindWithTag ("player");
 		Target = GameObject.FindWithTag ("Target");
 
-		Vector3 PP=Player.transform.position;
-		Vector3 EP=this.gameObject.transform.position;
-		Vector3 diff1 = PP-EP;
+		Vector3 diff1 = Player.transform.position-this.gameObject.transform.position;
 
-		Vector3 TP=Target.transform.position;
-		Vector3 ETP=this.gameObject.transform.position;
-		Vector3 diff2 = TP-ETP;
+		Vector3 diff2 = Target.transform.position-this.gameObject.transform.position;
 
 		distance = Mathf.Sqrt(diff1.x*diff1.x+diff1.y*diff1.y);//ターゲットと自分の距離を算出。
 		distance2 = Mathf.Sqrt(diff2.x*diff2.x+diff2.y*diff2.y);//ターゲットと自分の距離を算出。
@@ -221,9 +217,7 @@ public class enemyB : MonoBehaviour {
 
 			if (ClosestEnemyCorpse != null){
 				target = ClosestEnemyCorpse.transform;//ターゲットの変換取得する
-				Vector3 Tp=target.position;
-				Vector3 Ep=this.transform.position;
-				Ang = Tp-Ep;
+				Ang = target.position-this.transform.position;
 
 				distance3=Mathf.Sqrt(Ang.x*Ang.x+Ang.y*Ang.y);
 			} else {
