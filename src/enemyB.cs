@@ -155,7 +155,7 @@ public class enemyB : MonoBehaviour {
 			Ac = Random.Range (-accuracy, accuracy);
 			// Sprites face local up, hence the -90. Ac adds random aim error of up to plus or
 			// minus accuracy degrees while approaching.
-			this.gameObject.transform.eulerAngles = new Vector3 (0, 0, angle + -90+Ac);//主体となるオブジェクトのangleのZ要素を-90f加える。
+			this.gameObject.transform.eulerAngles = new Vector3 (0, 0, angle - 90+Ac);//主体となるオブジェクトのangleのZ要素を-90f加える。
 			GetComponent<Rigidbody2D> ().AddRelativeForce (Vector3.up * Espeed);//ローカル空間の方向に力を加える。
 
 		} else if (distance < Range  && Range/2 <= distance) {
@@ -163,11 +163,11 @@ public class enemyB : MonoBehaviour {
 			angle = Mathf.Atan (diff1.y / diff1.x) / 3.14159f * 180;
 			if (diff1.x < 0)
 				angle = 180 + angle;
-			this.gameObject.transform.eulerAngles = new Vector3 (0, 0, angle + -90);//主体となるオブジェクトのangleのZ要素を-90f加える。
+			this.gameObject.transform.eulerAngles = new Vector3 (0, 0, angle - 90);//主体となるオブジェクトのangleのZ要素を-90f加える。
 			angle = Mathf.Atan (diff1.y / diff1.x) / 3.14159f * 180;
 			if (diff1.x < 0)
 				angle = 180 + angle;
-			this.gameObject.transform.eulerAngles = new Vector3 (0, 0, angle + -90);//主体となるオブジェクトのangleのZ要素を-90f加える。
+			this.gameObject.transform.eulerAngles = new Vector3 (0, 0, angle - 90);//主体となるオブジェクトのangleのZ要素を-90f加える。
 			// Strong sideways push plus weak forward push makes the enemy orbit; SpeedD's sign
 			// picks the direction.
 			GetComponent<Rigidbody2D> ().AddRelativeForce (Vector3.left * Espeed/12*SpeedD);//ローカル空間の方向に力を加える。
@@ -191,7 +191,7 @@ public class enemyB : MonoBehaviour {
 
 						// The spread widens with the shot count: ShotNum 3 scatters each bullet by
 						// up to plus or minus 3 degrees.
-						c.transform.eulerAngles = new Vector3(0,0,angle  +-90 + Random.Range(-ShotNum,ShotNum));//弾の方向を設定
+						c.transform.eulerAngles = new Vector3(0,0,angle - 90 + Random.Range(-ShotNum,ShotNum));//弾の方向を設定
 						c.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.up*FR);//弾に指向力を与える
 					}
 				}
