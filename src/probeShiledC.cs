@@ -143,12 +143,12 @@ public class probeShiledC : MonoBehaviour {
 	void CubeBorn(){
 		// The first cube unturned, then the loop makes the other CNum - 1.
 		if (CNum >= 1) {
-			Clone = (GameObject)Instantiate(Cube);
+			Clone = Instantiate(Cube);
 			Clone.transform.position = transform.position;
 		}
 
 		for (int i = 1; i < CNum; i ++) {
-			Clone = (GameObject)Instantiate(Cube);
+			Clone = Instantiate(Cube);
 			// Random rotation only; all cubes start at the shield's position.
 			angle = UnityEngine.Random.Range (-180, 180);
 			Clone.transform.eulerAngles = new Vector3 (0, 0, angle);
@@ -168,7 +168,7 @@ public class probeShiledC : MonoBehaviour {
 			// bullet makes a spark every frame.
 			if (curDistance < 0.3f) {
 				go.GetComponent<Rigidbody2D>().AddForce(-diff * (100f/curDistance));
-				GameObject clone = (GameObject)Instantiate(Spark);
+				GameObject clone = Instantiate(Spark);
 				clone.transform.position = go.transform.position;
 			}
 		}
