@@ -150,7 +150,7 @@ public class probeShiledC : MonoBehaviour {
 		for (int i = 1; i < CNum; i ++) {
 			Clone = Instantiate(Cube);
 			// Random rotation only; all cubes start at the shield's position.
-			angle = UnityEngine.Random.Range (-180, 180);
+			angle = Random.Range (-180, 180);
 			Clone.transform.eulerAngles = new Vector3 (0, 0, angle);
 			Clone.transform.position = transform.position;
 		}
