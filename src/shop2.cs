@@ -116,7 +116,7 @@ public class shop2 : MonoBehaviour {
 
 
         GameObject.FindWithTag("player").GetComponent<TankMove>().Money = GameObject.FindWithTag("player").GetComponent<TankMove>().Money - price;
-        clone = (GameObject)Instantiate(Spark);
+        clone = Instantiate(Spark);
         clone.transform.FindChild("pivot").GetComponent<tk2dSpriteAnimator>().playAutomatically = true;
 
         // Skill shops show the spark and the item 0.45 above the shop; the others show them 0.45
@@ -298,7 +298,7 @@ public class shop2 : MonoBehaviour {
     /// </summary>
     void Reborn()
     {
-        GameObject clone = (GameObject)Instantiate(self);
+        GameObject clone = Instantiate(self);
         clone.transform.position = transform.position;
         clone.transform.localScale=new Vector3(1,1,1);
         Destroy(this.gameObject);
