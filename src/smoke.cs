@@ -71,7 +71,7 @@ public class smoke : MonoBehaviour {
 		// Spawns one particle per frame until Inum have been spawned, then pauses.
 		if(button==true && IsActive==true)
 		{
-	      Rigidbody2D clone = (Rigidbody2D)Instantiate(sm);
+	      Rigidbody2D clone = Instantiate(sm);
 	      clone.transform.position = transform.position;
 			clone.transform.eulerAngles = new Vector3(0, 0, angle+Random.Range(-ac,ac));
 	      clone.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.down * Sspeed);
