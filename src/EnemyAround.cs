@@ -127,7 +127,7 @@ public class EnemyAround : MonoBehaviour {
 			RateF = UltimateManager.ParalyT;
 			RaTimerF = RateF;
 			Invoke("ReS",UltimateManager.ParalyT);
-			GameObject A = Instantiate(paraLy) as GameObject;
+			GameObject A = Instantiate(paraLy);
 			A.transform.position = transform.position + new Vector3(0,0,-0.1f);
 			A.transform.parent = transform;
 			Destroy(A,UltimateManager.ParalyT);
@@ -212,9 +212,7 @@ public class EnemyAround : MonoBehaviour {
 		Player = ClosestTarget;
 		// Assumes at least one object tagged "player" exists; otherwise ClosestTarget stays null
 		// and this throws.
-		Vector3 a = Player.transform.position;
-		Vector3 b = (this.gameObject.transform.position);
-		Vector3 c = a-b;
+		Vector3 c = Player.transform.position-this.gameObject.transform.position;
 		distance = Mathf.Sqrt(c.x*c.x+c.y*c.y);
 		
 		// Outside Range: push toward the player in bursts every Rate seconds with a random aim
@@ -232,7 +230,7 @@ public class EnemyAround : MonoBehaviour {
 				}
 				Ac = Random.Range(-accuracy,accuracy);
 				//部首の向き補正
-				this.gameObject.transform.eulerAngles = new Vector3 (0, 0, angle+-90f+Ac);
+				this.gameObject.transform.eulerAngles = new Vector3 (0, 0, angle-90f+Ac);
 				GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.up * Espeed);
 				
 			}
@@ -259,13 +257,13 @@ public class EnemyAround : MonoBehaviour {
 			if (c.x < 0) {
 				angle = 180f + angle;
 			}
-			this.gameObject.transform.eulerAngles = new Vector3 (0, 0, angle+-90f);
+			this.gameObject.transform.eulerAngles = new Vector3 (0, 0, angle-90f);
 			
 			angle = Mathf.Atan(c.y / c.x) / Mathf.PI * 180f;
 			if (c.x < 0) {
 				angle = 180f + angle;
 			}
-			this.gameObject.transform.eulerAngles = new Vector3 (0, 0, angle+-90f);
+			this.gameObject.transform.eulerAngles = new Vector3 (0, 0, angle-90f);
 			
 			if(!IsHide)
 			{
@@ -295,7 +293,7 @@ public class EnemyAround : MonoBehaviour {
 						A.GetComponent<BulletEnemy>().Hajime();
 						// Spread widens with ShotNum: each bullet gets a random offset within plus
 						// or minus ShotNum degrees.
-						A.transform.eulerAngles = new Vector3 (0, 0, angle+-90f + Random.Range(-ShotNum,ShotNum));
+						A.transform.eulerAngles = new Vector3 (0, 0, angle-90f + Random.Range(-ShotNum,ShotNum));
 						A.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.up * FR);
 						
 						
@@ -353,7 +351,7 @@ public class EnemyAround : MonoBehaviour {
 		
 		Isdead = true;
 		
-		GameObject A = Instantiate(Expl) as GameObject;
+		GameObject A = Instantiate(Expl);
 		A.transform.localScale = transform.transform.localScale;
 		A.GetComponent<AudioSource>().clip = this.GetComponent<AudioSource>().clip;
 		A.GetComponent<AudioSource>().Play();
@@ -376,7 +374,7 @@ public class EnemyAround : MonoBehaviour {
 
 	void DebriesBorn()
 	{
-		GameObject A = Instantiate(Debries) as GameObject;
+		GameObject A = Instantiate(Debries);
 		A.transform.position = this.transform.position;
 	}
 	/// <summary>
@@ -449,14 +447,14 @@ public class EnemyAround : MonoBehaviour {
 		if(MoneyNum == 1)
 		{
 			
-			A = Instantiate(Money) as GameObject;
+			A = Instantiate(Money);
 			A.transform.position = this.transform.position;
 		}
 		
 		
 		for(int i = 2; i<= MoneyNum; i++)
 		{
-			A = Instantiate(Money) as GameObject;
+			A = Instantiate(Money);
 			angle = Random.Range(-180,180);
 			
 			//部首の向き補正

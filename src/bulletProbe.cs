@@ -64,19 +64,19 @@ public class bulletProbe : MonoBehaviour {
 
 		// Random.Range with ints excludes the upper bound, so this picks 1 or 2 and the last case
 		// below never falls through.
-		int num = Random.Range(1, 3);
-		if(num == 1){FireSoundOnGround = FireSound3;}
-		if(num == 2){FireSoundOnGround = FireSound4;}
+		int groundPick = Random.Range(1, 3);
+		if(groundPick == 1){FireSoundOnGround = FireSound3;}
+		if(groundPick == 2){FireSoundOnGround = FireSound4;}
 		
-		int num1 = Random.Range(1, 3);
-		if(num1 == 1){FireSoundOnEnemy = FireSound1;}
-		if(num1 == 2){FireSoundOnEnemy = FireSound2;}
+		int enemyPick = Random.Range(1, 3);
+		if(enemyPick == 1){FireSoundOnEnemy = FireSound1;}
+		if(enemyPick == 2){FireSoundOnEnemy = FireSound2;}
 		
 		// Upper bound 4 gives 1, 2 or 3, one per floor sound.
-		int num2 = Random.Range(1, 4);
-		if(num2 == 1){FireSoundOnFloor = FireSound5;}
-		if(num2 == 2){FireSoundOnFloor = FireSound6;}
-		if(num2 == 3){FireSoundOnFloor = FireSound7;}
+		int floorPick = Random.Range(1, 4);
+		if(floorPick == 1){FireSoundOnFloor = FireSound5;}
+		if(floorPick == 2){FireSoundOnFloor = FireSound6;}
+		if(floorPick == 3){FireSoundOnFloor = FireSound7;}
 
 		Hajime ();
 	}
@@ -143,7 +143,7 @@ public class bulletProbe : MonoBehaviour {
 
 			if(!IsFire){
 				// When do not hit enemy and Bullet is not Cannon's one, make hole and smoking point and make sound.
-				GameObject clone = (GameObject)Instantiate(hole);
+				GameObject clone = Instantiate(hole);
 				clone.gameObject.transform.position = transform.position;
 				clone.gameObject.transform.localScale = new Vector3(Random.Range(0.02f, 0.12f), Random.Range(0.02f, 0.12f), Random.Range(0.02f, 0.12f));
 				clone.GetComponent<AudioSource>().clip = FireSoundOnFloor;
@@ -161,7 +161,7 @@ public class bulletProbe : MonoBehaviour {
 			temp = false;
 			shake = false;
 			Die ();	// Die
-			GameObject clone = (GameObject)Instantiate(IsDamaging);
+			GameObject clone = Instantiate(IsDamaging);
 			clone.gameObject.transform.position = transform.position;
 
 			// Never damaging again! (Specially For Cannon)
@@ -209,7 +209,7 @@ public class bulletProbe : MonoBehaviour {
 		if (other.gameObject.tag == "enemy") {
 			// I hit enemy. (Cannon not included)
 			if(!IsFire){
-				GameObject clone = (GameObject)Instantiate(IsDamaging);
+				GameObject clone = Instantiate(IsDamaging);
 				clone.transform.position = transform.position;
 				
 				// But not hit enemy shiled...
@@ -218,7 +218,7 @@ public class bulletProbe : MonoBehaviour {
 					clone.GetComponent<AudioSource>().volume = 0.35f;
 					clone.GetComponent<AudioSource>().Play ();
 					
-					GameObject clone2 = (GameObject)Instantiate(HitD);
+					GameObject clone2 = Instantiate(HitD);
 					clone2.gameObject.transform.position = transform.position;
 				}
 			}
@@ -226,7 +226,7 @@ public class bulletProbe : MonoBehaviour {
 			IsDamage = true;
 		}else if(other.gameObject.tag != "bullet" && !IsFire){
 			// Other than that, Make some SoundEffect and Smoking point!
-			GameObject clone = (GameObject)Instantiate(IsDamaging);
+			GameObject clone = Instantiate(IsDamaging);
 			clone.transform.position = transform.position;
 			clone.GetComponent<AudioSource>().clip = FireSoundOnGround;
 			clone.GetComponent<AudioSource>().volume = 0.25f;
@@ -237,7 +237,7 @@ public class bulletProbe : MonoBehaviour {
 	
 	void OnTriggerEnter2D(Collider2D other){
 		if (other.gameObject.tag == "enemy" && !IsFire) {
-			GameObject clone = (GameObject)Instantiate(IsDamaging);
+			GameObject clone = Instantiate(IsDamaging);
 			clone.transform.position = transform.position;
 			shake = false;
 			IsDamage = true;

@@ -137,13 +137,9 @@ public class enemyB : MonoBehaviour {
 		Player = GameObject.FindWithTag ("player");
 		Target = GameObject.FindWithTag ("Target");
 
-		Vector3 PP=Player.transform.position;
-		Vector3 EP=this.gameObject.transform.position;
-		Vector3 diff1 = PP-EP;
+		Vector3 diff1 = Player.transform.position-this.gameObject.transform.position;
 
-		Vector3 TP=Target.transform.position;
-		Vector3 ETP=this.gameObject.transform.position;
-		Vector3 diff2 = TP-ETP;
+		Vector3 diff2 = Target.transform.position-this.gameObject.transform.position;
 
 		distance = Mathf.Sqrt(diff1.x*diff1.x+diff1.y*diff1.y);//ターゲットと自分の距離を算出。
 		distance2 = Mathf.Sqrt(diff2.x*diff2.x+diff2.y*diff2.y);//ターゲットと自分の距離を算出。
@@ -159,7 +155,7 @@ public class enemyB : MonoBehaviour {
 			Ac = Random.Range (-accuracy, accuracy);
 			// Sprites face local up, hence the -90. Ac adds random aim error of up to plus or
 			// minus accuracy degrees while approaching.
-			this.gameObject.transform.eulerAngles = new Vector3 (0, 0, angle + -90+Ac);//主体となるオブジェクトのangleのZ要素を-90f加える。
+			this.gameObject.transform.eulerAngles = new Vector3 (0, 0, angle - 90+Ac);//主体となるオブジェクトのangleのZ要素を-90f加える。
 			GetComponent<Rigidbody2D> ().AddRelativeForce (Vector3.up * Espeed);//ローカル空間の方向に力を加える。
 
 		} else if (distance < Range  && Range/2 <= distance) {
@@ -167,11 +163,11 @@ public class enemyB : MonoBehaviour {
 			angle = Mathf.Atan (diff1.y / diff1.x) / 3.14159f * 180;
 			if (diff1.x < 0)
 				angle = 180 + angle;
-			this.gameObject.transform.eulerAngles = new Vector3 (0, 0, angle + -90);//主体となるオブジェクトのangleのZ要素を-90f加える。
+			this.gameObject.transform.eulerAngles = new Vector3 (0, 0, angle - 90);//主体となるオブジェクトのangleのZ要素を-90f加える。
 			angle = Mathf.Atan (diff1.y / diff1.x) / 3.14159f * 180;
 			if (diff1.x < 0)
 				angle = 180 + angle;
-			this.gameObject.transform.eulerAngles = new Vector3 (0, 0, angle + -90);//主体となるオブジェクトのangleのZ要素を-90f加える。
+			this.gameObject.transform.eulerAngles = new Vector3 (0, 0, angle - 90);//主体となるオブジェクトのangleのZ要素を-90f加える。
 			// Strong sideways push plus weak forward push makes the enemy orbit; SpeedD's sign
 			// picks the direction.
 			GetComponent<Rigidbody2D> ().AddRelativeForce (Vector3.left * Espeed/12*SpeedD);//ローカル空間の方向に力を加える。
@@ -195,7 +191,7 @@ public class enemyB : MonoBehaviour {
 
 						// The spread widens with the shot count: ShotNum 3 scatters each bullet by
 						// up to plus or minus 3 degrees.
-						c.transform.eulerAngles = new Vector3(0,0,angle  +-90 + Random.Range(-ShotNum,ShotNum));//弾の方向を設定
+						c.transform.eulerAngles = new Vector3(0,0,angle - 90 + Random.Range(-ShotNum,ShotNum));//弾の方向を設定
 						c.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.up*FR);//弾に指向力を与える
 					}
 				}
@@ -221,9 +217,7 @@ public class enemyB : MonoBehaviour {
 
 			if (ClosestEnemyCorpse != null){
 				target = ClosestEnemyCorpse.transform;//ターゲットの変換取得する
-				Vector3 Tp=target.position;
-				Vector3 Ep=this.transform.position;
-				Ang = Tp-Ep;
+				Ang = target.position-this.transform.position;
 
 				distance3=Mathf.Sqrt(Ang.x*Ang.x+Ang.y*Ang.y);
 			} else {
@@ -312,7 +306,7 @@ public class enemyB : MonoBehaviour {
 
 
 		Isdead = true;
-		Clone = Instantiate (Expl)as GameObject;
+		Clone = Instantiate (Expl);
 		Clone.transform.localScale = transform.transform.localScale;
 
 		Clone.GetComponent<AudioSource> ().clip=DieSound;
@@ -325,7 +319,7 @@ public class enemyB : MonoBehaviour {
 		// Die sets Isdead to true and then false again within the same call.
 		Isdead = false;
 
-		Clone =  Instantiate (Corpes)as GameObject;
+		Clone =  Instantiate (Corpes);
 		Clone.transform.position = transform.position;
 		MoneyBorn ();
 
@@ -373,11 +367,11 @@ public class enemyB : MonoBehaviour {
 		// Exactly 1 drops one coin in place. Otherwise the loop makes MoneyNum-2 coins (5 gives
 		// 3), each pushed outwards in a random direction.
 		if (MoneyNum == 1) {
-			Clone = Instantiate (Money)as GameObject;
+			Clone = Instantiate (Money);
 			Clone.transform.position = transform.position;
 		}
 		for(int i=2;i<MoneyNum;i++){
-			Clone = Instantiate (Money)as GameObject;
+			Clone = Instantiate (Money);
 			angle=Random.Range(-180,180);
 			Clone.transform.eulerAngles = new Vector3 (0, 0, angle);
 			Clone.GetComponent<Rigidbody2D> ().AddRelativeForce (Vector3.up * 10);//ローカル空間の方向に力を加える。
