@@ -204,7 +204,7 @@ public class BulletEnemy : MonoBehaviour {
 
     public void Launch()
     {
-        GameObject MissCreate = (GameObject)Instantiate(MissT);
+        GameObject MissCreate = Instantiate(MissT);
 
         MissCreate.transform.position = GameObject.Find("tank").transform.position +
             new Vector3(Random.Range(-.7f, .7f), Random.Range(-.7f, .7f), 0);

@@ -112,10 +112,10 @@ public class UltimateManager : MonoBehaviour {
 			GetComponent<AudioSource>().clip = ultimateBGM;
 			GetComponent<AudioSource>().Play();
 			CountDown = UltimateCooldown;
-			GameObject temp = Instantiate (Splash) as GameObject;
+			GameObject temp = Instantiate (Splash);
 			temp.transform.position = transform.position + new Vector3 (0, 0, -0.1f);
 			temp.transform.parent = transform;
-			GameObject temp3 = Instantiate (Splash1) as GameObject;
+			GameObject temp3 = Instantiate (Splash1);
 			temp3.transform.position = transform.position + new Vector3 (0, 0, -0.1f);
 			temp3.transform.parent = transform;
 			if(TankManager.TankType == 1 || TankManager.TankType == 2){
@@ -143,7 +143,7 @@ public class UltimateManager : MonoBehaviour {
 	}
 	void ultimate(){
 		if (TankManager.TankType == 1) {
-			GameObject	ult = Instantiate (Ulti_t1) as GameObject;
+			GameObject	ult = Instantiate (Ulti_t1);
 			ult.GetComponent<Charge>().Timer = CharT;
 			ult.transform.position = transform.position + new Vector3(0,0,-0.1f);
 			if(MainManager.turn == true){
@@ -152,7 +152,7 @@ public class UltimateManager : MonoBehaviour {
 			}
 		}
 		if (TankManager.TankType == 2) {
-			GameObject ult = Instantiate (Ulti_t1) as GameObject;
+			GameObject ult = Instantiate (Ulti_t1);
 			ult.GetComponent<Charge>().Timer = 0.75f;
 			ult.GetComponent<Charge>().Invisible = true;
 			ult.transform.position = transform.position + new Vector3(0,0,-0.1f);
@@ -160,7 +160,7 @@ public class UltimateManager : MonoBehaviour {
 			Paralyse();
 		}
 		if (TankManager.TankType == 3) {
-			GameObject ult = Instantiate (Ulti_t1) as GameObject;
+			GameObject ult = Instantiate (Ulti_t1);
 			ult.GetComponent<Charge>().Timer = 0.75f;
 			ult.GetComponent<Charge>().Invisible = true;
 			ult.transform.position = transform.position + new Vector3(0,0,-0.1f);

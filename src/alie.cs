@@ -49,7 +49,7 @@ public class alie : MonoBehaviour {
 			// and it drops a damage object every 0.15 s.
 			Life = Life-1;
 			if (RaTimer<=0) {
-				GameObject damage1 = Instantiate(damage) as GameObject;
+				GameObject damage1 = Instantiate(damage);
 				damage1.transform.position = transform.position + new Vector3(0f,0f,-0.2f);
 				RaTimer = 0.15f;
 			}
@@ -117,7 +117,7 @@ public class alie : MonoBehaviour {
 		dis = pos1-pos2;
 		distance = Mathf.Sqrt(dis.x*dis.x+dis.y*dis.y);
 		if (distance>=0.001f) {
-			GameObject trace = Instantiate(Trace) as GameObject;
+			GameObject trace = Instantiate(Trace);
 			trace.transform.position = transform.position + new Vector3(0f,0f,0.1f);
 			trace.transform.rotation = transform.rotation;
 			IsMoving = true;
@@ -138,7 +138,7 @@ public class alie : MonoBehaviour {
 		}
 	}
 	public void Die(){
-		GameObject Exp= Instantiate(explode) as GameObject;
+		GameObject Exp= Instantiate(explode);
 		Exp.transform.position = transform.position;
 		Isdead=true;
 			Destroy(this.gameObject);	

@@ -53,10 +53,10 @@ public class box : MonoBehaviour {
 		// Skill crates drop only while the slot has room; other cargo crates always drop.
 		if(IsCargo2 && !TankMove.IsSkillFull || IsCargo && !IsCargo2)
 		{
-			GameObject Clone1 = (GameObject)Instantiate(Cargo);
+			GameObject Clone1 = Instantiate(Cargo);
 			Clone1.transform.position = transform.position;
 		}
-		Clone = ((GameObject)Instantiate(Expl));
+		Clone = Instantiate(Expl);
 		Clone.transform.position = transform.position;
 		Clone.transform.FindChild("pivot").GetComponent<tk2dSpriteAnimator>().PlayFromFrame(14);
 		Clone.transform.FindChild("pivot").GetComponent<tk2dSpriteAnimator>().Play("ExplosionEnemy1");

@@ -114,7 +114,7 @@ public class burst : MonoBehaviour {
 
 				IsActive = true;
 
-				var bu = (GameObject)Instantiate (burst_);
+				var bu = Instantiate (burst_);
 				bu.transform.position = this.transform.position;
 
 				GetComponent<AudioSource> ().Play ();
@@ -140,7 +140,7 @@ public class burst : MonoBehaviour {
 			// Type A fires one bullet every frame, stepping 9 degrees each time.
 			Angle1 = Angle1 + 9;
 
-			var bullet1 = (GameObject)GameObject.Find ("PoolItem").GetComponent<PoolItem> ().GetPool (projectile1, P.transform.position);
+			var bullet1 = GameObject.Find ("PoolItem").GetComponent<PoolItem> ().GetPool (projectile1, P.transform.position);
 			bullet1.GetComponent<poolEnemy> ().ThisBorn = true;
 			bullet1.GetComponent<bulletProbe> ().ori = P.transform.position;
 			bullet1.GetComponent<bulletProbe> ().range = 5;
@@ -165,7 +165,7 @@ public class burst : MonoBehaviour {
 				// volley every 0.08 seconds.
 				for (int i = 0; i < 6; i++) {
 
-					var bullet2 = (GameObject)GameObject.Find ("PoolItem").GetComponent<PoolItem> ().GetPool (projectile1, P.transform.position);
+					var bullet2 = GameObject.Find ("PoolItem").GetComponent<PoolItem> ().GetPool (projectile1, P.transform.position);
 					bullet2.GetComponent<poolEnemy> ().ThisBorn = true;
 					bullet2.GetComponent<bulletProbe> ().ori = P.transform.position;
 					bullet2.GetComponent<bulletProbe> ().range = 5;
@@ -196,7 +196,7 @@ public class burst : MonoBehaviour {
 				// Twelve bullets 30 degrees apart, ring rotated 18 degrees every 0.12 seconds.
 				for (int i = 0; i < 12; i++) {
 
-					var bullet3 = (GameObject)GameObject.Find ("PoolItem").GetComponent<PoolItem> ().GetPool (projectile1, P.transform.position);
+					var bullet3 = GameObject.Find ("PoolItem").GetComponent<PoolItem> ().GetPool (projectile1, P.transform.position);
 					bullet3.GetComponent<poolEnemy> ().ThisBorn = true;
 					bullet3.GetComponent<bulletProbe> ().ori = P.transform.position;
 					bullet3.GetComponent<bulletProbe> ().range = 5;
@@ -225,7 +225,7 @@ public class burst : MonoBehaviour {
 
 				// Type D uses projectile2 with the Bullet component instead of bulletProbe, one
 				// shot every 0.06 seconds.
-				var burstlaser1 = (GameObject)GameObject.Find ("PoolItem").GetComponent<PoolItem> ().GetPool (projectile2, P.transform.position);
+				var burstlaser1 = GameObject.Find ("PoolItem").GetComponent<PoolItem> ().GetPool (projectile2, P.transform.position);
 				burstlaser1.GetComponent<poolEnemy> ().ThisBorn = true;
 				burstlaser1.GetComponent<Bullet> ().Hajime ();
 				burstlaser1.gameObject.transform.position = P.transform.position;
@@ -253,7 +253,7 @@ public class burst : MonoBehaviour {
 
 				for (int i = 0; i < 6; i++) {
 
-					var burstlaser2 = (GameObject)GameObject.Find ("PoolItem").GetComponent<PoolItem> ().GetPool (projectile2, P.transform.position);
+					var burstlaser2 = GameObject.Find ("PoolItem").GetComponent<PoolItem> ().GetPool (projectile2, P.transform.position);
 					burstlaser2.GetComponent<poolEnemy> ().ThisBorn = true;
 					burstlaser2.GetComponent<Bullet> ().Hajime ();
 					burstlaser2.gameObject.transform.position = P.transform.position;
@@ -281,7 +281,7 @@ public class burst : MonoBehaviour {
 
 				for (int i = 0; i < 2; i++) {
 
-				var bulletSh1 = (GameObject)GameObject.Find ("PoolItem").GetComponent<PoolItem> ().GetPool (projectile4, P.transform.position);
+				var bulletSh1 = GameObject.Find ("PoolItem").GetComponent<PoolItem> ().GetPool (projectile4, P.transform.position);
 					bulletSh1.GetComponent<poolEnemy> ().ThisBorn = true;
 					bulletSh1.GetComponent<bulletProbe> ().ori = P.transform.position;
 					bulletSh1.GetComponent<bulletProbe> ().range = 4;
@@ -304,7 +304,7 @@ public class burst : MonoBehaviour {
 				// force of 250..349 for a ragged edge.
 				for (int i = 0; i < 120; i++) {
 
-					var bulletSh2 = (GameObject)GameObject.Find ("PoolItem").GetComponent<PoolItem> ().GetPool (projectile4, P.transform.position);
+					var bulletSh2 = GameObject.Find ("PoolItem").GetComponent<PoolItem> ().GetPool (projectile4, P.transform.position);
 					bulletSh2.GetComponent<poolEnemy> ().ThisBorn = true;
 					bulletSh2.GetComponent<bulletProbe> ().ori = P.transform.position;
 					bulletSh2.GetComponent<bulletProbe> ().range = 4;

@@ -46,7 +46,7 @@ public class cannon : MonoBehaviour {
 
 	        if (RaTimer <= 0f)
 	        {
-	            GameObject clone = (GameObject)Instantiate(damage);
+	            GameObject clone = Instantiate(damage);
 	            clone.transform.position = transform.position + new Vector3(0f, 0f, -0.2f);
 
 	            // The damage flash repeats every 0.15 seconds while limited.
@@ -116,7 +116,7 @@ public class cannon : MonoBehaviour {
     public void Die()
     {
         // Flick!
-        GameObject clone = (GameObject)Instantiate(explode);
+        GameObject clone = Instantiate(explode);
         clone.transform.position = transform.position;
 
         // Isdead is already set when Die is queued.

@@ -48,7 +48,7 @@ public class mine : MonoBehaviour {
 		// The object is destroyed on the first pass, so the loop runs through once before the
 		// destroy takes effect at end of frame.
 		for (var i = 0; i < Num; i += 1) {
-			var ins = (GameObject)Instantiate (explode);
+			var ins = Instantiate (explode);
 			ins.transform.position = transform.position;
 			Destroy (this.gameObject);
 		}

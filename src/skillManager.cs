@@ -160,7 +160,7 @@ public class skillManager : MonoBehaviour
 		{
 			GetComponent<AudioSource>().clip = B1_;
 			GetComponent<AudioSource>().Play ();
-			GameObject b = Instantiate(B1) as GameObject;
+			GameObject b = Instantiate(B1);
 			b.transform.position = GameObject.Find ("tank").transform.position;
 			Destroy(b, 1);
 			// BZT is set before BZ() runs, so BZ reads the new value; it is put back to 7.5 only
@@ -174,7 +174,7 @@ public class skillManager : MonoBehaviour
 		{
 			GetComponent<AudioSource>().clip = B2_;
 			GetComponent<AudioSource>().Play ();
-			GameObject a = Instantiate(B2) as GameObject;
+			GameObject a = Instantiate(B2);
 			a.transform.position = GameObject.Find ("tank").transform.position;
 			Destroy(a, 1);
 			// Paralyse runs with a radius of 2, then ParaDis is set to 8 for later callers. Keep
@@ -186,9 +186,9 @@ public class skillManager : MonoBehaviour
 		}
 		if(B_3 == true)
 		{
-			GameObject loc = Instantiate(GameObject.Find ("tank").GetComponent<WeaponManager>().Locator2) as GameObject;
+			GameObject loc = Instantiate(GameObject.Find ("tank").GetComponent<WeaponManager>().Locator2);
 			loc.transform.position = new Vector3(Target.transform.position.x, Target.transform.position.y, 0);
-			GameObject B3_ = Instantiate(B3) as GameObject;
+			GameObject B3_ = Instantiate(B3);
 			B3_.transform.position = Target.transform.position;
 			B_3 = false;
 		}
@@ -204,7 +204,7 @@ public class skillManager : MonoBehaviour
 			GetComponent<AudioSource>().clip = C;
 			GetComponent<AudioSource>().Play ();
 			PosC[1] = PosC[0];
-			GameObject c0 = Instantiate(C0) as GameObject;
+			GameObject c0 = Instantiate(C0);
 			c0.transform.position = PosC[1];
 			C_1 = false;
 			// The second stage is spawned 0.2 seconds later by c1, which reads PosC[1].
@@ -215,7 +215,7 @@ public class skillManager : MonoBehaviour
 			GetComponent<AudioSource>().clip = C;
 			GetComponent<AudioSource>().Play ();
 			PosC[2] = PosC[0];
-			GameObject c0 = Instantiate(C0) as GameObject;
+			GameObject c0 = Instantiate(C0);
 			c0.transform.position = PosC[2];
 			C_2 = false;
 			Invoke("c2", 0.2f);
@@ -225,7 +225,7 @@ public class skillManager : MonoBehaviour
 			GetComponent<AudioSource>().clip = C;
 			GetComponent<AudioSource>().Play ();
 			PosC[3] = PosC[0];
-			GameObject c0 = Instantiate(C0) as GameObject;
+			GameObject c0 = Instantiate(C0);
 			c0.transform.position = PosC[3];
 			C_3 = false;
 			Invoke("c3", 0.2f);
@@ -272,7 +272,7 @@ public class skillManager : MonoBehaviour
 			// D_3 plays clip C, since there is no clip of its own for D.
 			GetComponent<AudioSource>().clip = C;
 			GetComponent<AudioSource>().Play ();
-			GameObject D_ = Instantiate(D0) as GameObject;
+			GameObject D_ = Instantiate(D0);
 			D_.transform.position = transform.position;
 			// The push is in this object's local up direction; with a force of 30000 the result
 			// depends on the Rigidbody2D's mass.
@@ -284,7 +284,7 @@ public class skillManager : MonoBehaviour
 		//E
 		if(E_1 == true)
 		{
-			GameObject e1 = Instantiate(E1) as GameObject;
+			GameObject e1 = Instantiate(E1);
 			e1.transform.position = Target.transform.position + new Vector3(0.0f, 0.0f, 0.0f);
 			// The helper is parented to Target so it moves with it, and it is destroyed after 5
 			// seconds, when e1 also stops the flare.
@@ -296,7 +296,7 @@ public class skillManager : MonoBehaviour
 		}
 		if(E_2 == true)
 		{
-			GameObject e2 = Instantiate(E2) as GameObject;
+			GameObject e2 = Instantiate(E2);
 			// The mine's own script is turned off, so this copy is only shown at the target and
 			// does not act as a mine.
 			e2.GetComponent<mine>().enabled = false;
@@ -321,19 +321,19 @@ public class skillManager : MonoBehaviour
 		//F
 		if(F_1 == true)
 		{
-			GameObject f1 = Instantiate(F1) as GameObject;
+			GameObject f1 = Instantiate(F1);
 			f1.transform.position = transform.position;
 			F_1 = false;
 		}
 		if(F_2 == true)
 		{
-			GameObject f2 = Instantiate(F2) as GameObject;
+			GameObject f2 = Instantiate(F2);
 			f2.transform.position = transform.position;
 			F_2 = false;
 		}
 		if(F_3 == true)
 		{
-			GameObject f3 = Instantiate(F3) as GameObject;
+			GameObject f3 = Instantiate(F3);
 			f3.transform.position = transform.position;
 			F_3 = false;
 		}
@@ -342,18 +342,18 @@ public class skillManager : MonoBehaviour
 	
 	void c1()
 	{
-		GameObject C1_ = Instantiate(C1) as GameObject;
+		GameObject C1_ = Instantiate(C1);
 		// The second stage sits 0.5 further along z than the first, which was placed at z = -0.59.
 		C1_.transform.position = new Vector3(PosC[1].x , PosC[1].y, PosC[1].z + 0.5f);
 	}
 	void c2()
 	{
-		GameObject C1_ = Instantiate(C2) as GameObject;
+		GameObject C1_ = Instantiate(C2);
 		C1_.transform.position = new Vector3(PosC[2].x , PosC[2].y, PosC[2].z + 0.5f);
 	}
 	void c3()
 	{
-		GameObject C1_ = Instantiate(C3) as GameObject;
+		GameObject C1_ = Instantiate(C3);
 		C1_.transform.position = new Vector3(PosC[3].x , PosC[3].y, PosC[3].z + 0.5f);
 	}
 	
