@@ -65,7 +65,7 @@ public class GameOver : MonoBehaviour
         if (BulletShot != 0)
         {
             // Percent cut to two decimals: 37 hits from 120 shots gives 3083 / 100 = 30.83.
-            accuracy = (int)(((float)EnemyShot / (float)BulletShot) * 10000) / 100f;
+            accuracy = (int)((EnemyShot / BulletShot) * 10000) / 100f;
         }
 
 
