@@ -86,7 +86,7 @@ public class Money : MonoBehaviour {
 			} else {
 				MoveS = 36 / distance;
 			}
-			gameObject.transform.eulerAngles = new Vector3(0, 0, angle + -90);
+			gameObject.transform.eulerAngles = new Vector3(0, 0, angle - 90);
 			GetComponent <Rigidbody2D>().AddRelativeForce (Vector3.up * MoveS * PlusRate);
 		}
 		Time += UnityEngine.Time.deltaTime;

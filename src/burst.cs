@@ -62,7 +62,7 @@ public class burst : MonoBehaviour {
 			if (distance < Ran) {
 				// The -90 turns the sprite so its local up points at the player before the
 				// relative force is applied.
-				gameObject.transform.eulerAngles = new Vector3 (0, 0, angle + -90);
+				gameObject.transform.eulerAngles = new Vector3 (0, 0, angle - 90);
 				GetComponent<Rigidbody2D> ().AddRelativeForce ((Vector3.up) * MoveS);
 			}
 

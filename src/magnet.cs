@@ -178,7 +178,7 @@ public class magnet : MonoBehaviour {
 				}
 				// Turns the enemy to face away from the magnet, because angle points toward it and
 				// the sprite faces local up at -90. Local down then pulls it toward the magnet.
-				Targs [i].transform.eulerAngles = new Vector3 (0, 0, angle + -90);
+				Targs [i].transform.eulerAngles = new Vector3 (0, 0, angle - 90);
 				// Very close targets get a tiny distance, so the pull drops to almost nothing.
 				if (distance <= 0.6f) {
 					distance = 0.1f;
@@ -211,7 +211,7 @@ public class magnet : MonoBehaviour {
 					angle = 180 + angle;
 				}
 				if (Targs2[i2].GetComponent <Rigidbody2D>() != null && distance2 <= 3.5f) {
-					Targs2 [i2].transform.eulerAngles = new Vector3 (0, 0, angle + -90);
+					Targs2 [i2].transform.eulerAngles = new Vector3 (0, 0, angle - 90);
 					if (distance2 <= 0.6f) {
 						distance2 = 0.1f;
 					}
