@@ -312,7 +312,7 @@ public class burst : MonoBehaviour {
 					bulletSh2.GetComponent<bulletProbe> ().Hajime ();
 					bulletSh2.gameObject.transform.position = P.transform.position;
 					bulletSh2.transform.eulerAngles = new Vector3 (0, 0, 3 * i);
-					bulletSh2.GetComponent<Rigidbody2D> ().AddRelativeForce ((Vector3.down) * UnityEngine.Random.Range(250,350));
+					bulletSh2.GetComponent<Rigidbody2D> ().AddRelativeForce ((Vector3.down) * Random.Range(250,350));
 				}
 				RaTimer = 0.5f;
 			}
