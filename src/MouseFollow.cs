@@ -146,8 +146,7 @@ public class MouseFollow : MonoBehaviour
 
     void Scale()
     {
-        float height = Screen.width;
-        Rate = 1280f / height;
+        Rate = 1280f / Screen.width;
     }
 
 
