@@ -51,7 +51,7 @@ public class BossManager : MonoBehaviour {
 
 				for (int i = 1; i <= 2; i++) {
 
-					var clone = (GameObject)Instantiate (CarB);
+					var clone = Instantiate (CarB);
 
 				}
 				Tptemp = Type;
@@ -118,7 +118,7 @@ public class BossManager : MonoBehaviour {
 
 		for (int i = 1; i <= SpawnNum; i++) {
 
-			var clone = (GameObject)Instantiate (Boss);
+			var clone = Instantiate (Boss);
 
 			if (IsRandom) {
 				clone.transform.position = new Vector3 (Random.Range (-6, 6), Random.Range (-6, 6), clone.transform.position.z);

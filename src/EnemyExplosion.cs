@@ -70,7 +70,7 @@ public class EnemyExplosion : MonoBehaviour {
 			Espeed = 0;
 			Invoke ("ReS", UltimateManager.ParalyT);
 			
-			GameObject clone = Instantiate(paraLy) as GameObject;
+			GameObject clone = Instantiate(paraLy);
 			clone.transform.position = transform.position + new Vector3 (0, 0, -0.1f);
 			clone.transform.parent = this.transform;
 			Destroy(clone, UltimateManager.ParalyT);
@@ -160,7 +160,7 @@ public class EnemyExplosion : MonoBehaviour {
 
 	public void Die () {
 		Isdead = true;
-		Clone = Instantiate(Expl) as GameObject;
+		Clone = Instantiate(Expl);
 		Clone.transform.position = transform.position;
 		if(Expl.name == "ExplodeEnemy1"){
 			Clone.transform.FindChild("pivot").GetComponent<tk2dSpriteAnimator>().PlayFromFrame(15);
@@ -201,13 +201,13 @@ public class EnemyExplosion : MonoBehaviour {
 
 	void CubeBorn() {
 		if (CNum == 1) {
-			Clone = Instantiate(Cube) as GameObject;
+			Clone = Instantiate(Cube);
 			Clone.transform.position = transform.position;
 		}
 		// Counts start at 2, so CNum 1 drops one cube at the centre and CNum of N above 2 drops
 		// N-2 scattered cubes; CNum 2 drops none.
 		for (int i=2; i<CNum; i++) {
-			Clone = Instantiate(Cube) as GameObject;
+			Clone = Instantiate(Cube);
 			angle = Random.Range(-180,180);
 			Clone.transform.eulerAngles = new Vector3(0,0,angle);
 			Clone.transform.position = transform.position;
@@ -226,14 +226,14 @@ public class EnemyExplosion : MonoBehaviour {
 
 	void MoneyBorn() {
 		if (MoneyNum == 1) {
-			Clone = Instantiate(Money) as GameObject;
+			Clone = Instantiate(Money);
 			Clone.transform.position = transform.position;
 		}
 		// Same count rule as CubeBorn: MoneyNum 5 gives 3 coins, each given a small push in a
 		// random direction.
 		for(int i=2;i<MoneyNum;i++)
 		{
-			Clone = Instantiate(Money) as GameObject;
+			Clone = Instantiate(Money);
 			angle = Random.Range(-180,180);
 			Clone.transform.eulerAngles = new Vector3(0,0,angle);
 			Clone.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.up * 10);

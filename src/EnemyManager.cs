@@ -97,7 +97,7 @@ public class EnemyManager : MonoBehaviour {
 			// While safe, every frame takes one whole unit of remaining time and turns it into a
 			// coin, so leftover seconds become the reward.
 			CountDown--;
-			GameObject Clone = Instantiate (money)as GameObject;
+			GameObject Clone = Instantiate (money);
 			Clone.transform.position = new Vector3 (MoneyLenth_x-0.25f, MoneyLenth_y-0.125f, 0);
 			Clone.transform.eulerAngles = new Vector3 (0, 0, Random.Range(0,360));
 			Clone.GetComponent<Rigidbody2D> ().AddRelativeForce (Vector3.down *Random.Range(20,50));

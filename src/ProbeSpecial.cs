@@ -19,7 +19,7 @@ public class ProbeSpecial : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		if (SpaecialType=="A") {
-		GameObject S = Instantiate(Splash) as GameObject;
+		GameObject S = Instantiate(Splash);
 		
 		S.transform.position = transform.position + new Vector3(0f,0f,-0.1f);
 		S.transform.parent = this.transform;
@@ -34,7 +34,7 @@ public class ProbeSpecial : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (SpaecialType=="C") {
-			GameObject S = Instantiate(shock) as GameObject;
+			GameObject S = Instantiate(shock);
 		S.GetComponent<EllipsoidParticleEmitter>().maxSize=0.25f;
 		S.GetComponent<EllipsoidParticleEmitter>().maxEnergy=0.35f;
 		S.transform.position = transform.position + new Vector3(0f,0f,-0.1f);		
@@ -47,7 +47,7 @@ public class ProbeSpecial : MonoBehaviour {
 	void OnF_(){
 		if (temp) {
 			temp=false;
-		Clone = Instantiate(fire) as GameObject;
+		Clone = Instantiate(fire);
 		Clone.transform.position = transform.position + new Vector3(0f,0f,-0.1f);
 		Clone.transform.parent = this.transform;
 		Invoke("OffF_",timer1);
@@ -83,7 +83,7 @@ public class ProbeSpecial : MonoBehaviour {
 				
 				GetComponent<AudioSource>().clip = shoc;
 				GetComponent<AudioSource>().Play();
-				GameObject S = Instantiate(shock) as GameObject;
+				GameObject S = Instantiate(shock);
 		
 		S.transform.position = transform.position + new Vector3(0f,0f,-0.1f);		
 				Vector3 Center = transform.position;

@@ -27,7 +27,7 @@ public class boxer : MonoBehaviour {
 		Rate = Random.Range(2.5f, 12.5f);
 		if(RaTimer <= 0){ 
 			Gamble();
-				GameObject Clone = (GameObject)Instantiate(Box);
+				GameObject Clone = Instantiate(Box);
 				// Crates spawned here are told they are not static.
 				if(Clone.GetComponent<CargoR_Spawner>() != null){
 				Clone.GetComponent<CargoR_Spawner>().NotStatic = false;

@@ -36,9 +36,9 @@ public class boxspawner : MonoBehaviour {
 
 	void CubeBorn(){
 		for(int i = 1; i <= CNum; i = i + 1){
-			Clone = (GameObject)Instantiate(Box);
+			Clone = Instantiate(Box);
 			angle = Random.Range(-180, 180);
-			Clone.transform.eulerAngles = new Vector3(0f,0f, (float)angle);
+			Clone.transform.eulerAngles = new Vector3(0f,0f, angle);
 			Clone.transform.position = transform.position;
 		}
 	}

@@ -38,7 +38,7 @@ public class burstSpawner : MonoBehaviour {
 
 			Number ();
 
-			var clone = (GameObject)Instantiate (Cargo);
+			var clone = Instantiate (Cargo);
 			clone.GetComponent<burst> ().type = type;
 			clone.transform.position = this.transform.position;
 

@@ -106,7 +106,7 @@ public class shop : MonoBehaviour {
     {
         // Deducts the price at once; the item itself appears later, in ProB.
         GameObject.FindWithTag("player").GetComponent<TankMove>().Money = GameObject.FindWithTag("player").GetComponent<TankMove>().Money - price;
-        clone = (GameObject)Instantiate(Spark);
+        clone = Instantiate(Spark);
         clone.transform.FindChild("pivot").GetComponent<tk2dSpriteAnimator>().playAutomatically = true;
         clone.transform.position = new Vector3(x,y-0.45f,-0.5f);
         // 0.65 s lets the spark animation play before the item spawns and the spark is removed.
@@ -306,7 +306,7 @@ public class shop : MonoBehaviour {
     /// </summary>
     void Reborn()
     {
-        GameObject clone=(GameObject)Instantiate(self);
+        GameObject clone=Instantiate(self);
         clone.GetComponent<shop>().P_r = P_r;
         clone.transform.position = transform.position;
         clone.transform.localScale = new Vector3(1,1,1);

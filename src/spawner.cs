@@ -161,7 +161,7 @@ public class spawner : MonoBehaviour
 			if(Isdead)
 			{
 				Invoke("Die",1.1f);
-				GameObject explodetemp=Instantiate(explode) as GameObject;
+				GameObject explodetemp=Instantiate(explode);
 				explodetemp.transform.position=transform.position;
 				Isdead=false;
 			}	
@@ -365,11 +365,11 @@ public class spawner : MonoBehaviour
 		FireShake.shakeT=true;
 		shake=true;
 
-		GameObject explodetemp1=Instantiate(explode2) as GameObject;
+		GameObject explodetemp1=Instantiate(explode2);
 		explodetemp1.transform.position=transform.position;
 		if(!DontDebries)
 		{
-			GameObject Cargotemp=Instantiate(Cargo) as GameObject;
+			GameObject Cargotemp=Instantiate(Cargo);
 			Cargotemp.transform.position=transform.position;
 			DebriesBorn();
 		}	
@@ -385,7 +385,7 @@ public class spawner : MonoBehaviour
 	{
 		for(int i=1;i<8;i++)
 		{
-		GameObject DebriesTemp=Instantiate(Debries) as GameObject;
+		GameObject DebriesTemp=Instantiate(Debries);
 		DebriesTemp.transform.position=transform.position;	
 		}
 	}
@@ -397,7 +397,7 @@ public class spawner : MonoBehaviour
 
 		for(int i=1;i<MoneyNum;i++)
 		{
-			GameObject MoneyTemp=Instantiate(Money) as GameObject;
+			GameObject MoneyTemp=Instantiate(Money);
 			angle=Random.Range(-180,180);
 			MoneyTemp.transform.eulerAngles=new Vector3(0,0,angle);
 			MoneyTemp.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.up*10);

@@ -11,7 +11,7 @@ public class test : MonoBehaviour {
 	/// must carry a Rigidbody2D.
 	/// </summary>
 	void Update () {
-		GameObject T = Instantiate (empty) as GameObject;
+		GameObject T = Instantiate (empty);
 		T.transform.position = this.transform.position;
 		T.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.up*100);
 	}
