@@ -106,9 +106,7 @@ public class EnemyExplosion : MonoBehaviour {
 		
 		FindClosestTarget();
 		Player = ClosestTarget;
-		Vector3 ert = Player.transform.position;
-		Vector3 rtg = gameObject.transform.position;
-		Vector3 EnemyToPlayer =  ert - rtg;
+		Vector3 EnemyToPlayer = Player.transform.position - gameObject.transform.position;
 		distance = Mathf.Sqrt(EnemyToPlayer.x * EnemyToPlayer.x + EnemyToPlayer.y * EnemyToPlayer.y);
 
 

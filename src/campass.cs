@@ -115,9 +115,7 @@ public class campass : MonoBehaviour {
 		}
 		
 		if (target != null) {
-		Vector3 hitpos = target.transform.position;
-		Vector3 p = this.transform.position;
-		Ang = hitpos- p;
+		Ang = target.transform.position - this.transform.position;
 		// Atan gives -90..90 degrees, and adding 180 when x < 0 covers the left half. Example: Ang
 		// = (-1, 1) gives -45 + 180 = 135.
 		angle = Mathf.Atan(Ang.y/Ang.x)/ Mathf.PI *180;

@@ -48,9 +48,7 @@ public class probeShiledB : MonoBehaviour
         {
             target = ClosestEnemyBullet.transform;
 
-            var targetPos = target.position;
-            var thisPos = transform.position;
-            Ang = targetPos - thisPos;
+            Ang = target.position - transform.position;
             distance = Mathf.Sqrt(Ang.x*Ang.x + Ang.y*Ang.y);
         }
         else {distance = 6f;}
