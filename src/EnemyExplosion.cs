@@ -120,7 +120,7 @@ public class EnemyExplosion : MonoBehaviour {
 				angle = 180 + angle;
 			}
 			Ac = Random.Range(-accuracy,accuracy);
-			gameObject.transform.eulerAngles = new Vector3(0,0,angle + -90 +Ac);
+			gameObject.transform.eulerAngles = new Vector3(0,0,angle - 90 +Ac);
 			// One impulse per Rate seconds rather than a steady push, so the enemy moves in dashes
 			// with random spread of up to accuracy degrees.
 			GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.up * Espeed);
