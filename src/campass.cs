@@ -46,14 +46,14 @@ public class campass : MonoBehaviour {
 	}
 	
 	GameObject FindClosestHive () {
-		GameObject[] doors = GameObject.FindGameObjectsWithTag ("enemy");
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag ("enemy");
 		float closestDistance = Mathf.Infinity;
 		Vector3 position = transform.position;
-		foreach (GameObject door in doors) { Vector3 diff = door.transform.position - position;
+		foreach (GameObject enemy in enemies) { Vector3 diff = enemy.transform.position - position;
 			float curdistance = diff.sqrMagnitude;
 			// Only "enemy" objects with a spawner that is not IsStatic count as hives.
-			if(curdistance < closestDistance && door.GetComponent<spawner>() != null && !door.GetComponent<spawner>().IsStatic){
-				ClosestHive = door;
+			if(curdistance < closestDistance && enemy.GetComponent<spawner>() != null && !enemy.GetComponent<spawner>().IsStatic){
+				ClosestHive = enemy;
 				closestDistance = curdistance;
 				ShutDownSpawner = false;
 			}
@@ -62,14 +62,14 @@ public class campass : MonoBehaviour {
 	}
 	
 	GameObject FindClosestEnemy () {
-		GameObject[] doors = GameObject.FindGameObjectsWithTag ("enemy");
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag ("enemy");
 		float closestDistance = Mathf.Infinity;
 		Vector3 position = transform.position;
-		foreach (GameObject door in doors) { 
-		Vector3 diff = door.transform.position - position;
+		foreach (GameObject enemy in enemies) { 
+		Vector3 diff = enemy.transform.position - position;
 		float curdistance = diff.sqrMagnitude;
-		if(curdistance < closestDistance && door.GetComponent<spawner>() == null){
-				ClosestEnemy = door;
+		if(curdistance < closestDistance && enemy.GetComponent<spawner>() == null){
+				ClosestEnemy = enemy;
 				closestDistance = curdistance;
 			}
   		}
