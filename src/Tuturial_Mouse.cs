@@ -8,7 +8,7 @@ public class Tuturial_Mouse : MonoBehaviour {
 	public static float AlphaValue = 1;
 	public GameObject array;
 	public bool IsSkip;
-	bool flag;
+	bool movingLeft;
 	public float Time;
 	private static bool _state = false;
 	public bool StartTest;
@@ -31,16 +31,16 @@ public class Tuturial_Mouse : MonoBehaviour {
 
 		// timer goes back and forth between 0 and 1 at twice deltaTime, so each sweep between x
 		// -0.45 and 0.45 takes about half a second.
-		if (flag) {
+		if (movingLeft) {
 			timer -= UnityEngine.Time.deltaTime*2;
 			if(timer <= 0){
-				flag = false; 
+				movingLeft = false; 
 			}
 		}
 		else {
 			timer += UnityEngine.Time.deltaTime*2;
 			if(timer >= 1){
-				flag = true;
+				movingLeft = true;
 			}
 		}
 		transform.localPosition = Vector3.Lerp (new Vector3(-0.45f,0,0), new Vector3(0.45f,0,0), timer);
