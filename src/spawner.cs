@@ -46,7 +46,7 @@ public class spawner : MonoBehaviour
 	
 	public GameObject Cargo;	
 	
-	float o;
+	float bobStep;
 	
 	public static bool shake=false;
 
@@ -83,7 +83,7 @@ public class spawner : MonoBehaviour
 			}
 		}	
 		
-		o=0.0001f;
+		bobStep=0.0001f;
 	
 	
 	
@@ -100,8 +100,8 @@ public class spawner : MonoBehaviour
 	{
 		// Flipping the sign each frame moves the structure up and down by the same step in turn,
 		// so it bobs in place without drifting.
-		o=-o;
-		transform.position= new Vector3(transform.position.x,transform.position.y+o,transform.position.z);
+		bobStep=-bobStep;
+		transform.position= new Vector3(transform.position.x,transform.position.y+bobStep,transform.position.z);
 		if(campass.ShutDownSpawner==false)
 		{
 			IsActive=true;
