@@ -19,7 +19,7 @@ public class PieChart : MonoBehaviour
 	private float MinRate;
 	private float MaxRate;
 	
-	private bool IsZero;
+	private bool IsLoaded;
 	
 	/// <summary>
 	/// Alp is shared by every gauge. Each instance's Update changes it, so with several gauges it
@@ -127,7 +127,7 @@ public class PieChart : MonoBehaviour
 		    
 		    if (IsBullet)
 		    {
-			    if (IsZero)
+			    if (IsLoaded)
 			    {
 		            // Maps the ammo fraction into the arc from MinRate to MaxRate. Half ammo gives
 		            // 0.283 * 0.5 + 0.695 = 0.8365.
@@ -193,14 +193,14 @@ public class PieChart : MonoBehaviour
 			    {
 				    CurrentNum = WeaponState.BNuml1;
 				    MaxNum = WeaponState.BNuml1Max;
-				    IsZero = WeaponState.l1IsB;
+				    IsLoaded = WeaponState.l1IsB;
 			    }
 			    
 			    else
 			    {
 				    CurrentNum = WeaponState.BNuml2;
 				    MaxNum = WeaponState.BNuml2Max;
-				    IsZero = WeaponState.l2IsB;
+				    IsLoaded = WeaponState.l2IsB;
 			    }
 		    }
 		    
@@ -210,14 +210,14 @@ public class PieChart : MonoBehaviour
 			    {
 				    CurrentNum = WeaponState.BNumr1;
 				    MaxNum = WeaponState.BNumr1Max;
-				    IsZero = WeaponState.r1IsB;
+				    IsLoaded = WeaponState.r1IsB;
 			    }
 			    
 			    else
 			    {
 				    CurrentNum = WeaponState.BNumr2;
 				    MaxNum = WeaponState.BNumr2Max;
-				    IsZero = WeaponState.r2IsB;
+				    IsLoaded = WeaponState.r2IsB;
 			    }
 		    }
 		}
